@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Flags the hero while it is inside this zone; the flag is cleared on exit.
+/// </summary>
+public class AIHitAndRunTrigger3 : MonoBehaviour {
+
+	void OnTriggerEnter2D(Collider2D other){
+		if (other.gameObject.tag == "EnemyHero") {
+			other.gameObject.GetComponent<EnemyHeroBehavior> ().hitAndRunTrigger3IsActive = true;
+		}
+	}
+
+	void OnTriggerExit2D(Collider2D other){
+		if (other.gameObject.tag == "EnemyHero") {
+			other.gameObject.GetComponent<EnemyHeroBehavior> ().hitAndRunTrigger3IsActive = false;
+		}
+	}
+}
