@@ -22,7 +22,7 @@ public class CharacterPanel : MonoBehaviour {
     public GameObject thirdCharacterParticle;
     public GameObject secondCharacterLockedImage;
     public GameObject thirdCharacterLockedImage;
-    public IAPManager iAPManager;
+    public IOSIAPManager iAPManager;
     public IOSIAPManager iOSIAPManager;
 
     public ItemSelection itemSelection;
@@ -39,7 +39,7 @@ public class CharacterPanel : MonoBehaviour {
         // looked up only if it is absent.
         if (GameObject.Find("IAPManager") != null)
         {
-            iAPManager = GameObject.Find("IAPManager").GetComponent<IAPManager>();
+            iAPManager = GameObject.Find("IAPManager").GetComponent<IOSIAPManager>();
         }
         else if (GameObject.Find("IOSIAPManager") != null)
         {

@@ -1,0 +1,193 @@
+// Stand-in for Unity's runtime services: Time, coroutines and their yield instructions, Debug,
+// PlayerPrefs (kept in memory for the process), scene loading and Screen. It is not Unity: a plain
+// replacement written from the callers in src/.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    /// <summary>Scaled and unscaled game time, advanced by the host one frame at a time.</summary>
+    public static class Time
+    {
+        static float scale = 1f;
+        internal static bool inFixedStep;
+        internal static float frameDelta;
+        public static float time { get; private set; }
+        public static float fixedTime { get; internal set; }
+        public static float unscaledTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float realtimeSinceStartup { get { return unscaledTime; } }
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static int frameCount { get { return Engine.frame; } }
+        public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
+        public static float timeScale
+        {
+            get { return scale; }
+            set { if (value < 0f) throw new ArgumentException("timeScale can't be negative"); scale = value; }
+        }
+
+        internal static void BeginFrame(float dt)
+        {
+            unscaledDeltaTime = dt;
+            unscaledTime += dt;
+            frameDelta = dt * scale;
+            time += frameDelta;
+        }
+        internal static void Reset()
+        {
+            scale = 1f;
+            time = fixedTime = unscaledTime = unscaledDeltaTime = frameDelta = 0f;
+            fixedDeltaTime = 0.02f;
+            inFixedStep = false;
+        }
+    }
+
+    public class YieldInstruction { }
+
+    /// <summary>Resumes a coroutine after the given scaled seconds.</summary>
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+    public sealed class WaitForSecondsRealtime : YieldInstruction
+    {
+        internal readonly float seconds;
+        public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
+    }
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForFixedUpdate : YieldInstruction { }
+
+    /// <summary>A running coroutine: a stack of iterators and what the top one waits for.</summary>
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal readonly MonoBehaviour Owner;
+        internal readonly IEnumerator Routine;
+        internal readonly string MethodName;
+        internal bool Done;
+        readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        object waitingFor;
+        float resumeAt;
+        int yieldedFrame;
+
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        {
+            Owner = owner;
+            Routine = routine;
+            MethodName = methodName;
+            stack.Push(routine);
+        }
+
+        internal bool Ready()
+        {
+            switch (waitingFor)
+            {
+                case WaitForSeconds w: return Time.time >= resumeAt;
+                case WaitForSecondsRealtime w: return Time.unscaledTime >= resumeAt;
+                case Coroutine c: return c.Done;
+                case AsyncOperation a: return a.isDone;
+                default: return Engine.frame > yieldedFrame;
+            }
+        }
+
+        internal void Advance()
+        {
+            try
+            {
+                while (stack.Count > 0 && !Done)
+                {
+                    IEnumerator top = stack.Peek();
+                    if (!top.MoveNext()) { stack.Pop(); continue; }
+                    object y = top.Current;
+                    if (y is IEnumerator nested) { stack.Push(nested); continue; }
+                    waitingFor = y;
+                    yieldedFrame = Engine.frame;
+                    if (y is WaitForSeconds ws) resumeAt = Time.time + ws.seconds;
+                    if (y is WaitForSecondsRealtime wr) resumeAt = Time.unscaledTime + wr.seconds;
+                    return;
+                }
+            }
+            catch (Exception e) { Debug.LogException(e); }
+            Done = true;
+        }
+    }
+
+    /// <summary>Logging: errors and exceptions go to standard error, messages are kept quiet.</summary>
+    public static class Debug
+    {
+        public static void Log(object message) { }
+        public static void LogWarning(object message) { }
+        public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
+        public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception); }
+    }
+
+    /// <summary>Saved settings, kept in memory for the life of the process.</summary>
+    public static class PlayerPrefs
+    {
+        static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+        public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
+        public static float GetFloat(string key, float defaultValue = 0f) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
+        public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
+        public static void SetInt(string key, int value) { values[key] = value; }
+        public static void SetFloat(string key, float value) { values[key] = value; }
+        public static void SetString(string key, string value) { values[key] = value; }
+        public static bool HasKey(string key) { return values.ContainsKey(key); }
+        public static void DeleteKey(string key) { values.Remove(key); }
+        public static void DeleteAll() { values.Clear(); }
+        public static void Save() { }
+    }
+
+    public static class Application
+    {
+        public static void Quit() { }
+        public static void OpenURL(string url) { }
+    }
+
+    /// <summary>The fixed screen of the stand-in.</summary>
+    public static class Screen
+    {
+        public static int width { get { return 1920; } }
+        public static int height { get { return 1080; } }
+    }
+
+    /// <summary>Progress of a scene loaded in the background; done on a later frame.</summary>
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get; internal set; }
+        public float progress { get; internal set; }
+        public bool allowSceneActivation { get; set; } = true;
+    }
+
+    public static class Resources
+    {
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
+    }
+
+    public static class SystemInfo
+    {
+        public static bool supportsImageEffects { get { return true; } }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single, Additive }
+
+    public struct Scene
+    {
+        public string name { get; internal set; }
+        public int buildIndex { get; internal set; }
+    }
+
+    /// <summary>Loads the scenes registered with Engine.AddScene, on the next frame.</summary>
+    public static class SceneManager
+    {
+        public static Scene GetActiveScene() { return new Scene { name = Engine.sceneName, buildIndex = Engine.sceneIndex }; }
+        public static void LoadScene(string sceneName) { Engine.RequestLoad(Engine.SceneIndex(sceneName), false); }
+        public static void LoadScene(int sceneBuildIndex) { Engine.RequestLoad(sceneBuildIndex, false); }
+        public static AsyncOperation LoadSceneAsync(string sceneName) { return Engine.RequestLoad(Engine.SceneIndex(sceneName), true); }
+        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Engine.RequestLoad(sceneBuildIndex, true); }
+    }
+}

@@ -1,0 +1,81 @@
+// Test helpers: start each test from an empty engine and wire the inspector fields a scene would set.
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>What a scene holds, built in code as the editor would.</summary>
+public static class Scene
+{
+    /// <summary>An empty engine and empty PlayerPrefs.</summary>
+    public static void Fresh()
+    {
+        Engine.Reset();
+        PlayerPrefs.DeleteAll();
+    }
+
+    /// <summary>Registers one scene with the given objects, loads it and runs its first frame.</summary>
+    public static void Load(string name, Action build)
+    {
+        Engine.AddScene(name, build);
+        UnityEngine.SceneManagement.SceneManager.LoadScene(name);
+        Engine.Step();
+    }
+
+    /// <summary>A new object in the scene, optionally under a parent, with a tag.</summary>
+    public static GameObject Make(string name, GameObject parent = null, string tag = "Untagged")
+    {
+        var go = new GameObject(name) { tag = tag };
+        if (parent != null) go.transform.SetParent(parent.transform);
+        return go;
+    }
+
+    public static T Make<T>(string name, GameObject parent = null, string tag = "Untagged") where T : Component
+    {
+        return Make(name, parent, tag).AddComponent<T>();
+    }
+
+    /// <summary>
+    /// Gives every unset inspector reference of the component its own object, as a designer would
+    /// (arrays get <paramref name="count"/> entries): GameObjects, Buttons, Texts, Images, Sliders, Sprites.
+    /// </summary>
+    public static T Wire<T>(T component, int count = 4) where T : Component
+    {
+        foreach (FieldInfo f in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+        {
+            Type t = f.FieldType;
+            object value = f.GetValue(component);
+            bool unset = value == null || (value is Array a && a.Length == 0) || (value is UnityEngine.Object o && !o);
+            if (!unset) continue;
+            if (t.IsArray && Wirable(t.GetElementType()))
+            {
+                Array array = Array.CreateInstance(t.GetElementType(), count);
+                for (int i = 0; i < count; i++) array.SetValue(Piece(t.GetElementType(), f.Name + i), i);
+                f.SetValue(component, array);
+            }
+            else if (Wirable(t)) f.SetValue(component, Piece(t, f.Name));
+        }
+        return component;
+    }
+
+    static bool Wirable(Type t)
+    {
+        return t == typeof(GameObject) || t == typeof(Sprite) || t == typeof(Button) || t == typeof(Text) || t == typeof(Image) || t == typeof(Slider);
+    }
+
+    static object Piece(Type t, string name)
+    {
+        if (t == typeof(Sprite)) return new Sprite { name = name };
+        GameObject go = Make(name);
+        return t == typeof(GameObject) ? go : (object)go.AddComponent(t);
+    }
+
+    /// <summary>Presses a UI button as a touch would.</summary>
+    public static void Click(Button button)
+    {
+        button.onClick.Invoke();
+    }
+}
