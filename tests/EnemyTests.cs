@@ -1,0 +1,225 @@
+// Jobs J43-J47 and J49: stage setup, enemy waves, enemies, their special bullets and auras, bosses,
+// and the grey screen of a hurt hero, each run in a battle scene built in code.
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.PostProcessing;
+using Xunit;
+
+public class EnemyTests
+{
+    // ---- what the battle scene holds ----
+
+    static float[] Each(float value) { return Enumerable.Repeat(value, 12).ToArray(); }
+
+    /// <summary>The hero: PlayerController on the "Player" object (layer 10) with its body and UI.</summary>
+    static PlayerController Hero(Vector3 at, float health = 100f)
+    {
+        GameObject go = Scene.Make("Player", null, "Player");
+        go.layer = 10;
+        go.transform.position = at;
+        go.AddComponent<Rigidbody2D>();
+        go.AddComponent<BoxCollider2D>();
+        var hero = go.AddComponent<PlayerController>();
+        hero.speed = Each(6f);
+        hero.startingHealth = Each(health);
+        hero.currentHealth = Each(health);
+        hero.dashSound = go.AddComponent<AudioSource>();
+        hero.itemSound = go.AddComponent<AudioSource>();
+        hero.deadSound = go.AddComponent<AudioSource>();
+        Scene.Wire(hero, 3);
+        hero.m_Slider.maxValue = health;
+        return hero;
+    }
+
+    /// <summary>What every battle holds besides the hero: the house, the money counter and the SpawnController.</summary>
+    static (MonetarySystemController money, SpawnController spawns, GameObject house) Stage(params GameObject[] spawners)
+    {
+        GameObject house = Scene.Make("House", null, "House");
+        house.transform.position = new Vector3(-9f, 0f, 0f);
+        house.AddComponent<BoxCollider2D>().size = new Vector2(1f, 8f);
+        var money = Scene.Wire(Scene.Make<MonetarySystemController>("MonetarySystemController"));
+        money.countDownTime = 100f;
+        var spawns = Scene.Make<SpawnController>("SpawnController");
+        spawns.enemySpawnList = spawners.Length > 0 ? spawners : new GameObject[0];
+        return (money, spawns, house);
+    }
+
+    /// <summary>A short-lived effect prefab (death star, bullet hit) that removes itself as EnemyDeathEffect does.</summary>
+    static GameObject Effect(string name)
+    {
+        GameObject p = Engine.Prefab(name);
+        p.AddComponent<EnemyDeathEffect>();
+        return p;
+    }
+
+    /// <summary>A bullet prefab: a small kinematic body with the given bullet script.</summary>
+    static GameObject Bullet<T>(string name, string tag, Action<T> set, bool trigger = false) where T : MonoBehaviour
+    {
+        GameObject p = Engine.Prefab(name);
+        p.tag = tag;
+        p.AddComponent<Rigidbody2D>().isKinematic = true;
+        p.AddComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.2f);
+        p.GetComponent<BoxCollider2D>().isTrigger = trigger;
+        set(p.AddComponent<T>());
+        return p;
+    }
+
+    static GameObject EnemyShot(float damage, float speed = 10f)
+    {
+        return Bullet<Enemy_Bullet>("EnemyBullet", "EnemyBullet", b => { b.speed = speed; b.bulletLifeTime = 3f; b.damageToGive = damage; b.bulletDestroy = Effect("BulletDestroy"); });
+    }
+
+    /// <summary>
+    /// An enemy prefab as the designers set it up: EnemyHealth on a dynamic body (layer 8, tag Enemy)
+    /// with its sprite, animator and effect children, a radar child (trigger) that reports what it
+    /// sees, and an Enemy_Fire when it shoots.
+    /// </summary>
+    static GameObject EnemyPrefab(string name, GameObject bullet, float health = 100f, float fireDelay = 1f)
+    {
+        GameObject p = Engine.Prefab(name);
+        p.tag = "Enemy";
+        p.layer = 8;
+        p.AddComponent<Rigidbody2D>().drag = 5f;
+        p.AddComponent<CircleCollider2D>();
+        p.AddComponent<SpriteRenderer>();
+        p.AddComponent<Animator>();
+        var e = p.AddComponent<EnemyHealth>();
+        e.health = health;
+        e.speed = 10f;
+        e.rotationSpeed = 5f;
+        e.enemyToObjectDistance = 3f;
+        e.moneyRewards = 10;
+        e.scoring = 100;
+        e.EnemyDesWhiteStar = Effect("EnemyDesWhiteStar");
+        e.enemy4HPEffect = Scene.Make("HP25Percent", p);
+        e.toxicEffect = Scene.Make("ToxicEffect", p);
+        e.frozenSprite = Scene.Make("FrozenSprite", p);
+        e.zombie = Engine.Prefab("ZombieWing");
+        e.armyOrigin = Engine.Prefab("ArmyOrigin");
+        e.dropItems = new[] { Engine.Prefab("Item0"), Engine.Prefab("Item1") };
+        if (bullet != null)
+        {
+            var fire = p.AddComponent<Enemy_Fire>();
+            fire.bullet_prefab = bullet;
+            fire.fire_delay = fireDelay;
+        }
+        var radar = Scene.Make<CircleCollider2D>("Radar", p);
+        radar.isTrigger = true;
+        radar.radius = 4f;
+        radar.gameObject.AddComponent<EnemyRadar>().enemyComponent = e;
+        return p;
+    }
+
+    /// <summary>An enemy spawner of the stage list: WaveSpawner with one wave of five enemies over five points, plus EnemyInstantiateDebug.</summary>
+    static GameObject Spawner(int index, params GameObject[] enemies)
+    {
+        GameObject go = Scene.Make("EnemySpawner" + index);
+        go.transform.position = new Vector3(8f, 0f, 0f);
+        go.SetActive(false);
+        var waves = go.AddComponent<WaveSpawner>();
+        waves.homeArmyInstPoint = Enumerable.Range(0, 5).Select(i =>
+        {
+            GameObject point = Scene.Make("Point" + i, go);
+            point.transform.position = new Vector3(8f, 2f - i, 0f);
+            return point.transform;
+        }).ToArray();
+        waves.spawn_points = new Transform[0];
+        if (enemies.Length == 5)
+        {
+            waves.waves = new[] { new WaveSpawner.Wave
+            {
+                name = "Wave", count = 5, rate = 1f, enemy_one = enemies[0].transform, enemy_two = enemies[1].transform,
+                enemy_three = enemies[2].transform, enemy_four = enemies[3].transform, enemy_five = enemies[4].transform,
+            } };
+            go.AddComponent<EnemyInstantiateDebug>().enemy = enemies[0];
+        }
+        else waves.waves = new[] { new WaveSpawner.Wave { name = "Empty" } };
+        return go;
+    }
+
+    static GameObject[] Tagged(string tag) { return GameObject.FindGameObjectsWithTag(tag); }
+
+    /// <summary>Steps the loop until the condition holds; false if it never did within the time.</summary>
+    static bool Until(Func<bool> condition, float seconds)
+    {
+        for (int i = 0; i < seconds * 60f; i++)
+        {
+            Engine.Step();
+            if (condition()) return true;
+        }
+        return false;
+    }
+
+    // ---- the jobs ----
+
+    [Fact]
+    public void J43_StageKeyActivatesItsEnemyHeroAndSpawnerWhoseWavesSpawnEnemies()
+    {
+        foreach (var (key, index) in new[] { ("Hero1_1", 0), ("Hero5_2", 9), ("Hero13", 24) })
+        {
+            Scene.Fresh();
+            PlayerPrefs.SetString("LevelLoader", key);
+            GameSceneController game = null;
+            Scene.Load("GameScene", () =>
+            {
+                Hero(new Vector3(-5f, 0f, 0f));
+                GameObject bullet = EnemyShot(5f);
+                GameObject[] enemies = Enumerable.Range(1, 5).Select(i => EnemyPrefab("Enemy" + i, bullet)).ToArray();
+                // Every spawner of the list carries a wave, and none lists spawn points (the
+                // WaveSpawner only logs that and spawns at its home points).
+                Stage(Enumerable.Range(0, 25).Select(i => Spawner(i, enemies)).ToArray());
+                game = Scene.Make<GameSceneController>("GameSceneController");
+                game.heroesObjects = Enumerable.Range(0, 25).Select(i => Scene.Make("EnemyHero" + i, null, "EnemyHero")).ToArray();
+                foreach (GameObject h in game.heroesObjects) h.SetActive(false);
+            });
+
+            Assert.Equal(new[] { index }, Enumerable.Range(0, 25).Where(i => game.heroesObjects[i].activeSelf));
+            Assert.Equal(new[] { "EnemySpawner" + index }, Enumerable.Range(0, 25).Select(i => GameObject.Find("EnemySpawner" + i)).Where(s => s != null).Select(s => s.name));
+            Assert.Empty(Tagged("Enemy"));
+
+            // The wave comes after 5 s, one enemy then two and two, half a second apart; the
+            // debug spawner adds one every 6 s.
+            Engine.Run(5.1f);
+            Assert.Single(Tagged("Enemy"));
+            Engine.Run(1.2f);
+            Assert.Equal(new[] { "Enemy1(Clone)", "Enemy1(Clone)", "Enemy2(Clone)", "Enemy3(Clone)", "Enemy4(Clone)", "Enemy5(Clone)" },
+                Tagged("Enemy").Select(e => e.name).OrderBy(n => n));
+            Assert.All(Tagged("Enemy"), e => Assert.True(e.transform.position.x > 5f));
+        }
+    }
+
+    [Fact]
+    public void J44_WaveEnemiesWalkTowardTheHouseStopInRangeAndShootTheHero()
+    {
+        Scene.Fresh();
+        PlayerPrefs.SetString("LevelLoader", "Hero1_1");
+        PlayerController hero = null;
+        GameObject house = null;
+        Scene.Load("GameScene", () =>
+        {
+            hero = Hero(new Vector3(-4f, 0f, 0f));
+            GameObject bullet = EnemyShot(2f);
+            GameObject[] enemies = Enumerable.Range(1, 5).Select(i => EnemyPrefab("Enemy" + i, bullet)).ToArray();
+            house = Stage(Spawner(0, enemies)).house;
+        });
+
+        Engine.Run(7f);
+        GameObject[] wave = Tagged("Enemy");
+        Assert.Equal(6, wave.Length);
+        // On their way they head for the house, before the hero is in sight.
+        Assert.All(wave, e => Assert.True(e.GetComponent<Rigidbody2D>().velocity.x < 0f));
+        Assert.Equal(100f, hero.currentHealth[0]);
+
+        Engine.Run(8f);
+        Assert.All(wave, e =>
+        {
+            float d = Vector3.Distance(e.transform.position, hero.transform.position);
+            Assert.InRange(d, 2f, 3.6f);
+            Assert.True(e.GetComponent<Enemy_Fire>().enabled);
+        });
+        Assert.True(house);
+        Assert.True(hero.currentHealth[0] < 90f);
+        Assert.Equal(hero.currentHealth[0], hero.m_Slider.value);
+    }
+}
