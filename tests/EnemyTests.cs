@@ -27,6 +27,7 @@ public class EnemyTests
         hero.dashSound = go.AddComponent<AudioSource>();
         hero.itemSound = go.AddComponent<AudioSource>();
         hero.deadSound = go.AddComponent<AudioSource>();
+        hero.tempSpeed = 6f;
         Scene.Wire(hero, 3);
         hero.m_Slider.maxValue = health;
         return hero;
@@ -138,6 +139,45 @@ public class EnemyTests
         return go;
     }
 
+    /// <summary>An aura child of an enemy prefab: a trigger circle with the aura script.</summary>
+    static GameObject Aura<T>(GameObject enemy, float radius) where T : MonoBehaviour
+    {
+        var circle = Scene.Make<CircleCollider2D>(typeof(T).Name + "Circle", enemy);
+        circle.isTrigger = true;
+        circle.radius = radius;
+        circle.gameObject.AddComponent<T>();
+        return enemy;
+    }
+
+    /// <summary>A friendly army unit that stands (speed 0) and turns its ArmyFire on at enemies its radar sees.</summary>
+    static ArmyHealth ArmyUnit(Vector3 at)
+    {
+        GameObject go = Scene.Make("Army1", null, "Army");
+        go.layer = 9;
+        go.transform.position = at;
+        go.AddComponent<Rigidbody2D>();
+        go.AddComponent<CircleCollider2D>();
+        go.AddComponent<SpriteRenderer>();
+        go.AddComponent<Animator>();
+        var army = go.AddComponent<ArmyHealth>();
+        army.startHealth = 1000f;
+        army.armyToObjectDistance = 4f;
+        army.rotationSpeed = 5f;
+        army.frozenSprite = Scene.Make("FrozenSprite", go);
+        army.toxicEffect = Scene.Make("ToxicEffect", go);
+        army.army4HPEffect = Scene.Make("HP25Percent", go);
+        army.armyDeathParticle = Effect("ArmyDeath");
+        var fire = go.AddComponent<ArmyFire>();
+        fire.bullet_prefab = Engine.Prefab("ArmyBullet");
+        fire.fire_delay = 1f;
+        var radar = Scene.Make<CircleCollider2D>("Radar", go);
+        radar.isTrigger = true;
+        radar.radius = 4f;
+        radar.gameObject.AddComponent<ArmyRadar>().armyComponent = army;
+        Scene.Make("EnemyHouse", null, "EnemyHouse").transform.position = new Vector3(20f, 0f, 0f);
+        return army;
+    }
+
     static GameObject[] Tagged(string tag) { return GameObject.FindGameObjectsWithTag(tag); }
 
     /// <summary>Steps the loop until the condition holds; false if it never did within the time.</summary>
@@ -221,5 +261,92 @@ public class EnemyTests
         Assert.True(house);
         Assert.True(hero.currentHealth[0] < 90f);
         Assert.Equal(hero.currentHealth[0], hero.m_Slider.value);
+    }
+
+    [Fact]
+    public void J45_KilledEnemiesPayMoneyScoreAndDeadEnemy()
+    {
+        Scene.Fresh();
+        PlayerPrefs.SetInt("Body", 1);
+        PlayerController hero = null;
+        MonetarySystemController money = null;
+        GameObject enemy = null, shot = null;
+        Scene.Load("GameScene", () =>
+        {
+            hero = Hero(new Vector3(-5f, 0f, 0f));
+            hero.currentHealth = Each(50f);
+            money = Stage().money;
+            enemy = EnemyPrefab("NormalEnemy", EnemyShot(5f), health: 10f);
+            shot = Bullet<BulletControl>("Bullet", "bullet", b => { b.speed = 1f; b.bulletLifeTime = 2f; b.damageToGive = 10f; b.bulletDestroy = Effect("BulletDestroy"); });
+        });
+        GameObject[] enemies = Enumerable.Range(0, 3).Select(i => UnityEngine.Object.Instantiate(enemy, new Vector3(3f, 2f - 2f * i, 0f), Quaternion.identity)).ToArray();
+        Engine.Step();
+
+        // The hero's shots reach the three enemies.
+        foreach (GameObject e in enemies) UnityEngine.Object.Instantiate(shot, e.transform.position - new Vector3(0.5f, 0f, 0f), Quaternion.identity);
+        Engine.Run(0.1f);
+
+        Assert.All(enemies, e => Assert.False(e));
+        Assert.Equal(3, PlayerPrefs.GetInt("DeadEnemy"));
+        Assert.Equal(30, money.money);
+        Assert.Equal("30", money.moneyText.text);
+        Assert.Equal(300, PlayerPrefs.GetInt("Score"));
+        // Body 1 heals the hero 1% of its health for each kill by a shot.
+        Assert.Equal(53f, hero.currentHealth[1], 3);
+        Assert.Equal(3, GameObject.FindObjectsOfType<EnemyDeathEffect>().Count(d => d.name == "EnemyDesWhiteStar(Clone)"));
+        Engine.Run(1f);
+        Assert.Empty(GameObject.FindObjectsOfType<EnemyDeathEffect>());
+    }
+
+    [Fact]
+    public void J46_SpecialBulletsFreezePoisonAndSlowWhileAurasBoostEnemies()
+    {
+        Scene.Fresh();
+        PlayerController hero = null;
+        ArmyHealth army = null;
+        GameObject frozen = null, toxic = null, slow = null, addHP = null, fireRate = null;
+        Scene.Load("GameScene", () =>
+        {
+            hero = Hero(new Vector3(-6f, 3f, 0f));
+            army = ArmyUnit(new Vector3(-6f, -3f, 0f));
+            Stage();
+            frozen = EnemyPrefab("Enemy7FrozenBullet", Bullet<Enemy7FrozenBullet>("FrozenBullet", "EnemyBullet", b => { b.speed = 10f; b.bulletLifeTime = 2f; b.damageToGive = 1f; b.bulletDestroy = Effect("BulletDestroy"); }), fireDelay: 0.25f);
+            toxic = EnemyPrefab("Enemy8ToxicBullet", Bullet<Enemy8ToxicBullet>("ToxicBullet", "EnemyBullet", b => { b.speed = 10f; b.bulletLifeTime = 2f; b.damageToGive = 1f; b.bulletDestroy = Effect("BulletDestroy"); }), fireDelay: 0.25f);
+            slow = EnemyPrefab("Enemy10DelayFireRate", Bullet<Enemy10DelayFireRateBullet>("DelayBullet", "EnemyBullet", b => { b.speed = 10f; b.bulletLifeTime = 2f; b.damageToGive = 1f; b.bulletDestroy = Effect("BulletDestroy"); }), fireDelay: 0.25f);
+            // The aura enemies stand still; the HP one has no Enemy_Fire, which the fire-rate aura skips.
+            addHP = Aura<Enemy4AddHP>(EnemyPrefab("Enemy4AddHP", null), 4f);
+            fireRate = Aura<Enemy12FireRateIncrease>(EnemyPrefab("Enemy12FireRateIncrease", EnemyShot(1f)), 4f);
+            addHP.GetComponent<EnemyHealth>().speed = fireRate.GetComponent<EnemyHealth>().speed = 0f;
+        });
+        GameObject Place(GameObject prefab, float x, float y) { return UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, 0f), Quaternion.identity); }
+        frozen = Place(frozen, -3f, 3f);
+        toxic = Place(toxic, -3f, -3f);
+        slow = Place(slow, -6f, -6f);
+        addHP = Place(addHP, 0f, 1f);
+        fireRate = Place(fireRate, 0f, -2f);
+        var errors = new System.IO.StringWriter();
+        Console.SetError(errors);
+
+        bool heroFrozen = false, armyPoisoned = false, armySlowed = false;
+        Until(() =>
+        {
+            heroFrozen |= hero.frozenSprite.activeSelf && hero.speed[0] == 0f;
+            armyPoisoned |= army.toxicEffect.activeSelf && army.currentHealth < 990f;
+            armySlowed |= army.GetComponent<ArmyFire>().fire_delay == 1.5f;
+            return heroFrozen && armyPoisoned && armySlowed;
+        }, 10f);
+        Console.SetError(new System.IO.StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
+
+        Assert.True(heroFrozen);
+        Assert.True(armyPoisoned);
+        Assert.True(armySlowed);
+        Assert.True(hero.currentHealth[0] < 100f);
+        // The HP aura adds a quarter to the shooter beside it; the fire-rate aura cuts the other's delay by a fifth.
+        Assert.Equal(125f, frozen.GetComponent<EnemyHealth>().currentHealth);
+        Assert.True(frozen.GetComponent<EnemyHealth>().enemy4HPEffect.activeSelf);
+        Assert.False(toxic.GetComponent<EnemyHealth>().enemy4HPEffect.activeSelf);
+        Assert.Equal(0.2f, toxic.GetComponent<Enemy_Fire>().fire_delay, 4);
+        Assert.Equal(0.25f, frozen.GetComponent<Enemy_Fire>().fire_delay, 4);
+        Assert.DoesNotContain("Exception", errors.ToString());
     }
 }
