@@ -28,6 +28,7 @@ public class EnemyTests
         hero.itemSound = go.AddComponent<AudioSource>();
         hero.deadSound = go.AddComponent<AudioSource>();
         hero.tempSpeed = 6f;
+        hero.theFire = go.AddComponent<PlayerFire>();
         Scene.Wire(hero, 3);
         hero.m_Slider.maxValue = health;
         return hero;
@@ -176,6 +177,21 @@ public class EnemyTests
         radar.gameObject.AddComponent<ArmyRadar>().armyComponent = army;
         Scene.Make("EnemyHouse", null, "EnemyHouse").transform.position = new Vector3(20f, 0f, 0f);
         return army;
+    }
+
+    /// <summary>A boss prefab (tag Boss) with BossHealth and its death star and frozen sprite.</summary>
+    static GameObject BossPrefab(string name, float health, int scoring)
+    {
+        GameObject p = Engine.Prefab(name);
+        p.tag = "Boss";
+        p.AddComponent<CircleCollider2D>();
+        var boss = p.AddComponent<BossHealth>();
+        boss.health = health;
+        boss.scoring = scoring;
+        boss.EnemyDesWhiteStar = Effect("EnemyDesWhiteStar");
+        boss.frozenSprite = Scene.Make("FrozenSprite", p);
+        boss.skillItems = new[] { Engine.Prefab("Skill0"), Engine.Prefab("Skill1"), Engine.Prefab("Skill2") };
+        return p;
     }
 
     static GameObject[] Tagged(string tag) { return GameObject.FindGameObjectsWithTag(tag); }
@@ -348,5 +364,120 @@ public class EnemyTests
         Assert.Equal(0.2f, toxic.GetComponent<Enemy_Fire>().fire_delay, 4);
         Assert.Equal(0.25f, frozen.GetComponent<Enemy_Fire>().fire_delay, 4);
         Assert.DoesNotContain("Exception", errors.ToString());
+    }
+
+    [Fact]
+    public void J47_BossesSpawnFireTheirPatternAndTheSplitBossLeavesTwoHalves()
+    {
+        Scene.Fresh();
+        PlayerController hero = null;
+        GameObject boomerang = null;
+        Scene.Load("GameScene", () =>
+        {
+            hero = Hero(new Vector3(-5f, 0f, 0f));
+            Stage();
+            GameObject split = BossPrefab("SplitBoss", 10f, 500);
+            var halves = split.AddComponent<SplitBossPath>();
+            halves.bossSecond = BossPrefab("SplitBoss 1", 10f, 200);
+            halves.bossThird = BossPrefab("SplitBoss 2", 10f, 200);
+            var fire = split.AddComponent<SplitBossFire>();
+            fire.fire_delay = 3f;
+            fire.bullet_prefab = EnemyShot(1f, 5f);
+            fire.firePoint = new[] { 90f, 180f, 270f }.Select(a =>
+            {
+                GameObject point = Scene.Make("FirePoint", split);
+                point.transform.rotation = Quaternion.Euler(0f, 0f, a);
+                return point;
+            }).ToArray();
+
+            GameObject angry = BossPrefab("AngryBoss", 50f, 500);
+            var laser = angry.AddComponent<AngryBossFire>();
+            laser.damageToGive = 0.5f;
+            laser.fire_delay = laser.cool_down_timer = 1f;
+            laser.laserTimer = 2f;
+            GameObject beam = Scene.Make("Laser", angry);
+            beam.AddComponent<LineRenderer>();
+            beam.AddComponent<Animator>();
+            beam.AddComponent<LaserAnime>();
+
+            var spawner = Scene.Make<BossSpawner>("BossSpawner");
+            GameObject point0 = Scene.Make("BossPoint");
+            point0.transform.position = new Vector3(5f, 0f, 0f);
+            point0.transform.rotation = Quaternion.Euler(0f, 0f, 180f);
+            spawner.spawn_points = new[] { point0.transform };
+            spawner.waves = new[]
+            {
+                new BossSpawner.Wave { name = "Split", enemy = split.transform, count = 1, rate = 1f },
+                new BossSpawner.Wave { name = "Angry", enemy = angry.transform, count = 1, rate = 1f },
+            };
+            boomerang = Bullet<BoomerangBulletControl>("Boomerang", "bullet", b => { b.speed = 6f; b.damageToGive = 10f; b.bulletDestroy = Effect("BulletDestroy"); }, trigger: true);
+        });
+
+        // The first boss comes 35 to 44 s in, and fires three bursts from its three points.
+        Assert.True(Until(() => Tagged("Boss").Length > 0, 46f));
+        Assert.InRange(Time.time, 35f, 45.1f);
+        GameObject boss = Tagged("Boss").Single();
+        Assert.Equal("SplitBoss(Clone)", boss.name);
+        Engine.Run(1f);
+        Assert.Equal(9, GameObject.FindObjectsOfType<Enemy_Bullet>().Length);
+
+        // The hero's boomerang hits it: it leaves its two halves, which the boomerang hits on its way back.
+        UnityEngine.Object.Instantiate(boomerang, boss.transform.position, Quaternion.identity);
+        Engine.Run(0.1f);
+        Assert.False(boss);
+        Assert.Equal(1, PlayerPrefs.GetInt("SplitBoss"));
+        Assert.Equal(new[] { "SplitBoss 1(Clone)", "SplitBoss 2(Clone)" }, Tagged("Boss").Select(b => b.name).OrderBy(n => n));
+        Assert.Equal(new[] { 3.5f, 6.5f }, Tagged("Boss").Select(b => b.transform.position.x).OrderBy(x => x));
+        Assert.True(Until(() => Tagged("Boss").Length == 0, 3f));
+        Assert.Equal(3, PlayerPrefs.GetInt("DeadEnemy"));
+        Assert.Equal(3, PlayerPrefs.GetInt("TotalDeadEnemy"));
+        Engine.Step();
+        Assert.Equal(900, PlayerPrefs.GetInt("Score"));
+
+        // With no boss left the next wave follows: the angry boss's laser burns the hero.
+        Assert.True(Until(() => Tagged("Boss").Length > 0, 46f));
+        GameObject angryBoss = Tagged("Boss").Single();
+        Assert.Equal("AngryBoss(Clone)", angryBoss.name);
+        float before = hero.currentHealth[0];
+        Engine.Run(0.5f);
+        LineRenderer line = angryBoss.GetComponentInChildren<LineRenderer>();
+        Assert.True(line.enabled);
+        Assert.Equal(-4.5f, line.GetPosition(1).x, 3);
+        Assert.True(hero.currentHealth[0] < before - 5f);
+        Assert.Equal("dajiguang6", angryBoss.GetComponentInChildren<Animator>().playing);
+    }
+
+    [Fact]
+    public void J49_GreyScreenFollowsTheHerosFallingHealth()
+    {
+        Scene.Fresh();
+        PlayerController hero = null;
+        GrayScaleLayers layers = null;
+        GrayShaderControl grey = null;
+        GameObject shot = null;
+        Scene.Load("GameScene", () =>
+        {
+            hero = Hero(Vector3.zero);
+            Stage();
+            GameObject camera = Scene.Make("Main Camera", null, "MainCamera");
+            camera.AddComponent<Camera>();
+            camera.AddComponent<PostProcessingBehaviour>();
+            layers = camera.AddComponent<GrayScaleLayers>();
+            layers.grayScaleProfileSettings = new[] { "Normal", "Grey", "DeepGrey" }.Select(n => new PostProcessingProfile { name = n }).ToArray();
+            // No shader is assigned: the effect then copies the frame as it is.
+            grey = camera.AddComponent<GrayShaderControl>();
+            shot = EnemyShot(0f);
+        });
+
+        var seen = new System.Collections.Generic.List<(float, string, float)>();
+        foreach (float damage in new[] { 50f, 15f, 10f, 15f })
+        {
+            GameObject bullet = UnityEngine.Object.Instantiate(shot, hero.transform.position - new Vector3(0.5f, 0f, 0f), Quaternion.identity);
+            bullet.GetComponent<Enemy_Bullet>().damageToGive = damage;
+            Engine.Run(0.1f);
+            seen.Add((hero.currentHealth[0], layers.grayScaleProfile.profile.name, (float)Math.Round(grey.grayScaleAmount, 4)));
+        }
+        Assert.Equal(new[] { (50f, "Normal", 0f), (35f, "Grey", 0f), (25f, "Grey", 0.6375f), (10f, "DeepGrey", 0.765f) }, seen);
+        Assert.True(grey.enabled);
     }
 }
