@@ -246,7 +246,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J44_WaveEnemiesWalkTowardTheHouseStopInRangeAndShootTheHero()
+    public void J44_WaveEnemiesWalkTowardTheHouseStopInRangeAndAttackTheHero()
     {
         Scene.Fresh();
         PlayerPrefs.SetString("LevelLoader", "Hero1_1");
@@ -254,9 +254,26 @@ public class EnemyTests
         GameObject house = null;
         Scene.Load("GameScene", () =>
         {
-            hero = Hero(new Vector3(-4f, 0f, 0f));
-            GameObject bullet = EnemyShot(2f);
-            GameObject[] enemies = Enumerable.Range(1, 5).Select(i => EnemyPrefab("Enemy" + i, bullet)).ToArray();
+            hero = Hero(new Vector3(-4f, 0f, 0f), 1000f);
+            GameObject bullet = EnemyShot(1f);
+            // Three shooters, a biter that attacks on contact, and an egg layer whose eggs hatch biters.
+            GameObject[] enemies = Enumerable.Range(1, 5).Select(i => EnemyPrefab("Enemy" + i, i == 2 ? null : bullet)).ToArray();
+            enemies[1].GetComponent<EnemyHealth>().enemyToObjectDistance = 0f;
+            var bite = Scene.Make<CircleCollider2D>("Attack", enemies[1]);
+            bite.isTrigger = true;
+            bite.radius = 0.6f;
+            var attack = bite.gameObject.AddComponent<EnemyAttack>();
+            attack.enemyComponent = enemies[1];
+            attack.hurtValue = 2f;
+            attack.attackingDelayTime = 1f;
+            attack.attackingEffect = Engine.Prefab("AttackEffect");
+            attack.attackingEffectPosition = bite.gameObject;
+            bite.gameObject.AddComponent<Animator>();
+            bite.gameObject.AddComponent<OriginEnemyAnimation>();
+            var egg = enemies[2].AddComponent<EggEnemy>();
+            egg.eggPosition = Scene.Make("EggPosition", enemies[2]);
+            egg.eggs = Engine.Prefab("Egg");
+            egg.eggs.AddComponent<EggEnemyEggs>().furiousEnemy = enemies[1];
             house = Stage(Spawner(0, enemies)).house;
         });
 
@@ -265,17 +282,27 @@ public class EnemyTests
         Assert.Equal(6, wave.Length);
         // On their way they head for the house, before the hero is in sight.
         Assert.All(wave, e => Assert.True(e.GetComponent<Rigidbody2D>().velocity.x < 0f));
-        Assert.Equal(100f, hero.currentHealth[0]);
+        Assert.Equal(1000f, hero.currentHealth[0]);
 
-        Engine.Run(8f);
-        Assert.All(wave, e =>
+        bool biting = false;
+        Until(() =>
         {
-            float d = Vector3.Distance(e.transform.position, hero.transform.position);
-            Assert.InRange(d, 2f, 3.6f);
-            Assert.True(e.GetComponent<Enemy_Fire>().enabled);
-        });
+            biting |= Tagged("Enemy").Any(e => e.GetComponentInChildren<OriginEnemyAnimation>()?.animator.GetBool("Attacking") == true);
+            return false;
+        }, 15f);
         Assert.True(house);
-        Assert.True(hero.currentHealth[0] < 90f);
+        foreach (GameObject e in wave.Where(e => e.GetComponent<EggEnemy>() == null && e.GetComponent<Enemy_Fire>() != null))
+        {
+            Assert.InRange(Vector3.Distance(e.transform.position, hero.transform.position), 2f, 3.6f);
+            Assert.True(e.GetComponent<Enemy_Fire>().enabled);
+        }
+        GameObject layer = wave.Single(e => e.GetComponent<EggEnemy>() != null);
+        Assert.InRange(layer.transform.position.x - hero.transform.position.x, 3.5f, 4.6f);
+        Assert.True(biting);
+        Assert.True(GameObject.FindObjectsOfType<Transform>().Count(t => t.name == "AttackEffect(Clone)") >= 2);
+        // The eggs laid every 3 s hatch after 5 s into biters.
+        Assert.True(Tagged("Enemy").Count(e => e.name == "Enemy2(Clone)") >= 2);
+        Assert.True(hero.currentHealth[0] < 980f);
         Assert.Equal(hero.currentHealth[0], hero.m_Slider.value);
     }
 
