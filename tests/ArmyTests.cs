@@ -1,0 +1,353 @@
+// Jobs J34-J42: the army, the turrets, the two houses, the house items and the escorts.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+public class ArmyTests
+{
+    /// <summary>What the battle scene holds for these jobs.</summary>
+    class Battle
+    {
+        public MonetarySystemController money;
+        public PopulationController population;
+        public ArmySpawnControl spawn;
+        public BaseTeamPanel panels;
+        public Button houseSummon, playerSummon, baseSummon;
+        public PlayerController hero;
+        public HouseObjectsController house;
+        public BasePositions bases;
+        public BaseButtonController turrets;
+        public GameObject unit1, unit2, unit7, unit11, unit16;
+    }
+
+    // ---- building the scene ----
+
+    /// <summary>Scene.Wire, with each new piece put under the component's object, as a prefab keeps its parts.</summary>
+    static T Wired<T>(T c, int count = 4) where T : Component
+    {
+        FieldInfo[] fields = c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public);
+        object[] before = fields.Select(f => f.GetValue(c)).ToArray();
+        Scene.Wire(c, count);
+        for (int i = 0; i < fields.Length; i++)
+        {
+            object now = fields[i].GetValue(c);
+            if (ReferenceEquals(now, before[i])) continue;
+            foreach (object o in now is Array a ? a.Cast<object>() : new[] { now })
+            {
+                GameObject g = o as GameObject ?? (o as Component)?.gameObject;
+                if (g != null) g.transform.SetParent(c.transform, false);
+            }
+        }
+        return c;
+    }
+
+    static GameObject Make(string name, Vector3 at, string tag = "Untagged", GameObject parent = null)
+    {
+        GameObject go = Scene.Make(name, parent, tag);
+        go.transform.position = at;
+        return go;
+    }
+
+    static T Body<T>(GameObject go, float size = 1f) where T : Collider2D
+    {
+        go.AddComponent<Rigidbody2D>();
+        T col = go.AddComponent<T>();
+        if (col is BoxCollider2D box) box.size = new Vector2(size, size);
+        if (col is CircleCollider2D circle) circle.radius = size / 2f;
+        return col;
+    }
+
+    static CircleCollider2D Trigger(GameObject owner, float radius, string name = "Radar")
+    {
+        GameObject zone = Make(name, owner.transform.position, "Untagged", owner);
+        CircleCollider2D col = zone.AddComponent<CircleCollider2D>();
+        col.radius = radius;
+        col.isTrigger = true;
+        return col;
+    }
+
+    /// <summary>An army unit prefab: ArmyHealth, ArmyFire with an ArmyBullet, and an ArmyRadar.</summary>
+    static GameObject UnitPrefab(string name, float health = 100f, float speed = 0f, float range = 3f, GameObject bullet = null)
+    {
+        GameObject go = Engine.Prefab(name);
+        go.tag = "Army";
+        Body<BoxCollider2D>(go);
+        GameObject sprite = Make("Sprite", Vector3.zero, "Untagged", go);
+        sprite.AddComponent<SpriteRenderer>();
+        sprite.AddComponent<Animator>();
+        ArmyHealth h = Wired(go.AddComponent<ArmyHealth>());
+        h.startHealth = health;
+        h.speed = speed;
+        h.rotationSpeed = 10f;
+        h.armyToObjectDistance = range;
+        ArmyFire fire = go.AddComponent<ArmyFire>();
+        fire.bullet_prefab = bullet ?? BulletPrefab<ArmyBullet>("ArmyBullet", 10f);
+        fire.fire_delay = 0.5f;
+        Trigger(go, 6f).gameObject.AddComponent<ArmyRadar>().armyComponent = h;
+        return go;
+    }
+
+    /// <summary>A bullet prefab with the given script: speed 10, a 3 s life and its damage.</summary>
+    static GameObject BulletPrefab<T>(string name, float damage, string tag = "Untagged") where T : MonoBehaviour
+    {
+        GameObject go = Engine.Prefab(name);
+        go.tag = tag;
+        Body<BoxCollider2D>(go, 0.2f);
+        T script = Wired(go.AddComponent<T>());
+        foreach (var (field, value) in new[] { ("speed", 10f), ("bulletLifeTime", 3f), ("damageToGive", damage) })
+            typeof(T).GetField(field)?.SetValue(script, value);
+        return go;
+    }
+
+    /// <summary>An enemy with EnemyHealth, standing still, at the given place.</summary>
+    static EnemyHealth Enemy(Vector3 at, float health = 30f)
+    {
+        GameObject go = Make("Enemy", at, "Enemy");
+        Body<BoxCollider2D>(go);
+        GameObject sprite = Make("Sprite", at, "Untagged", go);
+        sprite.AddComponent<SpriteRenderer>();
+        sprite.AddComponent<Animator>();
+        EnemyHealth e = Wired(go.AddComponent<EnemyHealth>());
+        e.health = health;
+        e.moneyRewards = 10;
+        return e;
+    }
+
+    /// <summary>The hero: PlayerController on its first character, with its inspector arrays.</summary>
+    static PlayerController Hero(Vector3 at)
+    {
+        GameObject go = Make("Player", at, "Player");
+        Body<BoxCollider2D>(go);
+        go.AddComponent<Animator>();
+        Wired(go.AddComponent<PlayerAttackingEffect>(), 3);
+        PlayerController p = Wired(go.AddComponent<PlayerController>(), 3);
+        p.speed = new[] { 5f, 5f, 5f };
+        p.tempSpeed = 5f;
+        p.startingHealth = new[] { 100f, 100f, 100f };
+        p.currentHealth = new[] { 100f, 100f, 100f };
+        return p;
+    }
+
+    static GameObject PanelPrefab<T>(string name, out T panel) where T : MonoBehaviour
+    {
+        GameObject go = Engine.Prefab(name);
+        go.AddComponent<Animator>();
+        panel = Wired(go.AddComponent<T>());
+        return go;
+    }
+
+    static Button Summon(GameObject holder, UnityEngine.Events.UnityAction open)
+    {
+        Button b = holder.AddComponent<Button>();
+        b.onClick.AddListener(open);
+        return b;
+    }
+
+    /// <summary>The battle scene: money, population, both houses, the army spawner, the command panels and the hero.</summary>
+    static Battle LoadBattle(Action<Battle> more = null)
+    {
+        var b = new Battle();
+        Scene.Load("GameScene", () =>
+        {
+            b.money = Wired(Scene.Make<MonetarySystemController>("MonetarySystemController"));
+            b.money.countDownTime = b.money.countDown = 1000f;
+            b.money.salaryMaximum = 100;
+            Scene.Wire(Scene.Make<SpawnController>("SpawnController"), 25);
+            Scene.Make("EnemySpawnsList", null, "EnemySpawnsList");
+            b.population = Wired(Scene.Make<PopulationController>("PopulationController"));
+            b.population.armyTotalNumber = new List<GameObject>();
+            b.population.enemyTotalNumber = new List<GameObject>();
+            Make("EnemyHouseObjects", new Vector3(40f, 0f, 0f), "EnemyHouse");
+
+            GameObject controller = Make("ArmySpawnPoints&Controller", new Vector3(-8f, 0f, 0f));
+            b.spawn = controller.AddComponent<ArmySpawnControl>();
+            b.spawn.populationController = b.population;
+            b.spawn.homeArmyInstPoint = Enumerable.Range(0, 5)
+                .Select(i => Make("Point" + i, new Vector3(-8f + i, 0f, 0f), "Untagged", controller).transform).ToArray();
+            b.spawn.army1Cost = b.spawn.army2Cost = 100;
+            b.spawn.army7Cost = 150;
+            b.spawn.army11Cost = 200;
+            b.spawn.army16Cost = 300;
+            b.spawn.army1Delay = b.spawn.army7Delay = b.spawn.army11Delay = b.spawn.army16Delay = 2f;
+
+            b.unit1 = UnitPrefab("Army1Origin");
+            b.unit2 = UnitPrefab("Army2Normal");
+            b.unit7 = UnitPrefab("Army7Frozen");
+            b.unit11 = UnitPrefab("Army11AttackIncrease");
+            b.unit16 = UnitPrefab("Army16Suicide");
+            GameObject house = PanelPrefab("TeamHouseButtonsPanel", out TeamHouseButton housePanel);
+            housePanel.army1_origin = b.unit1;
+            housePanel.army2_normal = b.unit2;
+            housePanel.army7_frozen = b.unit7;
+            housePanel.army1Button.onClick.AddListener(housePanel.Army1OriginInstantiate);
+            housePanel.army2Button.onClick.AddListener(housePanel.Army2NormalInstantiate);
+            housePanel.army7Button.onClick.AddListener(housePanel.Army7FrozenInstantiate);
+            GameObject player = PanelPrefab("TeamPlayerButtonsPanel", out TeamPlayerButton playerPanel);
+            playerPanel.army11_attackIncrease = b.unit11;
+            playerPanel.army16_suicide = b.unit16;
+            playerPanel.army11Button.onClick.AddListener(playerPanel.Army11AttackIncreaseInstantiate);
+            playerPanel.army16Button.onClick.AddListener(playerPanel.Army16SuicideInstantiate);
+            GameObject portal = Engine.Prefab("Portal");
+            ArmySpawnControl portalSpawn = portal.AddComponent<ArmySpawnControl>();
+            portalSpawn.homeArmyInstPoint = new[] { Make("Point0", Vector3.zero, "Untagged", portal).transform };
+            playerPanel.portal = portal;
+            GameObject basePanel = PanelPrefab("BaseButtonsPanel", out BasePanelButton baseButtons);
+            baseButtons.laserButton.onClick.AddListener(baseButtons.LaserFireBaseInitiate);
+            baseButtons.machineButton.onClick.AddListener(baseButtons.MachineFireBaseInitiate);
+            baseButtons.slowButton.onClick.AddListener(baseButtons.SlowFireBaseInitiate);
+            baseButtons.thunderButton.onClick.AddListener(baseButtons.ThunderFireBaseInitiate);
+            GameObject bases = Make("PlayerBases", new Vector3(-6f, 0f, 0f));
+            b.bases = bases.AddComponent<BasePositions>();
+            b.bases.basePosition = Enumerable.Range(0, 4).Select(i => Make("BasePosition" + i, new Vector3(-6f, 3f * i - 4.5f, 0f), "Untagged", bases).transform).ToArray();
+            b.bases.baseIsOccupied = new bool[4];
+            b.bases.baseObjects = new GameObject[4];
+            b.turrets = Scene.Make<BaseButtonController>("BaseButtonController");
+            b.turrets.laserCost = b.turrets.machineCost = b.turrets.slowCost = b.turrets.thunderCost = 100;
+            b.turrets.laserDelay = b.turrets.machineDelay = b.turrets.slowDelay = b.turrets.thunderDelay = 1f;
+            b.bases.baseButtonController = b.turrets;
+
+            Make("CF2-Canvas", Vector3.zero);
+            b.panels = Wired(Scene.Make<BaseTeamPanel>("BaseTeamPanel"));
+            b.panels.teamHousePanel = house;
+            b.panels.teamPlayerPanel = player;
+            b.panels.baseButtonPanel = basePanel;
+            foreach (GameObject g in new[] { b.panels.majorSliderFill, b.panels.majorSliderBackground, b.panels.minorSliderFill, b.panels.minorSliderBackground,
+                b.panels.majorFirearmButton, b.panels.minorFirearmButton, b.panels.majorFirearmSelectionSprite, b.panels.minorFirearmSelectionSprite })
+                g.AddComponent<Image>();
+            b.houseSummon = Summon(b.panels.teamHouseButton, b.panels.ActivateTeamHousePanel);
+            b.playerSummon = Summon(b.panels.teamPlayerButton, b.panels.ActivateTeamPlayerPanel);
+            b.baseSummon = Summon(b.panels.baseAndHouseButton, b.panels.ActivateBasePanel);
+            b.hero = Hero(new Vector3(0f, -5f, 0f));
+            more?.Invoke(b);
+        });
+        return b;
+    }
+
+    /// <summary>A touch on a button: it only answers while it is shown and interactable.</summary>
+    static void Press(Button button)
+    {
+        button.OnPointerClick(new PointerEventData(null));
+    }
+
+    static GameObject[] Named(string name)
+    {
+        return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == name).ToArray();
+    }
+
+    /// <summary>The panel's close animation ends with its DestroyPanel event.</summary>
+    static void ClosePanel(GameObject panel)
+    {
+        panel.SendMessage("CloseClicked");
+        panel.SendMessage("DestroyPanel");
+        Engine.Step();
+    }
+
+    // ---- J34-J36: buying units and the command panels ----
+
+    [Fact]
+    public void J34_BuyUnitsAtTheHouseSpendsStartsCooldownAndSpawnsTheGroup()
+    {
+        Scene.Fresh();
+        Battle b = LoadBattle();
+        b.money.money = 300;
+        Scene.Click(b.houseSummon);
+        Engine.Step();
+        TeamHouseButton panel = GameObject.Find("TeamHouseButtonsPanel(Clone)").GetComponent<TeamHouseButton>();
+        Assert.Equal("100", panel.army1CostText.text);
+        Assert.True(panel.army1Button.interactable);
+
+        Press(panel.army1Button);
+        Press(panel.army7Button);
+        Engine.Run(1.1f);
+        Assert.Equal(50, b.money.money);
+        Assert.Equal(2, b.money.salary);
+        Assert.Equal(5, Named("Army1Origin(Clone)").Length);
+        Assert.Single(Named("Army7Frozen(Clone)"));
+        Assert.False(panel.army1Button.interactable);
+        Assert.True(panel.army1Slider.enabled);
+        Assert.InRange(panel.army1Slider.value, 0.5f, 1f);
+
+        // Unit 2 costs 100 with 50 held: its button stays shut and a touch buys nothing.
+        Assert.False(panel.army2Button.interactable);
+        Press(panel.army2Button);
+        Engine.Run(1f);
+        Assert.Equal(50, b.money.money);
+        Assert.Empty(Named("Army2Normal(Clone)"));
+
+        b.money.money = 100;
+        Engine.Run(0.5f);
+        Assert.True(panel.army1Button.interactable);
+        Assert.False(panel.army1Slider.enabled);
+        Assert.Equal("6", b.population.armyPopulationText.text);
+    }
+
+    [Fact]
+    public void J35_PortalSummonsUnitsBesideTheHero()
+    {
+        Scene.Fresh();
+        Battle b = LoadBattle();
+        b.money.money = 500;
+        Scene.Click(b.playerSummon);
+        Engine.Step();
+        TeamPlayerButton panel = GameObject.Find("TeamPlayerButtonsPanel(Clone)").GetComponent<TeamPlayerButton>();
+        Assert.Equal("200", panel.army11CostText.text);
+
+        Press(panel.army11Button);
+        Press(panel.army16Button);
+        Assert.Equal(2, Named("Portal(Clone)").Length);
+        Engine.Run(3.2f);
+        Assert.Equal(0, b.money.money);
+        Assert.Equal(5, b.money.salary);
+        GameObject[] units = Named("Army11AttackIncrease(Clone)").Concat(Named("Army16Suicide(Clone)")).ToArray();
+        Assert.Equal(8, units.Length);
+        Assert.All(units, u => Assert.True(Vector3.Distance(u.transform.position, b.hero.transform.position) < 2.5f));
+        Assert.Empty(Named("Portal(Clone)"));
+        Assert.False(panel.army11Button.interactable);
+
+        // Fifteen units fill the population: no money makes a summon possible then.
+        for (int i = 0; i < 7; i++) UnityEngine.Object.Instantiate(b.unit1, new Vector3(-20f, i, 0f), Quaternion.identity);
+        b.money.money = 1000;
+        Engine.Run(2.5f);
+        Assert.True(b.population.overpopulation);
+        Assert.False(panel.army11Button.interactable);
+        Press(panel.army11Button);
+        Engine.Run(2f);
+        Assert.Equal(1000, b.money.money);
+        Assert.Equal(3, Named("Army11AttackIncrease(Clone)").Length);
+    }
+
+    [Fact]
+    public void J36_OneCommandPanelAtATime()
+    {
+        Scene.Fresh();
+        Battle b = LoadBattle();
+        Scene.Click(b.houseSummon);
+        Scene.Click(b.houseSummon);
+        Engine.Step();
+        Assert.Single(Named("TeamHouseButtonsPanel(Clone)"));
+        Assert.False(b.panels.teamPlayerButton.activeSelf);
+        Assert.Equal(0f, b.panels.majorSliderFill.GetComponent<Image>().color.a);
+        Assert.Equal(1, PlayerPrefs.GetInt("PanelIsOpened"));
+
+        b.panels.ActivateBasePanel();
+        Engine.Step();
+        Assert.Empty(Named("TeamHouseButtonsPanel(Clone)"));
+        GameObject basePanel = GameObject.Find("BaseButtonsPanel(Clone)");
+        Assert.Same(basePanel, b.panels.activePanel);
+
+        ClosePanel(basePanel);
+        Engine.Step();
+        Assert.Null(GameObject.Find("BaseButtonsPanel(Clone)"));
+        Assert.True(b.panels.teamPlayerButton.activeSelf && b.panels.teamHouseButton.activeSelf && b.panels.skillButton.activeSelf);
+        Assert.Equal(1f, b.panels.majorSliderFill.GetComponent<Image>().color.a);
+
+        Scene.Click(b.playerSummon);
+        Engine.Step();
+        Assert.Single(Named("TeamPlayerButtonsPanel(Clone)"));
+    }
+}
