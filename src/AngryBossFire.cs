@@ -54,7 +54,7 @@ public class AngryBossFire : MonoBehaviour
 
             if (hit.collider)
             {
-                if (hit.transform.name == "Player")
+                if (hit.transform.tag == "Player")
                 {
                     // Damage is applied every frame the beam touches the player, so total damage
                     // grows with the frame rate.

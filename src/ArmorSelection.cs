@@ -318,12 +318,10 @@ public class ArmorSelection : MonoBehaviour {
     {
         autoRecover = true;
         yield return new WaitForSeconds(5);
-        // The armor check reads all three keys no matter which character is active. If another
-        // character saved armor 5, the 1% rate can apply to the active one.
+        // The rate follows the armor key of the character active now.
+        string armorKey = player.players[0].activeSelf ? "Armor" : player.players[1].activeSelf ? "CH2Armor" : "CH3Armor";
         if (player.currentHealth[player.currentCharacterNumber] < player.startingHealth[player.currentCharacterNumber] &&
-                    (PlayerPrefs.GetInt("Armor") == 5 ||
-                        PlayerPrefs.GetInt("CH2Armor") == 5 ||
-                        PlayerPrefs.GetInt("CH3Armor") == 5))
+                    PlayerPrefs.GetInt(armorKey) == 5)
         {
             // Armor 5 heals 1% of starting health per tick and armor 6 heals 2%. The result is
             // capped at starting health, so 99.5/100 plus 1 gives 100.
@@ -334,9 +332,7 @@ public class ArmorSelection : MonoBehaviour {
             }
         }
         else if (player.currentHealth[player.currentCharacterNumber] < player.startingHealth[player.currentCharacterNumber] &&
-                  (PlayerPrefs.GetInt("Armor") == 6 ||
-                        PlayerPrefs.GetInt("CH2Armor") == 6 ||
-                        PlayerPrefs.GetInt("CH3Armor") == 6))
+                  PlayerPrefs.GetInt(armorKey) == 6)
         {
             player.currentHealth[player.currentCharacterNumber] += player.startingHealth[player.currentCharacterNumber] * 0.02f;
             if (player.currentHealth[player.currentCharacterNumber] >= player.startingHealth[player.currentCharacterNumber])

@@ -155,7 +155,7 @@ public class ArmyHealth : MonoBehaviour
 					chaseObject.RemoveAll((GameObject item) => item == null);
 					if (chaseObject.Any())
 					{
-						if (chaseObject[0] == null)
+						if (chaseObject[0] != null)
 						{
 							chaseObject.Sort((GameObject x, GameObject y) => Vector3.Distance(base.transform.position, x.transform.position).CompareTo(Vector3.Distance(base.transform.position, y.transform.position)));
 						}

@@ -50,6 +50,7 @@ public class BasePositions : MonoBehaviour {
         
         if(noSpaceForBase == false)
         { 
+            count = 0;
             for(int i = 0; i < baseIsOccupied.Length; i++)
             {
                 if (baseIsOccupied[i] == true)

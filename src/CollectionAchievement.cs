@@ -282,8 +282,6 @@ public class CollectionAchievement : MonoBehaviour {
         {
             starImages[13].SetActive(false);
         }
-        // This score tier reads and clears StarsAnimation17, the same key that Achievement17 below
-        // uses. Whichever reads it first within this Awake consumes the one-shot animation.
         if (PlayerPrefs.GetInt("TotalScore") < 36711)
         {
             ahicevement15CurrentNumberText.text = PlayerPrefs.GetInt("TotalScore").ToString();
@@ -293,10 +291,10 @@ public class CollectionAchievement : MonoBehaviour {
         {
             ahicevement15CurrentNumberText.text = "36711";
             starImages[14].SetActive(true);
-            if (PlayerPrefs.GetInt("StarsAnimation17") == 1)
+            if (PlayerPrefs.GetInt("StarsAnimation15") == 1)
             {
                 starsAnimator[14].enabled = true;
-                PlayerPrefs.SetInt("StarsAnimation17", 0);
+                PlayerPrefs.SetInt("StarsAnimation15", 0);
             }
             else
             {

@@ -239,8 +239,8 @@ public class EnemyHealth : MonoBehaviour
                     //If the baseObject list is not cleared
                     if (baseObject.Any())
                     {
-                        //If the first index in the baseObject list is null
-                        if(baseObject[0] == null)
+                        //Nulls were just cleared, so the list is sorted whenever it has entries
+                        if(baseObject[0] != null)
                         {
                             //Save the lists in order of distance from the closest object to the farthest object at an index.
                             baseObject.Sort((x, y) => Vector3.Distance(transform.position, x.transform.position).CompareTo(Vector3.Distance(transform.position, y.transform.position)));
@@ -456,9 +456,7 @@ public class EnemyHealth : MonoBehaviour
                     if (temp <= 0.1)
                     {
                         //A random value is given between the number 0 and the length of the dropItems list minus 1
-                        int itemId = UnityEngine.Random.Range(0, dropItems.Length - 1);
-                        // Random.Range with ints excludes the max, so the last element of
-                        // dropItems is never picked. With 4 items, the index is 0 to 2.
+                        int itemId = UnityEngine.Random.Range(0, dropItems.Length);
                         GameObject drop = Instantiate(dropItems[itemId]) as GameObject;
                         drop.transform.position = this.transform.position;
                     }
@@ -476,7 +474,7 @@ public class EnemyHealth : MonoBehaviour
                     if (temp <= 0.2)
                     {
                         //A random value is given between the number 0 and the length of the dropItems list minus 1
-                        int itemId = UnityEngine.Random.Range(0, dropItems.Length - 1);
+                        int itemId = UnityEngine.Random.Range(0, dropItems.Length);
                         GameObject drop = Instantiate(dropItems[itemId]) as GameObject;
                         drop.transform.position = this.transform.position;
                     }
@@ -494,7 +492,7 @@ public class EnemyHealth : MonoBehaviour
                     if (temp <= 0.1)
                     {
                         //A random value is given between the number 0 and the length of the dropItems list minus 1
-                        int itemId = UnityEngine.Random.Range(0, dropItems.Length - 1);
+                        int itemId = UnityEngine.Random.Range(0, dropItems.Length);
                         GameObject drop = Instantiate(dropItems[itemId]) as GameObject;
                         drop.transform.position = this.transform.position;
                     }
@@ -512,7 +510,7 @@ public class EnemyHealth : MonoBehaviour
                 if (temp <= 0.05)
                 {
                     //A random value is given between the number 0 and the length of the dropItems list minus 1
-                    int itemId = UnityEngine.Random.Range(0, dropItems.Length - 1);
+                    int itemId = UnityEngine.Random.Range(0, dropItems.Length);
                     GameObject drop = Instantiate(dropItems[itemId]) as GameObject;
                     drop.transform.position = this.transform.position;
 

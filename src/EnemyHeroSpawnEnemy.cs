@@ -32,7 +32,7 @@ public class EnemyHeroSpawnEnemy : MonoBehaviour {
 		enemySpawnTime -= Time.deltaTime;
 		if (enemySpawnTime <= 0.0f) {
 			enemySpawnReady = true;
-			randomSpawnNum = UnityEngine.Random.Range (0, 2);
+			randomSpawnNum = UnityEngine.Random.Range (0, 3);
 		}
 
 		if (enemySpawnReady) {

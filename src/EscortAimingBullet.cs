@@ -16,6 +16,8 @@ public class EscortAimingBullet : MonoBehaviour
 
     public Vector3[] vectorToTarget;
 
+    private GameObject player;
+
     private bool escortAttackAdded;
     public bool bodyEscortAttackIsActivated;
 
@@ -24,6 +26,8 @@ public class EscortAimingBullet : MonoBehaviour
     {
         bodyEscortAttackIsActivated = false;
         escortAttackAdded = false;
+
+        player = GameObject.FindGameObjectWithTag("Player");
     }
 
     void FixedUpdate()
@@ -59,8 +63,8 @@ public class EscortAimingBullet : MonoBehaviour
             }
         }
 
-        // The 1.5x bonus applies once. Only the first character's "Body" key is checked here.
-        if (PlayerPrefs.GetInt("Body") == 8 && bodyEscortAttackIsActivated == true && escortAttackAdded == false)
+        // The 1.5x bonus applies once, while the active character wears body 8.
+        if (player != null && (player.GetComponent<PlayerController>().players[0].activeSelf == true && PlayerPrefs.GetInt("Body") == 8 || player.GetComponent<PlayerController>().players[1].activeSelf == true && PlayerPrefs.GetInt("CH2Body") == 8 || player.GetComponent<PlayerController>().players[2].activeSelf == true && PlayerPrefs.GetInt("CH3Body") == 8) && bodyEscortAttackIsActivated == true && escortAttackAdded == false)
         {
             damageToGive *= 1.5f;
             escortAttackAdded = true;

@@ -1,7 +1,7 @@
 /*
  * Switches from the play canvases to the game-over canvas 1.5 s after the player's health reaches
- * zero. LateUpdate adds up elapsed time and polls the PlayerController health entry for the
- * current character. ShowUI then shows the Score preference and the elapsed time, and freezes play
+ * zero. LateUpdate adds up elapsed time and polls the HiddenScenePlayerController health entry
+ * for the current character. ShowUI then shows the Score preference and the elapsed time, and freezes play
  * by setting the time scale to zero.
  */
 using System.Collections;
@@ -52,7 +52,7 @@ public class HiddenSceneGameOver : MonoBehaviour
         // ShowUI rendered.
         timer += Time.deltaTime;
 
-        if (!gameOver && player.GetComponent<PlayerController>().currentHealth[player.GetComponent<PlayerController>().currentCharacterNumber] <= 0)
+        if (!gameOver && player.GetComponent<HiddenScenePlayerController>().currentHealth[player.GetComponent<HiddenScenePlayerController>().currentCharacterNumber] <= 0)
         {
             StartCoroutine(GameOverAnimation());
         }

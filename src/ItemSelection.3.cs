@@ -108,53 +108,53 @@ public partial class ItemSelection : MonoBehaviour
 		// been given a wing matches none of these comparisons.
 		if(characterPanel.GetComponent<CharacterPanel>().characterPanels[0].activeSelf)
 		{
-			if(PlayerPrefs.GetInt("CH2Wing") == 2)
+			if(PlayerPrefs.GetInt("CH2Wing") == 1)
 			{
-				PlayerPrefs.SetInt("Wing", 2);
+				PlayerPrefs.SetInt("Wing", 1);
 				PlayerPrefs.SetInt("CH2Wing", 1);
 			}
-			else if(PlayerPrefs.GetInt("CH3Wing") == 2)
+			else if(PlayerPrefs.GetInt("CH3Wing") == 1)
 			{
-				PlayerPrefs.SetInt("Wing", 2);
+				PlayerPrefs.SetInt("Wing", 1);
 				PlayerPrefs.SetInt("CH3Wing", 1);
 			}
 			else
 			{
-				PlayerPrefs.SetInt("Wing", 2);
+				PlayerPrefs.SetInt("Wing", 1);
 			}
 		}
 		else if(characterPanel.GetComponent<CharacterPanel>().characterPanels[1].activeSelf)
 		{
-			if(PlayerPrefs.GetInt("Wing") == 2)
+			if(PlayerPrefs.GetInt("Wing") == 1)
 			{
-				PlayerPrefs.SetInt("CH2Wing", 2);
+				PlayerPrefs.SetInt("CH2Wing", 1);
 				PlayerPrefs.SetInt("Wing", 1);
 			}
-			else if(PlayerPrefs.GetInt("CH3Wing") == 2)
+			else if(PlayerPrefs.GetInt("CH3Wing") == 1)
 			{
-				PlayerPrefs.SetInt("CH2Wing", 2);
+				PlayerPrefs.SetInt("CH2Wing", 1);
 				PlayerPrefs.SetInt("CH3Wing", 1);
 			}
 			else
 			{
-				PlayerPrefs.SetInt("CH2Wing", 2);
+				PlayerPrefs.SetInt("CH2Wing", 1);
 			}
 		}
 		else if(characterPanel.GetComponent<CharacterPanel>().characterPanels[2].activeSelf)
 		{
-			if(PlayerPrefs.GetInt("Wing") == 2)
+			if(PlayerPrefs.GetInt("Wing") == 1)
 			{
-				PlayerPrefs.SetInt("CH3Wing", 2);
+				PlayerPrefs.SetInt("CH3Wing", 1);
 				PlayerPrefs.SetInt("Wing", 1);
 			}
-			else if(PlayerPrefs.GetInt("CH2Wing") == 2)
+			else if(PlayerPrefs.GetInt("CH2Wing") == 1)
 			{
-				PlayerPrefs.SetInt("CH3Wing", 2);
+				PlayerPrefs.SetInt("CH3Wing", 1);
 				PlayerPrefs.SetInt("CH2Wing", 1);
 			}
 			else
 			{
-				PlayerPrefs.SetInt("CH3Wing", 2);
+				PlayerPrefs.SetInt("CH3Wing", 1);
 			}
 		}
 		// This must run after the writes above, because it reads the stored key back rather than

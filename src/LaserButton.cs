@@ -25,7 +25,7 @@ public class LaserButton : MonoBehaviour
 			if (!basePoint.baseIsOccupied[i])
 			{
 				basePoint.baseIsOccupied[i] = true;
-				UnityEngine.Object.Instantiate(laserBaseObject, basePoint.basePosition[i].position, basePoint.basePosition[i].rotation);
+				basePoint.baseObjects[i] = UnityEngine.Object.Instantiate(laserBaseObject, basePoint.basePosition[i].position, basePoint.basePosition[i].rotation);
 				UnityEngine.Object.Destroy(base.gameObject);
 				break;
 			}

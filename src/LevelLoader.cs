@@ -24,7 +24,7 @@ public class LevelLoader : MonoBehaviour {
     {
         AsyncOperation operation = SceneManager.LoadSceneAsync(sceneIndex);
         loadingScreen.SetActive(true);
-        int randomIndex = Random.Range(0, randomCharacter.Length - 1);
+        int randomIndex = Random.Range(0, randomCharacter.Length);
         randomCharacter[randomIndex].SetActive(true);
 
 

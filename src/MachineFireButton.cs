@@ -24,7 +24,7 @@ public class MachineFireButton : MonoBehaviour
 			if (!basePoint.baseIsOccupied[i])
 			{
 				basePoint.baseIsOccupied[i] = true;
-				UnityEngine.Object.Instantiate(machineFireBaseObject, basePoint.basePosition[i].position, basePoint.basePosition[i].rotation);
+				basePoint.baseObjects[i] = UnityEngine.Object.Instantiate(machineFireBaseObject, basePoint.basePosition[i].position, basePoint.basePosition[i].rotation);
 				UnityEngine.Object.Destroy(base.gameObject);
 				break;
 			}

@@ -24,7 +24,7 @@ public class SlowFIreButton : MonoBehaviour
 			if (!basePoint.baseIsOccupied[i])
 			{
 				basePoint.baseIsOccupied[i] = true;
-				UnityEngine.Object.Instantiate(slowFireBaseObject, basePoint.basePosition[i].position, basePoint.basePosition[i].rotation);
+				basePoint.baseObjects[i] = UnityEngine.Object.Instantiate(slowFireBaseObject, basePoint.basePosition[i].position, basePoint.basePosition[i].rotation);
 				UnityEngine.Object.Destroy(base.gameObject);
 				break;
 			}

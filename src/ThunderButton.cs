@@ -23,7 +23,7 @@ public class ThunderButton : MonoBehaviour
 			if (!basePoint.baseIsOccupied[i])
 			{
 				basePoint.baseIsOccupied[i] = true;
-				UnityEngine.Object.Instantiate(thunderBaseObject, basePoint.basePosition[i].position, basePoint.basePosition[i].rotation);
+				basePoint.baseObjects[i] = UnityEngine.Object.Instantiate(thunderBaseObject, basePoint.basePosition[i].position, basePoint.basePosition[i].rotation);
 				UnityEngine.Object.Destroy(base.gameObject);
 				break;
 			}
