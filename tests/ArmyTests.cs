@@ -22,6 +22,7 @@ public class ArmyTests
         public HouseObjectsController house;
         public BasePositions bases;
         public BaseButtonController turrets;
+        public GameObject laserTurret, machineTurret, slowTurret, thunderTurret;
         public GameObject unit1, unit2, unit7, unit11, unit16;
     }
 
@@ -93,15 +94,35 @@ public class ArmyTests
     }
 
     /// <summary>A bullet prefab with the given script: speed 10, a 3 s life and its damage.</summary>
-    static GameObject BulletPrefab<T>(string name, float damage, string tag = "Untagged") where T : MonoBehaviour
+    static GameObject BulletPrefab<T>(string name, float damage, string tag = "Untagged", bool trigger = false) where T : MonoBehaviour
     {
         GameObject go = Engine.Prefab(name);
         go.tag = tag;
-        Body<BoxCollider2D>(go, 0.2f);
+        Body<BoxCollider2D>(go, 0.2f).isTrigger = trigger;
         T script = Wired(go.AddComponent<T>());
-        foreach (var (field, value) in new[] { ("speed", 10f), ("bulletLifeTime", 3f), ("damageToGive", damage) })
-            typeof(T).GetField(field)?.SetValue(script, value);
+        Set(script, ("speed", 10f), ("bulletLifeTime", 3f), ("damageToGive", damage));
         return go;
+    }
+
+    /// <summary>Inspector values by name; a field the script lacks is passed over.</summary>
+    static void Set(object script, params (string field, object value)[] values)
+    {
+        foreach (var (field, value) in values) script.GetType().GetField(field)?.SetValue(script, value);
+    }
+
+    /// <summary>A turret base prefab: the turret script sits on a child, which its death removes with the parent.</summary>
+    static GameObject TurretPrefab<T>(string name, GameObject bullet) where T : MonoBehaviour
+    {
+        GameObject root = Engine.Prefab(name);
+        root.tag = "Base";
+        GameObject head = Make("Turret", Vector3.zero, "Base", root);
+        Body<BoxCollider2D>(head).attachedRigidbody.isKinematic = true;
+        T turret = Wired(head.AddComponent<T>(), 5);
+        Set(turret, ("bulletPrefab", bullet), ("fireDelay", 0.3f), ("rotSpeed", 720f), ("vectorToTarget", new Vector3[1]),
+            ("baseHealth", 50f), ("shootingRange", 100));
+        if (turret is MachineFireBase m)
+            foreach (GameObject point in new[] { m.machineFirepoint1, m.machineFirepoint2, m.machineFirepoint3 }) point.transform.localPosition = Vector3.right;
+        return root;
     }
 
     /// <summary>An enemy with EnemyHealth, standing still, at the given place.</summary>
@@ -162,6 +183,9 @@ public class ArmyTests
             b.population = Wired(Scene.Make<PopulationController>("PopulationController"));
             b.population.armyTotalNumber = new List<GameObject>();
             b.population.enemyTotalNumber = new List<GameObject>();
+            b.house = Wired(Make("HouseObjects", new Vector3(-12f, 0f, 0f), "House").AddComponent<HouseObjectsController>());
+            b.house.wallHealth = 100f;
+            Body<BoxCollider2D>(b.house.gameObject, 2f).attachedRigidbody.bodyType = RigidbodyType2D.Static;
             Make("EnemyHouseObjects", new Vector3(40f, 0f, 0f), "EnemyHouse");
 
             GameObject controller = Make("ArmySpawnPoints&Controller", new Vector3(-8f, 0f, 0f));
@@ -197,6 +221,10 @@ public class ArmyTests
             portalSpawn.homeArmyInstPoint = new[] { Make("Point0", Vector3.zero, "Untagged", portal).transform };
             playerPanel.portal = portal;
             GameObject basePanel = PanelPrefab("BaseButtonsPanel", out BasePanelButton baseButtons);
+            baseButtons.laserBaseObject = b.laserTurret = TurretPrefab<LaserFireBase>("LaserFireBase", BulletPrefab<LaserBulletControl>("LaserBullet", 10f, trigger: true));
+            baseButtons.machineFireBaseObject = b.machineTurret = TurretPrefab<MachineFireBase>("MachineFireBase", BulletPrefab<MachineBulletControl>("MachineBullet", 10f));
+            baseButtons.slowFireBaseObject = b.slowTurret = TurretPrefab<SlowFireBase>("SlowFireBase", BulletPrefab<SlowBulletControl>("SlowBullet", 10f));
+            baseButtons.thunderBaseObject = b.thunderTurret = TurretPrefab<ThunderFireBase>("ThunderFireBase", BulletPrefab<MachineBulletControl>("MachineBullet", 10f));
             baseButtons.laserButton.onClick.AddListener(baseButtons.LaserFireBaseInitiate);
             baseButtons.machineButton.onClick.AddListener(baseButtons.MachineFireBaseInitiate);
             baseButtons.slowButton.onClick.AddListener(baseButtons.SlowFireBaseInitiate);
@@ -349,5 +377,111 @@ public class ArmyTests
         Scene.Click(b.playerSummon);
         Engine.Step();
         Assert.Single(Named("TeamPlayerButtonsPanel(Clone)"));
+    }
+
+    // ---- J37-J38: turret bases ----
+
+    static Button FreeButton<T>(string name, Action<T> set, Func<T, UnityEngine.Events.UnityAction> place) where T : MonoBehaviour
+    {
+        T script = Scene.Make<T>(name);
+        set(script);
+        Button button = script.gameObject.AddComponent<Button>();
+        button.onClick.AddListener(place(script));
+        return button;
+    }
+
+    [Fact]
+    public void J37_TurretTakesTheFirstFreeSlot()
+    {
+        Scene.Fresh();
+        Battle b = LoadBattle();
+        b.money.money = 250;
+        Scene.Click(b.baseSummon);
+        Engine.Step();
+        BasePanelButton panel = GameObject.Find("BaseButtonsPanel(Clone)").GetComponent<BasePanelButton>();
+        Assert.Equal("100", panel.laserCostText.text);
+        Assert.True(panel.laserButton.interactable);
+
+        Press(panel.laserButton);
+        Engine.Step();
+        Press(panel.machineButton);
+        Engine.Step();
+        Assert.Equal(50, b.money.money);
+        Assert.Equal(new[] { true, true, false, false }, b.bases.baseIsOccupied);
+        Assert.Equal("LaserFireBase(Clone)", b.bases.baseObjects[0].name);
+        Assert.Equal(b.bases.basePosition[1].position, b.bases.baseObjects[1].transform.position);
+        Assert.True(panel.laserSlider.enabled);
+        Assert.False(panel.slowButton.interactable);
+        Press(panel.slowButton);
+        Engine.Step();
+        Assert.Empty(Named("SlowFireBase(Clone)"));
+        Assert.Equal(50, b.money.money);
+
+        // Two free turrets fill the board; a third finds no free slot and stays unspent.
+        Button thunder = FreeButton<ThunderButton>("ThunderButton", t => t.thunderBaseObject = b.thunderTurret, t => t.ThunderFireBaseInitiate);
+        Button slow = FreeButton<SlowFIreButton>("SlowFireButton", t => t.slowFireBaseObject = b.slowTurret, t => t.SlowFireBaseInitiate);
+        Button laser = FreeButton<LaserButton>("LaserButton", t => t.laserBaseObject = b.laserTurret, t => t.LaserFireBaseInitiate);
+        Engine.Step();
+        Scene.Click(thunder);
+        Scene.Click(slow);
+        Engine.Step();
+        Assert.Null(thunder.gameObject.GetComponent<ThunderButton>());
+        Assert.Equal("SlowFireBase(Clone)", b.bases.baseObjects[3].name);
+        b.money.money = 1000;
+        Engine.Run(1.2f);
+        Assert.True(b.bases.noSpaceForBase);
+        Assert.False(panel.laserButton.interactable);
+        Scene.Click(laser);
+        Engine.Step();
+        Assert.NotNull(laser.gameObject.GetComponent<LaserButton>());
+        Assert.Single(Named("LaserFireBase(Clone)"));
+
+        // A destroyed turret gives its slot back to the next one.
+        b.bases.baseObjects[0].GetComponentInChildren<LaserFireBase>().baseHealth = 0f;
+        Engine.Step();
+        Engine.Step();
+        Assert.False(b.bases.baseIsOccupied[0]);
+        Assert.True(panel.laserButton.interactable);
+        Scene.Click(laser);
+        Engine.Step();
+        Assert.Equal("LaserFireBase(Clone)", b.bases.baseObjects[0].name);
+        Assert.True(b.bases.baseIsOccupied[0]);
+    }
+
+    [Fact]
+    public void J38_TurretsShootTheNearestEnemyAndFallToEnemyFire()
+    {
+        Scene.Fresh();
+        EnemyHealth near = null, far = null;
+        Battle b = LoadBattle(x =>
+        {
+            near = Enemy(new Vector3(-2f, -1.5f, 0f));
+            far = Enemy(new Vector3(2f, 4.5f, 0f));
+        });
+        GameObject[] turrets = new[] { b.laserTurret, b.machineTurret, b.slowTurret }
+            .Select((t, i) => UnityEngine.Object.Instantiate(t, b.bases.basePosition[i].position, Quaternion.identity)).ToArray();
+        Engine.Run(0.3f);
+        Assert.All(turrets, t => Assert.Equal(near.transform.position - t.transform.position, t.GetComponentInChildren<SlowFireBase>() != null
+            ? t.GetComponentInChildren<SlowFireBase>().vectorToTarget[0] : t.GetComponentInChildren<LaserFireBase>() != null
+            ? t.GetComponentInChildren<LaserFireBase>().vectorToTarget[0] : t.GetComponentInChildren<MachineFireBase>().vectorToTarget[0]));
+        Assert.True(near.currentHealth < 30f);
+        Assert.Equal(30f, far.currentHealth);
+        Engine.Run(2f);
+        Assert.True(near == null && far == null);
+        Assert.Equal(2, PlayerPrefs.GetInt("DeadEnemy"));
+        Assert.True(Named("SlowBullet(Clone)").Length + Named("MachineBullet(Clone)").Length + Named("LaserBullet(Clone)").Length > 0);
+
+        // An enemy shot and a spaceship shot bring the laser turret down.
+        LaserFireBase laser = turrets[0].GetComponentInChildren<LaserFireBase>();
+        GameObject shot = UnityEngine.Object.Instantiate(BulletPrefab<Enemy_Bullet>("EnemyBullet", 30f, "EnemyBullet"), laser.transform.position, Quaternion.identity);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(20f, laser.baseHealth);
+        Assert.True(shot == null);
+        GameObject ship = UnityEngine.Object.Instantiate(BulletPrefab<SpaceshipBulletControl>("SpaceshipBullet", 30f, "NanotadpSpaceshipBullet"), laser.transform.position, Quaternion.identity);
+        Engine.Step();
+        Engine.Step();
+        Assert.True(turrets[0] == null);
+        Assert.Single(Named("baseDestroy(Clone)"));
     }
 }
