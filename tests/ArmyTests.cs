@@ -77,7 +77,7 @@ public class ArmyTests
     {
         GameObject go = Engine.Prefab(name);
         go.tag = "Army";
-        Body<BoxCollider2D>(go);
+        Body<BoxCollider2D>(go).attachedRigidbody.drag = 5f;
         GameObject sprite = Make("Sprite", Vector3.zero, "Untagged", go);
         sprite.AddComponent<SpriteRenderer>();
         sprite.AddComponent<Animator>();
@@ -483,5 +483,80 @@ public class ArmyTests
         Engine.Step();
         Assert.True(turrets[0] == null);
         Assert.Single(Named("baseDestroy(Clone)"));
+    }
+
+    // ---- J39: army units ----
+
+    static GameObject Spawn(GameObject prefab, Vector3 at)
+    {
+        return UnityEngine.Object.Instantiate(prefab, at, Quaternion.identity);
+    }
+
+    static GameObject Aura<T>(string name, Vector3 at) where T : MonoBehaviour
+    {
+        GameObject unit = UnitPrefab(name);
+        Trigger(unit, 2f, "Aura").gameObject.AddComponent<T>();
+        return Spawn(unit, at);
+    }
+
+    /// <summary>Steps until the condition holds (at most the given seconds); true if it did.</summary>
+    static bool RunUntil(Func<bool> done, float seconds)
+    {
+        for (int i = 0; i < seconds * 60f; i++)
+        {
+            if (done()) return true;
+            Engine.Step();
+        }
+        return done();
+    }
+
+    [Fact]
+    public void J39_UnitChasesFiresAndKillsWhileAurasAndSpecialBulletsChangeWhatTheyShow()
+    {
+        Scene.Fresh();
+        EnemyHealth target = null, frozen = null, toxic = null, delayed = null;
+        Battle b = LoadBattle(x =>
+        {
+            target = Enemy(new Vector3(12f, 0f, 0f));
+            frozen = Enemy(new Vector3(2f, 10f, 0f), 10000f);
+            toxic = Enemy(new Vector3(2f, 20f, 0f), 10000f);
+            delayed = Enemy(new Vector3(2f, 30f, 0f), 10000f);
+            Enemy(new Vector3(2.5f, -10f, 0f), 10000f);
+            Enemy_Fire gun = delayed.gameObject.AddComponent<Enemy_Fire>();
+            gun.fire_delay = 1f;
+            gun.bullet_prefab = BulletPrefab<Enemy_Bullet>("EnemyBullet", 5f, "EnemyBullet");
+        });
+        GameObject chaser = Spawn(UnitPrefab("Army2Normal", speed: 20f), Vector3.zero);
+        Spawn(UnitPrefab("Army7Frozen", bullet: BulletPrefab<Army7FrozenBullet>("FrozenBullet", 1f)), new Vector3(0f, 10f, 0f));
+        Spawn(UnitPrefab("Army8Toxic", bullet: BulletPrefab<Army8ToxicBullet>("ToxicBullet", 1f)), new Vector3(0f, 20f, 0f));
+        Spawn(UnitPrefab("Army10DelayFireRate", bullet: BulletPrefab<Army10DelayFireRateBullet>("DelayBullet", 1f)), new Vector3(0f, 30f, 0f));
+        GameObject buffed = Spawn(b.unit2, new Vector3(0f, -10f, 0f));
+        Aura<Army4AddHP>("Army4HpMax", new Vector3(0f, -10f, 0f));
+        Aura<Army11IncreaseAttack>("Army11AttackIncrease", new Vector3(0f, -10f, 0f));
+        Aura<Army12FireRateIncrease>("Army12FireRateIncrease", new Vector3(0f, -10f, 0f));
+
+        // The unit walks towards the enemy house, sees the enemy, stops within range and fires until it dies.
+        Engine.Step();
+        Assert.False(chaser.GetComponent<ArmyFire>().enabled);
+        Assert.True(RunUntil(() => chaser.GetComponent<ArmyFire>().enabled, 5f));
+        Assert.Same(target.gameObject, chaser.GetComponent<ArmyHealth>().chaseObject[0]);
+        Assert.InRange(Vector3.Distance(chaser.transform.position, target.transform.position), 2f, 3.01f);
+        Assert.True(RunUntil(() => target == null, 5f));
+        Assert.Equal(1, PlayerPrefs.GetInt("DeadEnemy"));
+        Assert.Equal(10, b.money.money);
+        Engine.Step();
+        Assert.False(chaser.GetComponent<ArmyFire>().enabled);
+
+        // The auras: more health shown, harder bullets, quicker fire.
+        ArmyHealth health = buffed.GetComponent<ArmyHealth>();
+        Assert.Equal(125f, health.currentHealth);
+        Assert.True(health.army4HPEffect.activeSelf);
+        Assert.True(buffed.GetComponent<ArmyFire>().attackIncrease);
+        Assert.Equal(0.4f, buffed.GetComponent<ArmyFire>().fire_delay, 4);
+        Assert.True(RunUntil(() => UnityEngine.Object.FindObjectsOfType<ArmyBullet>().Any(x => x.name == "Army2Normal(Clone)" && x.damageToGive == 12.5f), 2f));
+
+        // The special bullets: a frozen enemy, a poisoned one, one that fires slower.
+        Assert.True(RunUntil(() => frozen.frozenSprite.activeSelf && toxic.toxicEffect.activeSelf && delayed.GetComponent<Enemy_Fire>().fire_delay == 1.5f, 20f));
+        Assert.True(toxic.currentHealth < frozen.currentHealth);
     }
 }
