@@ -20,6 +20,7 @@ public class ArmyTests
         public Button houseSummon, playerSummon, baseSummon;
         public PlayerController hero;
         public HouseObjectsController house;
+        public EnemyHouseObjects enemyHouse;
         public BasePositions bases;
         public BaseButtonController turrets;
         public GameObject laserTurret, machineTurret, slowTurret, thunderTurret;
@@ -126,15 +127,17 @@ public class ArmyTests
     }
 
     /// <summary>An enemy with EnemyHealth, standing still, at the given place.</summary>
-    static EnemyHealth Enemy(Vector3 at, float health = 30f)
+    static EnemyHealth Enemy(Vector3 at, float health = 30f, float speed = 0f)
     {
         GameObject go = Make("Enemy", at, "Enemy");
-        Body<BoxCollider2D>(go);
+        Body<BoxCollider2D>(go).attachedRigidbody.drag = 5f;
         GameObject sprite = Make("Sprite", at, "Untagged", go);
         sprite.AddComponent<SpriteRenderer>();
         sprite.AddComponent<Animator>();
         EnemyHealth e = Wired(go.AddComponent<EnemyHealth>());
         e.health = health;
+        e.speed = speed;
+        e.rotationSpeed = 10f;
         e.moneyRewards = 10;
         return e;
     }
@@ -186,7 +189,10 @@ public class ArmyTests
             b.house = Wired(Make("HouseObjects", new Vector3(-12f, 0f, 0f), "House").AddComponent<HouseObjectsController>());
             b.house.wallHealth = 100f;
             Body<BoxCollider2D>(b.house.gameObject, 2f).attachedRigidbody.bodyType = RigidbodyType2D.Static;
-            Make("EnemyHouseObjects", new Vector3(40f, 0f, 0f), "EnemyHouse");
+            b.enemyHouse = Wired(Make("EnemyHouseObjects", new Vector3(40f, 0f, 0f), "EnemyHouse").AddComponent<EnemyHouseObjects>());
+            b.enemyHouse.enemyWallHealth = 100f;
+            Body<BoxCollider2D>(b.enemyHouse.gameObject, 2f).attachedRigidbody.bodyType = RigidbodyType2D.Static;
+            Trigger(b.enemyHouse.gameObject, 4f, "WallAttack").gameObject.AddComponent<EnemyHouseWallAttack>();
 
             GameObject controller = Make("ArmySpawnPoints&Controller", new Vector3(-8f, 0f, 0f));
             b.spawn = controller.AddComponent<ArmySpawnControl>();
@@ -558,5 +564,51 @@ public class ArmyTests
         // The special bullets: a frozen enemy, a poisoned one, one that fires slower.
         Assert.True(RunUntil(() => frozen.frozenSprite.activeSelf && toxic.toxicEffect.activeSelf && delayed.GetComponent<Enemy_Fire>().fire_delay == 1.5f, 20f));
         Assert.True(toxic.currentHealth < frozen.currentHealth);
+    }
+
+    // ---- J40: the two houses ----
+
+    [Fact]
+    public void J40_EnemyHouseFallingWinsAndHomeHouseFallingLoses()
+    {
+        Scene.Fresh();
+        Battle b = LoadBattle();
+        b.enemyHouse.enemyWallHealth = 10f;
+        b.hero.currentHealth[0] = 1000f;
+        b.hero.transform.position = new Vector3(36f, 0f, 0f);
+        Engine.Run(0.1f);
+        Assert.InRange(b.hero.currentHealth[0], 800f, 970f);
+        Assert.Equal(0f, (1000f - b.hero.currentHealth[0]) % 30f);
+        Assert.True(b.enemyHouse.weakWall.activeSelf && !b.enemyHouse.normalWall.activeSelf);
+        b.hero.transform.position = new Vector3(0f, -5f, 0f);
+        Spawn(UnitPrefab("Army2Normal", speed: 20f), new Vector3(34f, 0.5f, 0f));
+        Spawn(UnitPrefab("Army2Normal", speed: 20f), new Vector3(34f, -0.5f, 0f));
+        Assert.True(RunUntil(() => PlayerPrefs.GetInt("EnemyHouse") == 0, 3f));
+        Assert.Empty(Named("Army2Normal(Clone)"));
+        Assert.False(b.enemyHouse.wall.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("GameOver"));
+        Engine.Run(3f);
+        Assert.True(b.enemyHouse.houseExplosion7.activeSelf && b.enemyHouse.houseSmoke[3].activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("GameOver"));
+
+        // The home house: an enemy knocks 5 off the wall, another reaches the house wall and the game is lost.
+        Scene.Fresh();
+        EnemyHealth first = null;
+        b = LoadBattle(x =>
+        {
+            Body<BoxCollider2D>(Make("HouseWall", new Vector3(-12f, 4f, 0f)).AddComponent<HouseWall>().gameObject).attachedRigidbody.bodyType = RigidbodyType2D.Static;
+            first = Enemy(new Vector3(-7f, 0f, 0f), speed: 20f);
+        });
+        b.house.wallHealth = 30f;
+        Assert.True(RunUntil(() => first == null, 3f));
+        Assert.Equal(25f, b.house.wallHealth);
+        Assert.Equal(25f, b.house.houseSlider.value);
+        Assert.True(b.house.weakWall.activeSelf && b.house.healthImage.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("House"));
+        Enemy(new Vector3(-12f, 9f, 0f), speed: 20f);
+        Assert.True(RunUntil(() => PlayerPrefs.GetInt("House") == 0, 3f));
+        Engine.Run(3f);
+        Assert.True(b.house.houseExplosion7.activeSelf);
+        Assert.Equal(2, PlayerPrefs.GetInt("GameOver"));
     }
 }
