@@ -611,4 +611,84 @@ public class ArmyTests
         Assert.True(b.house.houseExplosion7.activeSelf);
         Assert.Equal(2, PlayerPrefs.GetInt("GameOver"));
     }
+
+    // ---- J41: house support items ----
+
+    /// <summary>A pickup prefab whose button prefab, when pressed, places the given object at the house.</summary>
+    static GameObject ItemPrefab<TItem, TButton>(string name, GameObject placed, Func<TButton, UnityEngine.Events.UnityAction> press)
+        where TItem : MonoBehaviour where TButton : MonoBehaviour
+    {
+        GameObject button = Engine.Prefab(name + "Button");
+        button.AddComponent<Image>();
+        TButton script = button.AddComponent<TButton>();
+        Set(script, ("houseInstantHPObjects", placed), ("houseProtectionObject", placed), ("houseRecoverObject", placed), ("houseExplodeObject", placed));
+        button.AddComponent<Button>().onClick.AddListener(press(script));
+        GameObject item = Engine.Prefab(name + "Item");
+        item.AddComponent<CircleCollider2D>().isTrigger = true;
+        Set(item.AddComponent<TItem>(), ("houseHPinstantButton", button), ("houseProtectionButton", button), ("houseRecoverButton", button), ("houseExplodeButton", button));
+        return item;
+    }
+
+    static GameObject Placed<T>(string name) where T : MonoBehaviour
+    {
+        GameObject go = Engine.Prefab(name);
+        go.AddComponent<T>();
+        return go;
+    }
+
+    [Fact]
+    public void J41_PickedUpItemsBecomeHouseButtonsThatHealAndProtect()
+    {
+        Scene.Fresh();
+        BaseItemButtons row = null;
+        GameObject hp = null, protect = null, recover = null, explode = null;
+        Battle b = LoadBattle(x =>
+        {
+            row = Scene.Make<BaseItemButtons>("BaseItemPanel");
+            row.buttonContainer = new GameObject[3];
+            hp = ItemPrefab<HouseHPInstantItem, HouseHPInstantButton>("HouseHPInstant", Placed<HouseHPInstant>("HouseHPInstant"), s => s.InstantiateHouseInstantHPitem);
+            GameObject wall = Placed<DefenseWall>("DefenseWall");
+            wall.tag = "Walls";
+            Body<BoxCollider2D>(wall, 3f).attachedRigidbody.bodyType = RigidbodyType2D.Static;
+            protect = ItemPrefab<HouseProtectionItem, HouseProtectionButton>("HouseProtection", wall, s => s.InstantiateHouseProtectionitem);
+            recover = ItemPrefab<HouseRecoverItem, HouseRecoverButton>("HouseRecover", Placed<HouseAutoRecover>("HouseAutoRecover"), s => s.InstantiateHouseRecoverItem);
+            explode = ItemPrefab<HouseExplodeItem, HouseExplodeButton>("HouseExplode", Engine.Prefab("HouseExplosion"), s => s.InstantiateHouseExplodeitem);
+            ItemSpawn spawner = Scene.Make<ItemSpawn>("ItemSpawn");
+            spawner.spawn_points = new[] { x.hero.transform };
+            spawner.waves = new[] { new ItemSpawn.Wave { name = "Explode", enemy = explode.transform, count = 1, rate = 1f } };
+        });
+        b.house.wallHealth = 50f;
+
+        // The spawner drops an item on the hero after its first countdown; three more are picked up after it.
+        Assert.True(RunUntil(() => row.buttonContainer[0] != null, 3f));
+        Assert.Equal("HouseExplodeButton(Clone)", row.buttonContainer[0].name);
+        Assert.Empty(Named("HouseExplodeItem(Clone)"));
+        foreach (GameObject item in new[] { hp, protect, recover })
+        {
+            Spawn(item, b.hero.transform.position);
+            Engine.Run(0.05f);
+        }
+        Assert.Equal(new[] { "HouseHPInstantButton(Clone)", "HouseProtectionButton(Clone)", "HouseRecoverButton(Clone)" }, row.buttonContainer.Select(g => g.name));
+        Assert.Equal(3, row.transform.childCount);
+        Assert.Empty(Named("HouseExplodeButton(Clone)"));
+
+        Press(row.buttonContainer[0].GetComponent<Button>());
+        Engine.Step();
+        Assert.Equal(80f, b.house.wallHealth);
+        Assert.Equal(80f, b.house.houseSlider.value);
+        Press(row.buttonContainer[1].GetComponent<Button>());
+        Engine.Step();
+        GameObject defence = GameObject.Find("DefenseWall(Clone)");
+        Assert.Equal(b.house.transform.position, defence.transform.position);
+        Press(row.buttonContainer[2].GetComponent<Button>());
+        Engine.Step();
+        Assert.Empty(Named("HouseRecoverButton(Clone)").Concat(Named("HouseHPInstantButton(Clone)")).Concat(Named("HouseProtectionButton(Clone)")));
+        Assert.Equal(90f, b.house.wallHealth);
+        Engine.Run(3.1f);
+        Assert.Null(GameObject.Find("DefenseWall(Clone)"));
+        Assert.Equal(100f, b.house.wallHealth);
+        Engine.Run(2f);
+        Assert.Null(GameObject.Find("HouseAutoRecover(Clone)"));
+        Assert.Null(GameObject.Find("HouseHPInstant(Clone)"));
+    }
 }
