@@ -19,6 +19,7 @@ public class ArmyTests
         public BaseTeamPanel panels;
         public Button houseSummon, playerSummon, baseSummon;
         public PlayerController hero;
+        public GameObject[] escorts;
         public HouseObjectsController house;
         public EnemyHouseObjects enemyHouse;
         public BasePositions bases;
@@ -257,6 +258,7 @@ public class ArmyTests
             b.playerSummon = Summon(b.panels.teamPlayerButton, b.panels.ActivateTeamPlayerPanel);
             b.baseSummon = Summon(b.panels.baseAndHouseButton, b.panels.ActivateBasePanel);
             b.hero = Hero(new Vector3(0f, -5f, 0f));
+            b.escorts = Escorts(b.hero);
             more?.Invoke(b);
         });
         return b;
@@ -690,5 +692,93 @@ public class ArmyTests
         Engine.Run(2f);
         Assert.Null(GameObject.Find("HouseAutoRecover(Clone)"));
         Assert.Null(GameObject.Find("HouseHPInstant(Clone)"));
+    }
+
+    // ---- J42: escorts ----
+
+    /// <summary>The hero's escorts, one per saved choice: 1 an aiming turret, the others fixed guns; 3's shots leave a little escort.</summary>
+    static GameObject[] Escorts(PlayerController hero)
+    {
+        EscortSelection selection = hero.gameObject.AddComponent<EscortSelection>();
+        GameObject little = Engine.Prefab("LittleEscort");
+        LittleEscort littleScript = little.AddComponent<LittleEscort>();
+        littleScript.bulletPrefab = BulletPrefab<LittleEscortBullet>("LittleEscortBullet", 5f);
+        littleScript.fireDelay = 0.5f;
+        littleScript.vectorToTarget = new Vector3[1];
+        GameObject shot = BulletPrefab<EscortBullet>("EscortBullet", 20f, "EscortBullet");
+        shot.GetComponent<EscortBullet>().littleEscortObject = little;
+        selection.escorts = new GameObject[9];
+        for (int i = 0; i < 9; i++)
+        {
+            GameObject escort = Make("Escort" + i, hero.transform.position + new Vector3(0f, 1.5f, 0f), "Untagged", hero.gameObject);
+            if (i == 1)
+            {
+                EscortNormal normal = escort.AddComponent<EscortNormal>();
+                normal.bulletPrefab = BulletPrefab<EscortAimingBullet>("EscortAimingBullet", 10f, "EscortBullet");
+                normal.bulletPrefab.GetComponent<EscortAimingBullet>().vectorToTarget = new Vector3[1];
+                normal.fireDelay = 0.3f;
+                normal.vectorToTarget = new Vector3[1];
+                Trigger(escort, 6f).gameObject.AddComponent<EscortRadar>().escortNormalObject = normal;
+            }
+            else
+            {
+                EscortFixed gun = Wired(escort.AddComponent<EscortFixed>(), 3);
+                gun.bulletPoint = Make("BulletPoint", escort.transform.position + Vector3.right, "Untagged", escort).transform;
+                gun.bulletPrefab = shot;
+                gun.fireDelay = 1f;
+            }
+            selection.escorts[i] = escort;
+        }
+        return selection.escorts;
+    }
+
+    [Fact]
+    public void J42_EscortsFireAtEnemiesFreezeThemAndLeaveLittleEscorts()
+    {
+        Scene.Fresh();
+        PlayerPrefs.SetInt("Escort", 1);
+        EnemyHealth near = null, far = null;
+        Battle b = LoadBattle(x =>
+        {
+            near = Enemy(new Vector3(3f, -3.5f, 0f));
+            far = Enemy(new Vector3(-5f, -3.5f, 0f), 200f);
+        });
+        Assert.Equal(new[] { 1 }, Enumerable.Range(0, 9).Where(i => b.escorts[i].activeSelf));
+        EscortNormal normal = b.escorts[1].GetComponent<EscortNormal>();
+        Engine.Step();
+        Assert.Equal(2, normal.enemyList.Count);
+        Assert.True(RunUntil(() => near == null, 3f));
+        Assert.Equal(200f, far.currentHealth);
+        Assert.Equal(far.gameObject, normal.enemyList.Single());
+
+        // A freeze area holds the other enemy for three seconds.
+        GameObject area = Engine.Prefab("EscortFrozen");
+        area.AddComponent<CircleCollider2D>().isTrigger = true;
+        EscortFrozen frozen = area.AddComponent<EscortFrozen>();
+        frozen.enemy = new List<GameObject>();
+        frozen.boss = new List<GameObject>();
+        GameObject placed = Spawn(area, new Vector3(-8f, 5f, 0f));
+        placed.transform.position = far.transform.position;
+        Engine.Run(0.1f);
+        Assert.True(far.frozenIsActive && far.frozenSprite.activeSelf);
+        Engine.Run(3.1f);
+        Assert.True(placed == null);
+        Assert.False(far.frozenSprite.activeSelf);
+        Assert.True(RunUntil(() => far == null, 6f));
+
+        // Escort 3: a fixed gun that holds fire while no enemy is about; its shot leaves a little escort.
+        Scene.Fresh();
+        PlayerPrefs.SetInt("Escort", 3);
+        b = LoadBattle();
+        Engine.Run(6f);
+        Assert.Empty(Named("EscortBullet(Clone)"));
+        EnemyHealth target = Enemy(new Vector3(4f, -3.5f, 0f), 1000f);
+        Assert.True(RunUntil(() => Named("LittleEscort(Clone)").Length == 1, 1f));
+        Assert.Equal(980f, target.currentHealth);
+        GameObject little = Named("LittleEscort(Clone)")[0];
+        Assert.True(RunUntil(() => target.currentHealth < 980f, 0.5f));
+        Assert.Equal(975f, target.currentHealth);
+        Engine.Run(3f);
+        Assert.True(little == null);
     }
 }
