@@ -155,6 +155,8 @@ public class ArmyTests
         p.tempSpeed = 5f;
         p.startingHealth = new[] { 100f, 100f, 100f };
         p.currentHealth = new[] { 100f, 100f, 100f };
+        p.theFire = go.AddComponent<PlayerFire>();
+        foreach (GameObject skill in p.skill) skill.SetActive(false);
         return p;
     }
 
@@ -275,14 +277,6 @@ public class ArmyTests
         return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == name).ToArray();
     }
 
-    /// <summary>The panel's close animation ends with its DestroyPanel event.</summary>
-    static void ClosePanel(GameObject panel)
-    {
-        panel.SendMessage("CloseClicked");
-        panel.SendMessage("DestroyPanel");
-        Engine.Step();
-    }
-
     // ---- J34-J36: buying units and the command panels ----
 
     [Fact]
@@ -376,7 +370,16 @@ public class ArmyTests
         GameObject basePanel = GameObject.Find("BaseButtonsPanel(Clone)");
         Assert.Same(basePanel, b.panels.activePanel);
 
-        ClosePanel(basePanel);
+        // A touch on the battlefield starts the close animation, whose end event removes the panel.
+        ControlFreak2.CF2Input.SetMouseButton(0, true);
+        Engine.Step();
+        ControlFreak2.CF2Input.SetMouseButton(0, false);
+        Engine.Step();
+        Assert.True(basePanel.GetComponent<Animator>().GetBool("CloseClicked"));
+        Assert.Equal(0, PlayerPrefs.GetInt("PanelIsOpened"));
+        Assert.False(b.panels.teamPlayerButton.activeSelf);
+        basePanel.SendMessage("DestroyPanel");
+        Engine.Step();
         Engine.Step();
         Assert.Null(GameObject.Find("BaseButtonsPanel(Clone)"));
         Assert.True(b.panels.teamPlayerButton.activeSelf && b.panels.teamHouseButton.activeSelf && b.panels.skillButton.activeSelf);
@@ -780,5 +783,57 @@ public class ArmyTests
         Assert.Equal(975f, target.currentHealth);
         Engine.Run(3f);
         Assert.True(little == null);
+    }
+
+    // ---- the unit kinds' own rules ----
+
+    [Fact]
+    public void OneShotMeleeAndHealthRateUnitsKeepTheirRules()
+    {
+        Scene.Fresh();
+        EnemyHealth struck = null, slowed = null, beaten = null;
+        LoadBattle(x =>
+        {
+            struck = Enemy(new Vector3(3f, 0f, 0f), 400f);
+            slowed = Enemy(new Vector3(3f, 10f, 0f), 400f, speed: 4f);
+            beaten = Enemy(new Vector3(1.2f, 20f, 0f), 100f);
+        });
+        GameObject suicide = UnitPrefab("Army16Suicide", speed: 20f);
+        suicide.AddComponent<Army16Suicide>();
+        GameObject slower = UnitPrefab("Army15SlowDown", speed: 20f);
+        slower.AddComponent<Army15SlowDown>();
+        GameObject melee = UnitPrefab("Army3Strong", bullet: BulletPrefab<ArmyBullet>("Blank", 0f));
+        ArmyAttack attack = Wired(Trigger(melee, 1f, "Attack").gameObject.AddComponent<ArmyAttack>());
+        attack.armyComponent = melee;
+        attack.hurtEnemyValue = 10f;
+        attack.attackingDelayTime = 1f;
+        GameObject rate = UnitPrefab("Army6HPFireRate");
+        rate.AddComponent<Army6HPToFireRate>().army6HPFireRate = rate;
+        suicide = Spawn(suicide, Vector3.zero);
+        slower = Spawn(slower, new Vector3(0f, 10f, 0f));
+        melee = Spawn(melee, new Vector3(0f, 20f, 0f));
+        rate = Spawn(rate, new Vector3(0f, -20f, 0f));
+
+        // A melee unit strikes once per attackingDelayTime and is held still while it fights.
+        Engine.Run(0.5f);
+        Assert.Equal(90f, beaten.currentHealth);
+        Assert.True(melee.GetComponent<Rigidbody2D>().isKinematic);
+        Engine.Run(0.7f);
+        Assert.Equal(80f, beaten.currentHealth);
+
+        // One-shot units spend themselves on the first enemy they touch.
+        Assert.True(RunUntil(() => suicide == null && slower == null, 3f));
+        Assert.Equal(100f, struck.currentHealth);
+        Assert.True(slowed.slowDownIsActive);
+        Assert.Equal(2f, slowed.speed);
+        Assert.Equal(2, Named("armyDeathParticle(Clone)").Length);
+
+        // A wounded Army6 fires faster, down to one shot each half second.
+        rate.GetComponent<ArmyHealth>().currentHealth = 60f;
+        Engine.Step();
+        Assert.Equal(0.6f, rate.GetComponent<ArmyFire>().fire_delay, 4);
+        rate.GetComponent<ArmyHealth>().currentHealth = 20f;
+        Engine.Step();
+        Assert.Equal(0.5f, rate.GetComponent<ArmyFire>().fire_delay, 4);
     }
 }
