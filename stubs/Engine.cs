@@ -32,7 +32,11 @@ namespace UnityEngine
         /// <summary>Forgets every object, scene, coroutine and input state; PlayerPrefs stay.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects) go.destroyed = true;
+            foreach (GameObject go in objects)
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             objects.Clear();
             scenes.Clear();
             coroutines.Clear();
