@@ -4,8 +4,8 @@ using UnityEngine.UI;
 /// <summary>
 /// Handles weapon pickups touched by the player. A new weapon fills the major slot first, then the
 /// minor slot; a weapon already held has its magazine refilled; with both slots full a new weapon
-/// is ignored. Requires a PlayerController on the same object and firearmSkillPanel assigned in the
-/// inspector.
+/// is ignored. A skill item dropped by a boss fills the empty skill button. Requires a
+/// PlayerController on the same object and firearmSkillPanel assigned in the inspector.
 /// </summary>
 public class FirearmItemController : MonoBehaviour {
     PlayerController player;
@@ -579,6 +579,22 @@ public class FirearmItemController : MonoBehaviour {
                 }
                 firearmSkillPanel.machineFireIsObtained = true;
                 firearmSkillPanel.minorName = "MachineFire";
+                Destroy(other.gameObject);
+            }
+        }
+
+        // A skill item dropped by a boss is named after the skill it holds: "LaserSkillItem(Clone)"
+        // holds the entry of PlayerController.skill named "LaserSkill", shown with icon i + 1.
+        // While a skill is held the item is left where it lies.
+        for (int i = 0; i < player.skill.Length; i++)
+        {
+            if (!player.skillIsObtained && other.gameObject.name == player.skill[i].name + "Item(Clone)")
+            {
+                player.skillNumber = i;
+                player.skillIsObtained = true;
+                firearmSkillPanel.skillName = player.skill[i].name;
+                firearmSkillPanel.skillButton.enabled = true;
+                firearmSkillPanel.skillButton.GetComponent<Image>().sprite = firearmSkillPanel.skillButtonSprite[i + 1];
                 Destroy(other.gameObject);
             }
         }

@@ -1,0 +1,185 @@
+// Job J30: a skill item that a boss drops is picked up by the hero and cast from the skill button
+// (LaserSkill, ExplodeSkill, FrozenSkill, ShadowSkill/ShadowNinja, EscortSkill, MaxProteinSkill).
+using ControlFreak2;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+public class SkillTests
+{
+    PlayerController hero;
+    FirearmSkillButtons panel;
+
+    /// <summary>
+    /// A battle: the skill panel, and the hero at the origin with his pickups and six skills as his
+    /// inspector lists them (0 the laser and 2 the escort are his hidden children; 1, 3, 4 and 5 are
+    /// prefabs cast at him).
+    /// </summary>
+    void Battle()
+    {
+        GameObject maxProtein = Engine.Prefab("MaxProteinSkill");
+        maxProtein.AddComponent<MaxProteinSkill>();
+        GameObject explode = Engine.Prefab("ExplodeSkill");
+        explode.AddComponent<CircleCollider2D>().isTrigger = true;
+        explode.AddComponent<ExplodeSkill>().damageToGive = 10;
+        explode.AddComponent<SkillExplodeMovement>().skillMovementSpeed = 3;
+        explode.AddComponent<ExplodeSkillDestroy>();
+        GameObject frozen = Engine.Prefab("FrozenSkill");
+        var frozenArea = frozen.AddComponent<CircleCollider2D>();
+        frozenArea.isTrigger = true;
+        frozenArea.radius = 2;
+        frozenArea.enabled = false;
+        frozen.AddComponent<FrozenSkill>().damageToGive = 5;
+        GameObject shadow = Engine.Prefab("ShadowSkill");
+        GameObject ninja = Engine.Prefab("ShadowNinja");
+        ninja.AddComponent<Rigidbody2D>();
+        ninja.AddComponent<ShadowNinja>();
+        shadow.AddComponent<ShadowSkill>().shadowCharacter = ninja;
+        GameObject bullet = Engine.Prefab("AimingBullet");
+        var aiming = bullet.AddComponent<AimingBulletControl>();
+        aiming.damageToGive = 10;
+        aiming.bulletLifeTime = 100;
+
+        Scene.Load("GameScene", () =>
+        {
+            Scene.Make<SpawnController>("SpawnController");
+            Scene.Wire(Scene.Make<MonetarySystemController>("MonetarySystemController"));
+            Scene.Make("House", tag: "House").transform.position = new Vector3(-50, 0, 0);
+
+            panel = Scene.Make<FirearmSkillButtons>("FirearmSkillPanel");
+            panel.majorButton = UIButton("MajorButton");
+            panel.minorButton = UIButton("MinorButton");
+            panel.skillButton = UIButton("SkillButton");
+            panel.skillButton.onClick.AddListener(panel.TriggerSkill);
+            panel.majorName = panel.minorName = panel.skillName = "";
+            Scene.Wire(panel, 9);
+
+            GameObject h = Scene.Make("Player", tag: "Player");
+            h.AddComponent<Rigidbody2D>();
+            h.AddComponent<BoxCollider2D>();
+            hero = h.AddComponent<PlayerController>();
+            hero.players = new[] { h, Hidden(Scene.Make("CH2Player")), Hidden(Scene.Make("CH3Player")) };
+            hero.speed = new[] { 5f };
+            hero.tempSpeed = 5f;
+            hero.startingHealth = new[] { 100f };
+            hero.currentHealth = new[] { 100f };
+
+            GameObject laser = Scene.Make("LaserSkill", h);
+            laser.AddComponent<LineRenderer>();
+            var beam = laser.AddComponent<LaserSkill>();
+            beam.damageToGive = 1;
+            beam.body12PercentageIncrease = 2;
+            beam.laserAnime = Scene.Make("LaserAnime", laser);
+            beam.laserAnime.AddComponent<Animator>();
+            beam.laserHitParticle = Scene.Make("LaserHit");
+            GameObject escort = Scene.Make("EscortSkill", h);
+            var escortSkill = escort.AddComponent<EscortSkill>();
+            escortSkill.bullet_prefab = bullet;
+            escortSkill.body12PercentageIncrease = 2;
+            hero.skill = new[] { Hidden(laser), maxProtein, Hidden(escort), explode, frozen, shadow };
+            Scene.Wire(hero);
+            var pickups = h.AddComponent<FirearmItemController>();
+            pickups.firearmSkillPanel = panel;
+            Scene.Wire(pickups);
+        });
+        Engine.Step();
+    }
+
+    static Button UIButton(string name)
+    {
+        var button = Scene.Make<Button>(name);
+        button.gameObject.AddComponent<Image>();
+        return button;
+    }
+
+    static GameObject Hidden(GameObject go)
+    {
+        go.SetActive(false);
+        return go;
+    }
+
+    /// <summary>A boss at the spot whose three drops are all the given item.</summary>
+    static BossHealth Boss(Vector3 at, GameObject item)
+    {
+        var boss = Scene.Wire(Scene.Make<BossHealth>("RevengeBoss", tag: "Boss"));
+        boss.transform.position = at;
+        boss.health = 50;
+        boss.enemyItemDropProbability = true;
+        boss.skillItems = new[] { item, item, item };
+        return boss;
+    }
+
+    /// <summary>A skill item as a boss drops it: a trigger named after the skill it holds.</summary>
+    static GameObject Item(string skill)
+    {
+        GameObject item = Engine.Prefab(skill + "Item");
+        item.AddComponent<BoxCollider2D>().isTrigger = true;
+        return item;
+    }
+
+    /// <summary>A standing enemy with 100 health.</summary>
+    static EnemyHealth Enemy(float x, float y)
+    {
+        GameObject go = Scene.Make("Enemy", tag: "Enemy");
+        go.transform.position = new Vector3(x, y, 0);
+        go.AddComponent<Rigidbody2D>();
+        go.AddComponent<BoxCollider2D>();
+        GameObject sprite = Scene.Make("Sprite", go);
+        sprite.AddComponent<SpriteRenderer>();
+        sprite.AddComponent<Animator>();
+        var enemy = go.AddComponent<EnemyHealth>();
+        enemy.health = 100;
+        return Scene.Wire(enemy);
+    }
+
+    /// <summary>The hero walks the given way for the given seconds, then stops.</summary>
+    static void Walk(float horizontal, float seconds)
+    {
+        CF2Input.SetAxis("Horizontal", horizontal);
+        Engine.Run(seconds);
+        CF2Input.SetAxis("Horizontal", 0);
+        Engine.Step();
+    }
+
+    /// <summary>Touches the skill button as a finger would: a disabled button doesn't answer.</summary>
+    void Press()
+    {
+        panel.skillButton.OnPointerClick(new PointerEventData(null));
+        Engine.Step();
+    }
+
+    [Fact]
+    public void J30_BossDropsASkillThatTheHeroPicksUpAndCasts()
+    {
+        Scene.Fresh();
+        Battle();
+        BossHealth boss = Boss(new Vector3(3, 0, 0), Item("LaserSkill"));
+        EnemyHealth inLine = Enemy(8, 0), aside = Enemy(8, 4);
+        Engine.Step();
+        Assert.False(panel.skillButton.enabled);
+
+        boss.HurtEnemy(50);
+        Engine.Step();
+        GameObject item = GameObject.Find("LaserSkillItem(Clone)");
+        Assert.NotNull(item);
+        Walk(1, 1f);
+
+        Assert.Null(GameObject.Find("LaserSkillItem(Clone)"));
+        Assert.True(hero.skillIsObtained);
+        Assert.Equal("LaserSkill", panel.skillName);
+        Assert.True(panel.skillButton.enabled);
+        Assert.Same(panel.skillButtonSprite[1], panel.skillButton.GetComponent<Image>().sprite);
+
+        Press();
+        Engine.Run(1f);
+        Assert.True(hero.skill[0].activeSelf);
+        Assert.True(inLine.currentHealth < 100);
+        Assert.Equal(100, aside.currentHealth);
+        Assert.False(hero.skillIsObtained);
+        Assert.False(panel.skillButton.enabled);
+        Assert.Same(panel.skillButtonSprite[0], panel.skillButton.GetComponent<Image>().sprite);
+        Engine.Run(6f);
+        Assert.False(hero.skill[0].activeSelf);
+    }
+}
