@@ -149,6 +149,14 @@ public class SkillTests
         Engine.Step();
     }
 
+    /// <summary>A skill item falls where the hero stands; he takes it and touches the skill button.</summary>
+    void Cast(string skill)
+    {
+        Object.Instantiate(Item(skill), hero.transform.position, Quaternion.identity);
+        Engine.Step();
+        Press();
+    }
+
     [Fact]
     public void J30_BossDropsASkillThatTheHeroPicksUpAndCasts()
     {
@@ -161,8 +169,7 @@ public class SkillTests
 
         boss.HurtEnemy(50);
         Engine.Step();
-        GameObject item = GameObject.Find("LaserSkillItem(Clone)");
-        Assert.NotNull(item);
+        Assert.NotNull(GameObject.Find("LaserSkillItem(Clone)"));
         Walk(1, 1f);
 
         Assert.Null(GameObject.Find("LaserSkillItem(Clone)"));
@@ -181,5 +188,136 @@ public class SkillTests
         Assert.Same(panel.skillButtonSprite[0], panel.skillButton.GetComponent<Image>().sprite);
         Engine.Run(6f);
         Assert.False(hero.skill[0].activeSelf);
+    }
+
+    [Fact]
+    public void HeldSkillWaitsOutAFreezeAndLeavesTheNextItemLying()
+    {
+        Scene.Fresh();
+        Battle();
+        EnemyHealth enemy = Enemy(6, 1.5f);
+        Object.Instantiate(Item("FrozenSkill"), new Vector3(2, 0, 0), Quaternion.identity);
+        Object.Instantiate(Item("ExplodeSkill"), new Vector3(4, 0, 0), Quaternion.identity);
+        Walk(1, 1.2f);
+        Assert.Equal(4, hero.skillNumber);
+        Assert.NotNull(GameObject.Find("ExplodeSkillItem(Clone)"));
+
+        GameObject enemyHeroFreeze = Engine.Prefab("ENHeroFrozenSkill");
+        enemyHeroFreeze.AddComponent<CircleCollider2D>().isTrigger = true;
+        enemyHeroFreeze.AddComponent<ENHeroFrozenSkill>();
+        Object.Instantiate(enemyHeroFreeze, hero.transform.position, Quaternion.identity);
+        Engine.Step();
+        Engine.Step();
+        Assert.True(hero.frozenIsActive);
+        Press();
+        Assert.Null(GameObject.Find("FrozenSkill(Clone)"));
+        Assert.True(hero.skillIsObtained);
+        Assert.True(panel.skillButton.enabled);
+
+        Engine.Run(3f);
+        Assert.False(hero.frozenIsActive);
+        Press();
+        Engine.Step();
+        Assert.True(enemy.frozenIsActive);
+        Assert.Equal(95, enemy.currentHealth);
+        Walk(-1, 1f);
+        Assert.Equal(3, hero.skillNumber);
+        Assert.Null(GameObject.Find("ExplodeSkillItem(Clone)"));
+    }
+
+    [Fact]
+    public void FrozenSkillFreezesEachEnemyInReachOnceThenThawsAndGoes()
+    {
+        Scene.Fresh();
+        Battle();
+        EnemyHealth near = Enemy(1.5f, 0), frozenBefore = Enemy(0, 1.5f), far = Enemy(5, 0);
+        near.speed = 2;
+        Engine.Step();
+        frozenBefore.frozenIsActive = true;
+        Cast("FrozenSkill");
+        Engine.Run(0.1f);
+        Assert.True(near.frozenIsActive);
+        Assert.Equal(0, near.speed);
+        Assert.True(near.frozenSprite.activeSelf);
+        Assert.Equal(95, near.currentHealth);
+        Assert.Equal(100, frozenBefore.currentHealth);
+        Assert.False(far.frozenIsActive);
+
+        Engine.Run(3.1f);
+        Assert.False(near.frozenIsActive);
+        Assert.Equal(2, near.speed);
+        Assert.False(near.frozenSprite.activeSelf);
+        Assert.Null(GameObject.Find("FrozenSkill(Clone)"));
+    }
+
+    [Fact]
+    public void ExplodeSkillRisesHurtingWhatItMeetsAndGoes()
+    {
+        Scene.Fresh();
+        Battle();
+        EnemyHealth above = Enemy(0, 2.5f), aside = Enemy(3, 0);
+        Cast("ExplodeSkill");
+        GameObject bomb = GameObject.Find("ExplodeSkill(Clone)");
+        Engine.Run(1f);
+        Assert.True(bomb.transform.position.y > 2);
+        Assert.Equal(90, above.currentHealth);
+        Assert.Equal(100, aside.currentHealth);
+        Engine.Run(0.7f);
+        Assert.Null(GameObject.Find("ExplodeSkill(Clone)"));
+    }
+
+    [Fact]
+    public void MaxProteinSkillShowsMaxForFiveSecondsThenGivesTheCountBack()
+    {
+        Scene.Fresh();
+        PlayerPrefs.SetInt("TempProtein", 10);
+        Battle();
+        Cast("MaxProteinSkill");
+        Assert.Equal("MAX", hero.countText.text);
+        Assert.Equal(999999, hero.proteinMagazine);
+
+        Engine.Run(5.1f);
+        Assert.Equal("10", hero.countText.text);
+        Assert.Equal(10, hero.proteinMagazine);
+        Assert.Null(GameObject.Find("MaxProteinSkill(Clone)"));
+        Assert.NotEqual(999999, PlayerPrefs.GetInt("MaxProtein"));
+    }
+
+    [Fact]
+    public void ShadowSkillLeavesOneNinjaThatDrawsTheEnemiesForSixSeconds()
+    {
+        Scene.Fresh();
+        Battle();
+        EnemyHealth enemy = Enemy(0, 5);
+        enemy.speed = 10;
+        Cast("ShadowSkill");
+        Engine.Step();
+        Assert.Single(Object.FindObjectsOfType<ShadowNinja>());
+        Engine.Run(0.5f);
+        Assert.True(enemy.transform.position.y < 4);
+        Assert.True(Mathf.Abs(enemy.transform.position.x) < 0.5f);
+
+        Engine.Run(6f);
+        Assert.Empty(Object.FindObjectsOfType<ShadowNinja>());
+    }
+
+    [Fact]
+    public void EscortSkillFiresAtEnemiesWithItsBonusForFiveSeconds()
+    {
+        Scene.Fresh();
+        Battle();
+        Enemy(5, 0);
+        Cast("EscortSkill");
+        Assert.True(hero.skill[2].activeSelf);
+        Engine.Run(1.1f);
+        AimingBulletControl[] shots = Object.FindObjectsOfType<AimingBulletControl>();
+        Assert.Single(shots);
+        Assert.Equal(20, shots[0].damageToGive);
+
+        Engine.Run(4f);
+        Assert.False(hero.skill[2].activeSelf);
+        int fired = Object.FindObjectsOfType<AimingBulletControl>().Length;
+        Engine.Run(2f);
+        Assert.Equal(fired, Object.FindObjectsOfType<AimingBulletControl>().Length);
     }
 }
