@@ -115,6 +115,25 @@ public class EnemyHeroTests
     }
 
     [Fact]
+    public void HeroChasesTheNearestSeenTargetBeforeThePlayer()
+    {
+        Scene.Fresh();
+        EnemyHeroBehavior hero = null;
+        Scene.Load("GameScene", () =>
+        {
+            GameObject enemyHouse = Field();
+            Player(0);
+            GameObject turret = Scene.Make("LaserBase", null, "Base");
+            turret.transform.position = new Vector3(8, 5, 0);
+            turret.AddComponent<BoxCollider2D>();
+            hero = Hero(10, enemyHouse);
+        });
+        Engine.Run(1f);
+        Assert.Equal("LaserBase", hero.baseObject[0].name);
+        Assert.True(hero.transform.position.y > 1f);
+    }
+
+    [Fact]
     public void FrozenSkillStopsTheHeroForThreeSeconds()
     {
         Scene.Fresh();
@@ -227,8 +246,9 @@ public class EnemyHeroTests
     }
 
     [Fact]
-    public void HeroSkillHurtsThePlayerInRange()
+    public void HeroSkillsHurtThePlayerInRange()
     {
+        // A blast prefab is placed where the hero stands.
         Scene.Fresh();
         PlayerController player = null;
         Scene.Load("GameScene", () =>
@@ -247,5 +267,31 @@ public class EnemyHeroTests
         Engine.Run(1f);
         Assert.Equal(70f, player.currentHealth[0]);
         Assert.NotNull(GameObject.Find("ENHeroExplodeSkill(Clone)"));
+
+        // The laser is the hero's own child: switched on, it switches itself off after 5 s.
+        Scene.Fresh();
+        GameObject laser = null;
+        Scene.Load("GameScene", () =>
+        {
+            GameObject enemyHouse = Field();
+            player = Player(0);
+            EnemyHeroBehavior hero = Hero(-3, enemyHouse, 0);
+            laser = Scene.Make("ENHeroLaser", hero.gameObject);
+            laser.AddComponent<LineRenderer>();
+            ENHeroLaser beam = Scene.Wire(laser.AddComponent<ENHeroLaser>());
+            beam.damageToGive = 0.2f;
+            laser.SetActive(false);
+            hero.skill = laser;
+            hero.skillDelay = 8;
+        });
+        Engine.Run(1f);
+        Assert.True(laser.activeSelf);
+        Assert.True(player.currentHealth[0] < 90f);
+        Engine.Run(5f);
+        Assert.False(laser.activeSelf);
+        float health = player.currentHealth[0];
+        Engine.Run(2.5f);
+        Assert.True(laser.activeSelf);
+        Assert.True(player.currentHealth[0] < health);
     }
 }
