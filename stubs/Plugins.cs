@@ -2,7 +2,6 @@
 // pathfinding project (graph updates are recorded), the post-processing stack (the profile in use
 // is kept), and the empty UnityEngine.AI, .Playables and .Purchasing namespaces that scripts import.
 // They are not those packages: written from the callers in src/.
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Pathfinding
@@ -15,12 +14,17 @@ namespace Pathfinding
     }
 }
 
-/// <summary>The pathfinding system; UpdateGraphs records what it was asked to recompute.</summary>
+/// <summary>The pathfinding system; UpdateGraphs records the last region it was asked to recompute.</summary>
 public class AstarPath
 {
     public static AstarPath active { get; } = new AstarPath();
-    public readonly List<Pathfinding.GraphUpdateObject> updates = new List<Pathfinding.GraphUpdateObject>();
-    public void UpdateGraphs(Pathfinding.GraphUpdateObject update) { updates.Add(update); }
+    public Pathfinding.GraphUpdateObject lastUpdate { get; private set; }
+    public int updateCount { get; private set; }
+    public void UpdateGraphs(Pathfinding.GraphUpdateObject update)
+    {
+        lastUpdate = update;
+        updateCount++;
+    }
 }
 
 namespace UnityEngine.PostProcessing
