@@ -25,7 +25,7 @@ public class ArmyTests
         public BasePositions bases;
         public BaseButtonController turrets;
         public GameObject laserTurret, machineTurret, slowTurret, thunderTurret;
-        public GameObject unit1, unit2, unit7, unit11, unit16;
+        public GameObject unit1, unit2;
     }
 
     // ---- building the scene ----
@@ -56,13 +56,13 @@ public class ArmyTests
         return go;
     }
 
-    static T Body<T>(GameObject go, float size = 1f) where T : Collider2D
+    /// <summary>A body with a square collider of the given size.</summary>
+    static BoxCollider2D Body(GameObject go, float size = 1f)
     {
         go.AddComponent<Rigidbody2D>();
-        T col = go.AddComponent<T>();
-        if (col is BoxCollider2D box) box.size = new Vector2(size, size);
-        if (col is CircleCollider2D circle) circle.radius = size / 2f;
-        return col;
+        BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+        box.size = new Vector2(size, size);
+        return box;
     }
 
     static CircleCollider2D Trigger(GameObject owner, float radius, string name = "Radar")
@@ -79,7 +79,7 @@ public class ArmyTests
     {
         GameObject go = Engine.Prefab(name);
         go.tag = "Army";
-        Body<BoxCollider2D>(go).attachedRigidbody.drag = 5f;
+        Body(go).attachedRigidbody.drag = 5f;
         GameObject sprite = Make("Sprite", Vector3.zero, "Untagged", go);
         sprite.AddComponent<SpriteRenderer>();
         sprite.AddComponent<Animator>();
@@ -100,7 +100,7 @@ public class ArmyTests
     {
         GameObject go = Engine.Prefab(name);
         go.tag = tag;
-        Body<BoxCollider2D>(go, 0.2f).isTrigger = trigger;
+        Body(go, 0.2f).isTrigger = trigger;
         T script = Wired(go.AddComponent<T>());
         Set(script, ("speed", 10f), ("bulletLifeTime", 3f), ("damageToGive", damage));
         return go;
@@ -118,7 +118,7 @@ public class ArmyTests
         GameObject root = Engine.Prefab(name);
         root.tag = "Base";
         GameObject head = Make("Turret", Vector3.zero, "Base", root);
-        Body<BoxCollider2D>(head).attachedRigidbody.isKinematic = true;
+        Body(head).attachedRigidbody.isKinematic = true;
         T turret = Wired(head.AddComponent<T>(), 5);
         Set(turret, ("bulletPrefab", bullet), ("fireDelay", 0.3f), ("rotSpeed", 720f), ("vectorToTarget", new Vector3[1]),
             ("baseHealth", 50f), ("shootingRange", 100));
@@ -131,7 +131,7 @@ public class ArmyTests
     static EnemyHealth Enemy(Vector3 at, float health = 30f, float speed = 0f)
     {
         GameObject go = Make("Enemy", at, "Enemy");
-        Body<BoxCollider2D>(go).attachedRigidbody.drag = 5f;
+        Body(go).attachedRigidbody.drag = 5f;
         GameObject sprite = Make("Sprite", at, "Untagged", go);
         sprite.AddComponent<SpriteRenderer>();
         sprite.AddComponent<Animator>();
@@ -147,7 +147,7 @@ public class ArmyTests
     static PlayerController Hero(Vector3 at)
     {
         GameObject go = Make("Player", at, "Player");
-        Body<BoxCollider2D>(go);
+        Body(go);
         go.AddComponent<Animator>();
         Wired(go.AddComponent<PlayerAttackingEffect>(), 3);
         PlayerController p = Wired(go.AddComponent<PlayerController>(), 3);
@@ -191,10 +191,10 @@ public class ArmyTests
             b.population.enemyTotalNumber = new List<GameObject>();
             b.house = Wired(Make("HouseObjects", new Vector3(-12f, 0f, 0f), "House").AddComponent<HouseObjectsController>());
             b.house.wallHealth = 100f;
-            Body<BoxCollider2D>(b.house.gameObject, 2f).attachedRigidbody.bodyType = RigidbodyType2D.Static;
+            Body(b.house.gameObject, 2f).attachedRigidbody.bodyType = RigidbodyType2D.Static;
             b.enemyHouse = Wired(Make("EnemyHouseObjects", new Vector3(40f, 0f, 0f), "EnemyHouse").AddComponent<EnemyHouseObjects>());
             b.enemyHouse.enemyWallHealth = 100f;
-            Body<BoxCollider2D>(b.enemyHouse.gameObject, 2f).attachedRigidbody.bodyType = RigidbodyType2D.Static;
+            Body(b.enemyHouse.gameObject, 2f).attachedRigidbody.bodyType = RigidbodyType2D.Static;
             Trigger(b.enemyHouse.gameObject, 4f, "WallAttack").gameObject.AddComponent<EnemyHouseWallAttack>();
 
             GameObject controller = Make("ArmySpawnPoints&Controller", new Vector3(-8f, 0f, 0f));
@@ -210,19 +210,19 @@ public class ArmyTests
 
             b.unit1 = UnitPrefab("Army1Origin");
             b.unit2 = UnitPrefab("Army2Normal");
-            b.unit7 = UnitPrefab("Army7Frozen");
-            b.unit11 = UnitPrefab("Army11AttackIncrease");
-            b.unit16 = UnitPrefab("Army16Suicide");
+            GameObject unit7 = UnitPrefab("Army7Frozen");
+            GameObject unit11 = UnitPrefab("Army11AttackIncrease");
+            GameObject unit16 = UnitPrefab("Army16Suicide");
             GameObject house = PanelPrefab("TeamHouseButtonsPanel", out TeamHouseButton housePanel);
             housePanel.army1_origin = b.unit1;
             housePanel.army2_normal = b.unit2;
-            housePanel.army7_frozen = b.unit7;
+            housePanel.army7_frozen = unit7;
             housePanel.army1Button.onClick.AddListener(housePanel.Army1OriginInstantiate);
             housePanel.army2Button.onClick.AddListener(housePanel.Army2NormalInstantiate);
             housePanel.army7Button.onClick.AddListener(housePanel.Army7FrozenInstantiate);
             GameObject player = PanelPrefab("TeamPlayerButtonsPanel", out TeamPlayerButton playerPanel);
-            playerPanel.army11_attackIncrease = b.unit11;
-            playerPanel.army16_suicide = b.unit16;
+            playerPanel.army11_attackIncrease = unit11;
+            playerPanel.army16_suicide = unit16;
             playerPanel.army11Button.onClick.AddListener(playerPanel.Army11AttackIncreaseInstantiate);
             playerPanel.army16Button.onClick.AddListener(playerPanel.Army16SuicideInstantiate);
             GameObject portal = Engine.Prefab("Portal");
@@ -339,7 +339,7 @@ public class ArmyTests
         Assert.Empty(Named("Portal(Clone)"));
         Assert.False(panel.army11Button.interactable);
 
-        // Fifteen units fill the population: no money makes a summon possible then.
+        // Fifteen units fill the population: then no amount of money makes a summon possible.
         for (int i = 0; i < 7; i++) UnityEngine.Object.Instantiate(b.unit1, new Vector3(-20f, i, 0f), Quaternion.identity);
         b.money.money = 1000;
         Engine.Run(2.5f);
@@ -472,9 +472,11 @@ public class ArmyTests
         GameObject[] turrets = new[] { b.laserTurret, b.machineTurret, b.slowTurret }
             .Select((t, i) => UnityEngine.Object.Instantiate(t, b.bases.basePosition[i].position, Quaternion.identity)).ToArray();
         Engine.Run(0.3f);
-        Assert.All(turrets, t => Assert.Equal(near.transform.position - t.transform.position, t.GetComponentInChildren<SlowFireBase>() != null
-            ? t.GetComponentInChildren<SlowFireBase>().vectorToTarget[0] : t.GetComponentInChildren<LaserFireBase>() != null
-            ? t.GetComponentInChildren<LaserFireBase>().vectorToTarget[0] : t.GetComponentInChildren<MachineFireBase>().vectorToTarget[0]));
+        foreach (GameObject t in turrets)
+        {
+            MonoBehaviour turret = t.GetComponentsInChildren<MonoBehaviour>().Single(c => c.GetType().Name.EndsWith("FireBase"));
+            Assert.Equal(near.transform.position - turret.transform.position, ((Vector3[])turret.GetType().GetField("vectorToTarget").GetValue(turret))[0]);
+        }
         Assert.True(near.currentHealth < 30f);
         Assert.Equal(30f, far.currentHealth);
         Engine.Run(2f);
@@ -601,7 +603,7 @@ public class ArmyTests
         EnemyHealth first = null;
         b = LoadBattle(x =>
         {
-            Body<BoxCollider2D>(Make("HouseWall", new Vector3(-12f, 4f, 0f)).AddComponent<HouseWall>().gameObject).attachedRigidbody.bodyType = RigidbodyType2D.Static;
+            Body(Make("HouseWall", new Vector3(-12f, 4f, 0f)).AddComponent<HouseWall>().gameObject).attachedRigidbody.bodyType = RigidbodyType2D.Static;
             first = Enemy(new Vector3(-7f, 0f, 0f), speed: 20f);
         });
         b.house.wallHealth = 30f;
@@ -654,7 +656,7 @@ public class ArmyTests
             hp = ItemPrefab<HouseHPInstantItem, HouseHPInstantButton>("HouseHPInstant", Placed<HouseHPInstant>("HouseHPInstant"), s => s.InstantiateHouseInstantHPitem);
             GameObject wall = Placed<DefenseWall>("DefenseWall");
             wall.tag = "Walls";
-            Body<BoxCollider2D>(wall, 3f).attachedRigidbody.bodyType = RigidbodyType2D.Static;
+            Body(wall, 3f).attachedRigidbody.bodyType = RigidbodyType2D.Static;
             protect = ItemPrefab<HouseProtectionItem, HouseProtectionButton>("HouseProtection", wall, s => s.InstantiateHouseProtectionitem);
             recover = ItemPrefab<HouseRecoverItem, HouseRecoverButton>("HouseRecover", Placed<HouseAutoRecover>("HouseAutoRecover"), s => s.InstantiateHouseRecoverItem);
             explode = ItemPrefab<HouseExplodeItem, HouseExplodeButton>("HouseExplode", Engine.Prefab("HouseExplosion"), s => s.InstantiateHouseExplodeitem);
@@ -760,8 +762,7 @@ public class ArmyTests
         EscortFrozen frozen = area.AddComponent<EscortFrozen>();
         frozen.enemy = new List<GameObject>();
         frozen.boss = new List<GameObject>();
-        GameObject placed = Spawn(area, new Vector3(-8f, 5f, 0f));
-        placed.transform.position = far.transform.position;
+        GameObject placed = Spawn(area, far.transform.position);
         Engine.Run(0.1f);
         Assert.True(far.frozenIsActive && far.frozenSprite.activeSelf);
         Engine.Run(3.1f);
