@@ -12,9 +12,11 @@ public class SlipTests
         BasePositions bases = null;
         LaserButton laser = null;
         MachineFireButton machine = null;
+        FullBoardWatch watch = null;
         Scene.Load("GameScene", () =>
         {
-            bases = Scene.Make<BasePositions>("PlayerBases");
+            watch = Scene.Make<FullBoardWatch>("TurretPanel");
+            bases = watch.bases = Scene.Make<BasePositions>("PlayerBases");
             bases.basePosition = new Transform[4];
             for (int i = 0; i < 4; i++)
             {
@@ -37,7 +39,15 @@ public class SlipTests
         Assert.Equal(new Vector3(0f, 0f, 0f), bases.baseObjects[0].transform.position);
         Assert.Equal(new Vector3(3f, 0f, 0f), bases.baseObjects[1].transform.position);
         Assert.Equal(new[] { true, true, false, false }, bases.baseIsOccupied);
-        Assert.False(bases.noSpaceForBase);
+        Assert.False(watch.sawFull);
+    }
+
+    /// <summary>Reads the full-board flag in its Update, as the turret panel does before it greys its buttons.</summary>
+    class FullBoardWatch : MonoBehaviour
+    {
+        public BasePositions bases;
+        public bool sawFull;
+        void Update() { sawFull |= bases.noSpaceForBase; }
     }
 
     [Fact]
