@@ -507,4 +507,63 @@ public class EnemyTests
         Assert.Equal(new[] { (50f, "Normal", 0f), (35f, "Grey", 0f), (25f, "Grey", 0.6375f), (10f, "DeepGrey", 0.765f) }, seen);
         Assert.True(grey.enabled);
     }
+
+    // ---- the rules the jobs rest on ----
+
+    [Fact]
+    public void EnemyStatusRules_SlowFreezePoisonAndAuraExitEachEndAndRestore()
+    {
+        Scene.Fresh();
+        GameObject prefab = null;
+        Scene.Load("GameScene", () =>
+        {
+            Hero(new Vector3(-20f, 20f, 0f));
+            Stage();
+            prefab = EnemyPrefab("NormalEnemy", EnemyShot(1f), health: 500f);
+            GameObject aura = Aura<Enemy4AddHP>(EnemyPrefab("Enemy4AddHP", null), 2f);
+            aura.GetComponent<EnemyHealth>().speed = 0f;
+            UnityEngine.Object.Instantiate(aura, new Vector3(60f, 8f, 0f), Quaternion.identity);
+        });
+        EnemyHealth enemy = UnityEngine.Object.Instantiate(prefab, new Vector3(60f, 8f, 0f), Quaternion.identity).GetComponent<EnemyHealth>();
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(625f, enemy.currentHealth);
+        Assert.True(enemy.enemy4HPEffect.activeSelf);
+
+        // Walking out of the aura takes the quarter back.
+        Assert.True(Until(() => !enemy.enemy4HPEffect.activeSelf, 3f));
+        Assert.Equal(500f, enemy.currentHealth);
+
+        // A slow halves the speed once however often it lands, and ends after 6 s.
+        enemy.SlowEnemySpeed();
+        enemy.SlowEnemySpeed();
+        Engine.Step();
+        Assert.Equal(5f, enemy.speed);
+        Engine.Run(6.1f);
+        Assert.Equal(10f, enemy.speed);
+
+        // A freeze (as a frozen bullet lands) stops it, shows the ice, stops its animation and its
+        // shots, and thaws after 3 s.
+        enemy.frozenIsActive = true;
+        enemy.Defrost();
+        Engine.Step();
+        Assert.Equal(0f, enemy.speed);
+        Assert.True(enemy.frozenSprite.activeSelf);
+        Assert.Equal(0f, enemy.GetComponentInChildren<Animator>().speed);
+        Engine.Run(3.1f);
+        Assert.Equal(10f, enemy.speed);
+        Assert.False(enemy.frozenSprite.activeSelf);
+        Assert.Equal(1f, enemy.GetComponentInChildren<Animator>().speed);
+
+        // Poison shows its cloud and drains 0.5 a physics step for 7 s.
+        enemy.toxicIsActive = true;
+        Engine.Run(0.05f);
+        Assert.True(enemy.toxicEffect.activeSelf);
+        Engine.Run(7.1f);
+        Assert.False(enemy.toxicEffect.activeSelf);
+        Assert.InRange(enemy.currentHealth, 324f, 326f);
+        Engine.Run(1f);
+        Assert.InRange(enemy.currentHealth, 324f, 326f);
+        Assert.True(enemy);
+    }
 }
