@@ -127,16 +127,12 @@ public class EnemyTests
             return point.transform;
         }).ToArray();
         waves.spawn_points = new Transform[0];
-        if (enemies.Length == 5)
+        waves.waves = new[] { new WaveSpawner.Wave
         {
-            waves.waves = new[] { new WaveSpawner.Wave
-            {
-                name = "Wave", count = 5, rate = 1f, enemy_one = enemies[0].transform, enemy_two = enemies[1].transform,
-                enemy_three = enemies[2].transform, enemy_four = enemies[3].transform, enemy_five = enemies[4].transform,
-            } };
-            go.AddComponent<EnemyInstantiateDebug>().enemy = enemies[0];
-        }
-        else waves.waves = new[] { new WaveSpawner.Wave { name = "Empty" } };
+            name = "Wave", count = 5, rate = 1f, enemy_one = enemies[0].transform, enemy_two = enemies[1].transform,
+            enemy_three = enemies[2].transform, enemy_four = enemies[3].transform, enemy_five = enemies[4].transform,
+        } };
+        go.AddComponent<EnemyInstantiateDebug>().enemy = enemies[0];
         return go;
     }
 
@@ -565,5 +561,105 @@ public class EnemyTests
         Engine.Run(1f);
         Assert.InRange(enemy.currentHealth, 324f, 326f);
         Assert.True(enemy);
+    }
+
+    [Fact]
+    public void BossFirePatterns_EachBossFiresItsVolleyFromItsPoints()
+    {
+        Scene.Fresh();
+        var expected = new (Type script, int points, int bullets)[]
+        {
+            (typeof(CircularBossFire), 4, 4), (typeof(DoubleFireBossFire), 4, 4), (typeof(DoubleFireBossBullet), 4, 4),
+            (typeof(RevengeBossFire), 4, 4), (typeof(SlowDownBossFIre), 4, 4), (typeof(SlowDownBossBullet), 4, 4),
+            (typeof(UltimateBossBullet), 4, 4), (typeof(MachineBossFire), 4, 4), (typeof(ShotMachineBossFire), 4, 8),
+            (typeof(SplitBossFire), 4, 12), (typeof(UltimateBossFire), 23, 24), (typeof(GreedyBossFire), 1, 4),
+        };
+        Scene.Load("GameScene", () =>
+        {
+            Hero(new Vector3(-5f, 0f, 0f));
+            Stage();
+            foreach (var (script, points, _) in expected)
+            {
+                GameObject boss = Scene.Make(script.Name, null, "Boss");
+                Component fire = boss.AddComponent(script);
+                GameObject[] at = Enumerable.Range(0, points).Select(i => Scene.Make("FirePoint" + i, boss)).ToArray();
+                GameObject shot = Engine.Prefab(script.Name + "Bullet");
+                foreach (System.Reflection.FieldInfo f in script.GetFields())
+                {
+                    if (f.FieldType == typeof(GameObject[])) f.SetValue(fire, at);
+                    else if (f.FieldType == typeof(GameObject)) f.SetValue(fire, shot);
+                    else if (f.FieldType == typeof(Transform)) f.SetValue(fire, at[0].transform);
+                    else if (f.Name == "fire_delay") f.SetValue(fire, 3f);
+                }
+            }
+        });
+
+        Engine.Run(2f);
+        foreach (var (script, _, bullets) in expected)
+            Assert.Equal((script.Name, bullets), (script.Name, GameObject.FindObjectsOfType<Transform>().Count(t => t.name == script.Name + "Bullet(Clone)")));
+    }
+
+    [Fact]
+    public void EnemyMovers_ChaserBumpsSuicideExplodesHostHatchesPatrolFlipsWatcherTurns()
+    {
+        Scene.Fresh();
+        PlayerController hero = null;
+        MonetarySystemController money = null;
+        GameObject chaser = null, watcher = null, patrol = null, host = null;
+        Scene.Load("GameScene", () =>
+        {
+            hero = Hero(Vector3.zero, 1000f);
+            money = Stage().money;
+            chaser = Scene.Make("Chaser", null, "Enemy");
+            chaser.transform.position = new Vector3(6f, 0f, 0f);
+            chaser.AddComponent<Rigidbody2D>().drag = 2f;
+            chaser.AddComponent<CircleCollider2D>();
+            chaser.AddComponent<ChasePlayer>().speed = 10f;
+            chaser.AddComponent<HurtPlayer>().damageToGive = 7f;
+            watcher = Scene.Make("Watcher", null, "Enemy");
+            watcher.transform.position = new Vector3(0f, 5f, 0f);
+            watcher.AddComponent<FacePlayer>();
+            patrol = Scene.Make("Patrol");
+            patrol.transform.position = new Vector3(12f, 10f, 0f);
+            var moving = patrol.AddComponent<EnemeyDistanceMoving>();
+            moving.enemy = patrol;
+            moving.move_speed = 4f;
+            moving.points = new[] { 10f, 14f }.Select(x => { GameObject p = Scene.Make("PatrolPoint"); p.transform.position = new Vector3(x, 10f, 0f); return p.transform; }).ToArray();
+            GameObject suicide = EnemyPrefab("Enemy16Suicide", null);
+            suicide.AddComponent<Enemy16Suicide>();
+            Instantiate(suicide, 3f, 3f);
+            GameObject hostPrefab = EnemyPrefab("HostEnemy", null);
+            hostPrefab.AddComponent<HostEnemy>().normalEnemy = EnemyPrefab("NormalEnemy", EnemyShot(1f));
+            host = Instantiate(hostPrefab, -20f, -20f);
+        });
+
+        Engine.Run(1.2f);
+        Assert.Equal(270f, watcher.transform.eulerAngles.z, 1);
+        Assert.InRange(patrol.transform.position.x, 12.6f, 13f);
+        Assert.Equal(180f, patrol.transform.eulerAngles.z, 1);
+        Engine.Run(1f);
+        Assert.InRange(patrol.transform.position.x, 11f, 11.4f);
+        Assert.Equal(0f, patrol.transform.eulerAngles.z % 360f, 1);
+
+        // The host's animation event swaps it for a normal enemy where it stood.
+        Vector3 stood = host.transform.position;
+        host.SendMessage("DestroyGameObject");
+        Assert.Equal(stood, GameObject.Find("NormalEnemy(Clone)").transform.position);
+        Engine.Step();
+        Assert.False(host);
+        Engine.Run(1f);
+
+        // The suicide enemy ran into the hero for 100 and died paying its reward; the chaser bumps
+        // the hero for 7 each time it runs into it.
+        Assert.Null(GameObject.Find("Enemy16Suicide(Clone)"));
+        Assert.Equal(1, PlayerPrefs.GetInt("DeadEnemy"));
+        Assert.Equal(10, money.money);
+        float bumps = (900f - hero.currentHealth[0]) / 7f;
+        Assert.True(bumps >= 1f && bumps == Mathf.Round(bumps), "hero health " + hero.currentHealth[0]);
+    }
+
+    static GameObject Instantiate(GameObject prefab, float x, float y)
+    {
+        return UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, 0f), Quaternion.identity);
     }
 }
