@@ -203,6 +203,17 @@ public class EnemyTests
         return false;
     }
 
+    /// <summary>What the engine logged as errors (the console's error stream) while the action ran.</summary>
+    static string Errors(Action action)
+    {
+        var errors = new System.IO.StringWriter();
+        System.IO.TextWriter before = Console.Error;
+        Console.SetError(errors);
+        try { action(); }
+        finally { Console.SetError(before); }
+        return errors.ToString();
+    }
+
     // ---- the jobs ----
 
     [Fact]
@@ -213,7 +224,7 @@ public class EnemyTests
             Scene.Fresh();
             PlayerPrefs.SetString("LevelLoader", key);
             GameSceneController game = null;
-            Scene.Load("GameScene", () =>
+            string errors = Errors(() => Scene.Load("GameScene", () =>
             {
                 Hero(new Vector3(-5f, 0f, 0f));
                 GameObject bullet = EnemyShot(5f);
@@ -224,7 +235,8 @@ public class EnemyTests
                 game = Scene.Make<GameSceneController>("GameSceneController");
                 game.heroesObjects = Enumerable.Range(0, 25).Select(i => Scene.Make("EnemyHero" + i, null, "EnemyHero")).ToArray();
                 foreach (GameObject h in game.heroesObjects) h.SetActive(false);
-            });
+            }));
+            Assert.Equal("Error: No Spwan Points", errors.Trim());
 
             Assert.Equal(new[] { index }, Enumerable.Range(0, 25).Where(i => game.heroesObjects[i].activeSelf));
             Assert.Equal(new[] { "EnemySpawner" + index }, Enumerable.Range(0, 25).Select(i => GameObject.Find("EnemySpawner" + i)).Where(s => s != null).Select(s => s.name));
@@ -363,18 +375,14 @@ public class EnemyTests
         slow = Place(slow, -6f, -6f);
         addHP = Place(addHP, 0f, 1f);
         fireRate = Place(fireRate, 0f, -2f);
-        var errors = new System.IO.StringWriter();
-        Console.SetError(errors);
-
         bool heroFrozen = false, armyPoisoned = false, armySlowed = false;
-        Until(() =>
+        string errors = Errors(() => Until(() =>
         {
             heroFrozen |= hero.frozenSprite.activeSelf && hero.speed[0] == 0f;
             armyPoisoned |= army.toxicEffect.activeSelf && army.currentHealth < 990f;
             armySlowed |= army.GetComponent<ArmyFire>().fire_delay == 1.5f;
             return heroFrozen && armyPoisoned && armySlowed;
-        }, 10f);
-        Console.SetError(new System.IO.StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
+        }, 10f));
 
         Assert.True(heroFrozen);
         Assert.True(armyPoisoned);
@@ -386,7 +394,7 @@ public class EnemyTests
         Assert.False(toxic.GetComponent<EnemyHealth>().enemy4HPEffect.activeSelf);
         Assert.Equal(0.2f, toxic.GetComponent<Enemy_Fire>().fire_delay, 4);
         Assert.Equal(0.25f, frozen.GetComponent<Enemy_Fire>().fire_delay, 4);
-        Assert.DoesNotContain("Exception", errors.ToString());
+        Assert.Equal("", errors);
     }
 
     [Fact]
@@ -661,5 +669,47 @@ public class EnemyTests
     static GameObject Instantiate(GameObject prefab, float x, float y)
     {
         return UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, 0f), Quaternion.identity);
+    }
+
+    [Fact]
+    public void ZombieWing_ShotKillsSometimesRaiseAZombieThatFiresForFiveSeconds()
+    {
+        Scene.Fresh();
+        PlayerPrefs.SetInt("Wing", 8);
+        GameObject enemy = null, shot = null;
+        Scene.Load("GameScene", () =>
+        {
+            Hero(new Vector3(-5f, 0f, 0f));
+            Stage();
+            enemy = EnemyPrefab("NormalEnemy", EnemyShot(1f), health: 10f);
+            var zombie = enemy.GetComponent<EnemyHealth>().zombie.AddComponent<ZombieWing>();
+            zombie.bullet_prefab = Engine.Prefab("ZombieBullet");
+            shot = Bullet<BulletControl>("Bullet", "bullet", b => { b.speed = 1f; b.bulletLifeTime = 2f; b.damageToGive = 10f; b.bulletDestroy = Effect("BulletDestroy"); });
+        });
+        // A target for the zombie, out of everyone's way.
+        Instantiate(enemy, 40f, 40f).GetComponent<EnemyHealth>().speed = 0f;
+
+        int kills = 0;
+        Vector3 spot = Vector3.zero;
+        while (GameObject.Find("ZombieWing(Clone)") == null && kills < 60)
+        {
+            GameObject target = Instantiate(enemy, 3f, 5f);
+            Engine.Step();
+            spot = target.transform.position;
+            UnityEngine.Object.Instantiate(shot, spot - new Vector3(0.5f, 0f, 0f), Quaternion.identity);
+            Engine.Run(0.05f);
+            Assert.False(target);
+            kills++;
+        }
+        GameObject risen = GameObject.Find("ZombieWing(Clone)");
+        Assert.NotNull(risen);
+        Assert.True(kills > 1, "every shot kill raised a zombie");
+        Assert.True(Vector3.Distance(spot, risen.transform.position) < 0.5f);
+        Engine.Run(1.5f);
+        Assert.Equal(1, PlayerPrefs.GetInt("ZombieWing"));
+        Assert.NotEmpty(GameObject.FindObjectsOfType<Transform>().Where(t => t.name == "ZombieBullet(Clone)"));
+        Engine.Run(4f);
+        Assert.Null(GameObject.Find("ZombieWing(Clone)"));
+        Assert.Equal(0, PlayerPrefs.GetInt("ZombieWing"));
     }
 }
