@@ -712,4 +712,52 @@ public class EnemyTests
         Assert.Null(GameObject.Find("ZombieWing(Clone)"));
         Assert.Equal(0, PlayerPrefs.GetInt("ZombieWing"));
     }
+
+    [Fact]
+    public void GreedyBoss_FiresOnlyNearTheHeroUnlessFrozenAndSwallowsAtMostFiveNormalEnemies()
+    {
+        Scene.Fresh();
+        PlayerController hero = null;
+        GameObject normal = null;
+        BossHealth boss = null;
+        Scene.Load("GameScene", () =>
+        {
+            hero = Hero(new Vector3(-5f, 0f, 0f));
+            Stage();
+            GameObject greedy = BossPrefab("GreedyBoss", 300f, 500);
+            var fire = greedy.AddComponent<GreedyBossFire>();
+            fire.greedyBossFirePoint = Scene.Make("FirePoint", greedy).transform;
+            fire.bullet_prefab = Engine.Prefab("GreedyBullet");
+            greedy.AddComponent<HurtPlayer>().damageToGive = 10f;
+            greedy.AddComponent<GreedyBossPath>();
+            boss = Instantiate(greedy, 5f, 0f).GetComponent<BossHealth>();
+            normal = EnemyPrefab("NormalEnemy", EnemyShot(1f));
+            normal.GetComponent<EnemyHealth>().speed = 0f;
+        });
+        int Shots() { return GameObject.FindObjectsOfType<Transform>().Count(t => t.name == "GreedyBullet(Clone)"); }
+
+        // 10 units from the hero it holds fire; within 7 it fires bursts of four.
+        Engine.Run(2f);
+        Assert.Equal(0, Shots());
+        hero.transform.position = new Vector3(0f, 0f, 0f);
+        Engine.Run(2.5f);
+        Assert.InRange(Shots(), 4, 20);
+        boss.frozenIsActive = true;
+        Engine.Run(1f);
+        int frozenShots = Shots();
+        Engine.Run(1f);
+        Assert.Equal(frozenShots, Shots());
+        Assert.True(boss.frozenSprite.activeSelf);
+
+        // Normal enemies that run into it are swallowed for 100 health and 20 contact damage each, five at most.
+        for (int i = 0; i < 6; i++)
+        {
+            Instantiate(normal, 5f, 0.5f);
+            Engine.Run(0.1f);
+        }
+        Assert.Equal(800f, boss.currentHealth);
+        Assert.Equal(110f, boss.GetComponent<HurtPlayer>().damageToGive);
+        Assert.Equal(5, PlayerPrefs.GetInt("DeadEnemy"));
+        Assert.Single(GameObject.FindObjectsOfType<EnemyHealth>());
+    }
 }
