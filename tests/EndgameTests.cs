@@ -10,6 +10,7 @@ using SceneManager = UnityEngine.SceneManagement.SceneManager;
 
 public class EndgameTests
 {
+    public EndgameTests() { System.Console.SetError(new System.IO.StreamWriter("/tmp/endgame_err_" + System.Guid.NewGuid() + ".txt") { AutoFlush = true }); }
     static string Active { get { return SceneManager.GetActiveScene().name; } }
 
     static void Load(string name)
@@ -48,45 +49,51 @@ public class EndgameTests
         return close;
     }
 
-    /// <summary>GameScene: the title card, the hero and his backups, both houses with their walls, and the result screen.</summary>
-    static void AddBattle(List<GameOver> result, List<Button> title)
+    GameOver result;
+    Button closeTitle;
+
+    /// <summary>A battle scene: the title card, the hero and his backups, both houses with their walls, and the result screen.</summary>
+    void AddBattle(string scene = "GameScene")
     {
-        Engine.AddScene("GameScene", () =>
+        Engine.AddScene(scene, () =>
         {
-            result.Clear();
-            title.Clear();
-            title.Add(TitleCard());
+            closeTitle = TitleCard();
             GameObject hero = Body("Player", "Player", 0f, 0f, true);
             PlayerSwitchController switcher = Scene.Make<PlayerSwitchController>("PlayerSwitchController");
             switcher.players = new[] { hero, Scene.Make("CH2Player"), Scene.Make("CH3Player") };
             Hide(switcher.players.Skip(1));
             Scene.Wire(switcher);
+            PlayerController controller = hero.AddComponent<PlayerController>();
+            controller.players = switcher.players;
+            controller.speed = new[] { 5f };
+            controller.startingHealth = new[] { 100f };
+            controller.currentHealth = new[] { 100f };
+            Scene.Wire(controller);
             Scene.Wire(Scene.Make<HouseObjectsController>("HouseObjects")).wallHealth = 100f;
             Body("HouseWall", "Untagged", -10f, 0f, false).AddComponent<HouseWall>();
             Scene.Wire(Scene.Make<EnemyHouseObjects>("EnemyHouseObjects")).enemyWallHealth = 100f;
             Body("EnemyHouseWall", "Untagged", 10f, 0f, false).AddComponent<EnemyHouseWall>();
 
-            GameOver over = Scene.Make<GameOver>("GameOver");
-            over.canvas_Animator = over.gameObject.AddComponent<Animator>();
-            over.overCanvas = Scene.Make<Canvas>("OverCanvas");
-            over.gameControllCanvas = Scene.Make<Canvas>("GameControllCanvas");
-            over.gameCanvas = Scene.Make<Canvas>("GameCanvas");
-            Scene.Wire(over, 26);
-            Hide(over.characterMonologue.Concat(over.characterImage).Concat(new[] { over.achievementText,
-                over.tutorialSceneMonologuePanel, over.tutorialSceneImage, over.playerloseMonologuePanel, over.playerloseImage }));
-            result.Add(over);
+            result = Scene.Make<GameOver>("GameOver");
+            result.canvas_Animator = result.gameObject.AddComponent<Animator>();
+            result.overCanvas = Scene.Make<Canvas>("OverCanvas");
+            result.gameControllCanvas = Scene.Make<Canvas>("GameControllCanvas");
+            result.gameCanvas = Scene.Make<Canvas>("GameCanvas");
+            Scene.Wire(result, 26);
+            Hide(result.characterMonologue.Concat(result.characterImage).Concat(new[] { result.achievementText,
+                result.tutorialSceneMonologuePanel, result.tutorialSceneImage, result.playerloseMonologuePanel, result.playerloseImage }));
         });
     }
 
-    /// <summary>Loads the battle, closes its title card and fights until the given totals are on the board.</summary>
-    static GameOver Fight(List<GameOver> result, List<Button> title, int score, int dead, float seconds)
+    /// <summary>Loads the battle, closes its title card and fights until the kills have brought the given totals.</summary>
+    GameOver Fight(int score, int dead, float seconds, string scene = "GameScene")
     {
-        Load("GameScene");
-        Scene.Click(title[0]);
+        Load(scene);
+        Scene.Click(closeTitle);
         Engine.Run(seconds);
-        PlayerPrefs.SetInt("Score", score);
+        GameObject.Find("Player").GetComponent<PlayerController>().score = score;
         PlayerPrefs.SetInt("DeadEnemy", dead);
-        return result[0];
+        return result;
     }
 
     /// <summary>The hero touches the enemy house's wall; the house falls and the battle is won.</summary>
@@ -111,12 +118,10 @@ public class EndgameTests
         PlayerPrefs.SetInt("Hero1", 1);
         PlayerPrefs.SetInt("TotalScore", 100);
         PlayerPrefs.SetInt("TotalDeadEnemy", 10);
-        var result = new List<GameOver>();
-        var title = new List<Button>();
-        AddBattle(result, title);
+        AddBattle();
         Engine.AddScene("CharacterSelection", () => { });
 
-        GameOver over = Fight(result, title, 1200, 35, 60f);
+        GameOver over = Fight(1200, 35, 60f);
         Assert.False(over.overCanvas.enabled);
         Win();
         Assert.Equal(1, PlayerPrefs.GetInt("GameOver"));
@@ -141,7 +146,7 @@ public class EndgameTests
         Scene.Click(ButtonFor(over.CloseTimeScorePanel));
         Assert.False(over.timeScorePanel.activeSelf);
 
-        over = Fight(result, title, 300, 5, 10f);
+        over = Fight(300, 5, 10f);
         Lose();
         Assert.Equal(2, PlayerPrefs.GetInt("GameOver"));
         Assert.True(over.overCanvas.enabled);
@@ -156,6 +161,28 @@ public class EndgameTests
     }
 
     [Fact]
+    public void ATutorialWinOpensTheFirstStageInsteadOfUnlockingByTheLevelName()
+    {
+        Scene.Fresh();
+        PlayerPrefs.SetString("LevelLoader", "Hero2_1");
+        AddBattle("TutorialScene");
+        GameOver over = Fight(50, 5, 1f, "TutorialScene");
+        Win();
+        Assert.Equal(1, PlayerPrefs.GetInt("FirstStageScene"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Hero1"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Hero3"));
+        Assert.True(over.tutorialSceneMonologuePanel.activeSelf && over.tutorialSceneImage.activeSelf);
+        Assert.DoesNotContain(over.characterMonologue, m => m.activeSelf);
+        Assert.Equal(50, PlayerPrefs.GetInt("TotalScore"));
+
+        PlayerPrefs.SetInt("Hero1", 3);
+        over = Fight(50, 5, 1f, "TutorialScene");
+        Win();
+        Assert.Equal(3, PlayerPrefs.GetInt("Hero1"));
+        Assert.True(over.tutorialSceneMonologuePanel.activeSelf);
+    }
+
+    [Fact]
     public void J51_TotalsAtGameOverEarnTheirAchievementsAndQueueTheirStars()
     {
         Scene.Fresh();
@@ -163,11 +190,9 @@ public class EndgameTests
         PlayerPrefs.SetInt("TotalDeadEnemy", 40);
         PlayerPrefs.SetInt("TotalScore", 11000);
         PlayerPrefs.SetInt("EnemyHero2", 1);
-        var result = new List<GameOver>();
-        var title = new List<Button>();
-        AddBattle(result, title);
+        AddBattle();
 
-        GameOver over = Fight(result, title, 500, 360, 5f);
+        GameOver over = Fight(500, 360, 5f);
         Win();
         foreach (int n in new[] { 1, 2, 6, 7, 10 })
         {
@@ -180,7 +205,7 @@ public class EndgameTests
 
         PlayerPrefs.SetInt("StarsAnimation1", 0);
         PlayerPrefs.SetInt("EnemyHero3", 1);
-        over = Fight(result, title, 100, 1500, 5f);
+        over = Fight(100, 1500, 5f);
         Lose();
         Assert.Equal(1, PlayerPrefs.GetInt("Achievement13"));
         Assert.Equal(1, PlayerPrefs.GetInt("StarsAnimation13"));
@@ -286,6 +311,315 @@ public class EndgameTests
         Kill(pair[1]);
         Engine.Run(7.1f);
         Assert.Equal(2, heroes.Count(h => h.activeSelf));
+    }
+
+    [Fact]
+    public void J54_CollectionShowsProgressAndStarsAndPlaysANewStarOnce()
+    {
+        Scene.Fresh();
+        PlayerPrefs.SetInt("TotalDeadEnemy", 400);
+        PlayerPrefs.SetInt("TotalScore", 5000);
+        PlayerPrefs.SetInt("StarsAnimation7", 1);
+        PlayerPrefs.SetInt("Achievement2", 1);
+        PlayerPrefs.SetInt("StarsAnimation2", 1);
+        PlayerPrefs.SetInt("Achievement3", 2);
+        CollectionSceneController menu = null;
+        CollectionAchievement collection = null;
+        Engine.AddScene("CollectionScene", () =>
+        {
+            menu = Scene.Wire(Scene.Make<CollectionSceneController>("CollectionSceneController"));
+            collection = Scene.Wire(menu.achievementPanel.AddComponent<CollectionAchievement>(), 23);
+            collection.starsAnimator = collection.starImages.Select(star => star.AddComponent<Animator>()).ToArray();
+            foreach (Animator animator in collection.starsAnimator) animator.enabled = false;
+            menu.achievementPanel.SetActive(false);
+        });
+        Load("CollectionScene");
+        Scene.Click(ButtonFor(menu.OpenAchievementPanel));
+
+        Assert.Equal("50", collection.ahicevement1CurrentNumberText.text);
+        Assert.Equal("369", collection.ahicevement7CurrentNumberText.text);
+        Assert.Equal("400", collection.ahicevement13CurrentNumberText.text);
+        Assert.Equal("5000", collection.ahicevement10CurrentNumberText.text);
+        GameObject[] stars = collection.starImages;
+        Assert.True(stars[0].activeSelf && stars[1].activeSelf && stars[6].activeSelf);
+        Assert.False(stars[2].activeSelf || stars[9].activeSelf || stars[12].activeSelf);
+        Animator[] plays = collection.starsAnimator;
+        Assert.True(plays[1].enabled && plays[6].enabled);
+        Assert.False(plays[0].enabled);
+        Assert.Equal(0, PlayerPrefs.GetInt("StarsAnimation7"));
+        Assert.Equal(0, PlayerPrefs.GetInt("StarsAnimation2"));
+
+        Load("CollectionScene");
+        Scene.Click(ButtonFor(menu.OpenAchievementPanel));
+        Assert.True(collection.starImages[6].activeSelf && collection.starImages[1].activeSelf);
+        Assert.False(collection.starsAnimator[6].enabled || collection.starsAnimator[1].enabled);
+    }
+
+    /// <summary>A hidden-stage enemy that chases the hero with the given push.</summary>
+    static HiddenSceneEnemy Chaser(float x, float y, float speed)
+    {
+        GameObject go = Body("HiddenEnemy", "Enemy", x, y, true);
+        go.GetComponent<Rigidbody2D>().drag = 1f;
+        var enemy = go.AddComponent<HiddenSceneEnemy>();
+        enemy.health = 10f;
+        enemy.hurtValue = 15f;
+        enemy.speed = speed;
+        enemy.rotationSpeed = 5f;
+        enemy.scoring = 10;
+        enemy.EnemyDesWhiteStar = Engine.Prefab("EnemyDesWhiteStar");
+        return enemy;
+    }
+
+    [Fact]
+    public void J55_TheHiddenStagePlaysToItsGameOverAndBackToCharacterSelection()
+    {
+        Scene.Fresh();
+        HiddenScenePlayerController hero = null;
+        HiddenSceneGameOver over = null;
+        Button title = null;
+        HiddenSceneEnemy ahead = null, above = null, below = null;
+        Engine.AddScene("CharacterSelection", () => { });
+        Engine.AddScene("HiddenScene", () =>
+        {
+            title = TitleCard();
+            Scene.Make("Main Camera", tag: "MainCamera").AddComponent<Camera>();
+            GameObject h = Body("Player", "Player", 0f, 0f, true);
+            hero = h.AddComponent<HiddenScenePlayerController>();
+            hero.speed = new[] { 4f };
+            hero.startingHealth = new[] { 30f };
+            hero.currentHealth = new[] { 30f };
+            Scene.Wire(hero).m_Slider.maxValue = 30f;
+            var fire = h.AddComponent<HiddenScenePlayerFire>();
+            fire.timeBetweenShots = 0.2f;
+            fire.normalFirePoint = At(Scene.Make("FirePoint", h), 1f, 0f);
+            fire.normalBullet = Engine.Prefab("HiddenBullet");
+            fire.normalBullet.tag = "bullet";
+            fire.normalBullet.AddComponent<CircleCollider2D>().radius = 0.2f;
+            var bullet = fire.normalBullet.AddComponent<HiddenSceneBulletController>();
+            bullet.speed = 10f;
+            bullet.bulletLifeTime = 2f;
+            bullet.bulletDestroy = Engine.Prefab("BulletDestroy");
+            h.AddComponent<HiddenScenePlayerBonds>();
+            var switcher = Scene.Make<PlayerSwitchController>("PlayerSwitchController");
+            switcher.players = new[] { h, Scene.Make("CH2Player"), Scene.Make("CH3Player") };
+            Hide(switcher.players.Skip(1));
+            Scene.Wire(switcher);
+            ahead = Chaser(12f, 0f, 3f);
+            above = Chaser(-7f, 9f, 1f);
+            below = Chaser(-7f, -9f, 1f);
+            over = Scene.Make<HiddenSceneGameOver>("HiddenSceneGameOver");
+            over.overCanvas = Scene.Make<Canvas>("OverCanvas");
+            over.gameControllCanvas = Scene.Make<Canvas>("GameControllCanvas");
+            over.gameCanvas = Scene.Make<Canvas>("GameCanvas");
+            Scene.Wire(over);
+        });
+        Load("HiddenScene");
+        Engine.Run(1f);
+        Assert.Equal(12f, ahead.transform.position.x);
+        Scene.Click(title);
+        Assert.Equal(1f, Time.timeScale);
+
+        CF2Input.SetAxis("Horizontal", -1f);
+        Engine.Run(3f);
+        Assert.InRange(Camera.main.WorldToViewportPoint(hero.transform.position).x, 0.06f, 0.07f);
+        Assert.Equal(0f, hero.GetComponent<Rigidbody2D>().velocity.x);
+        CF2Input.SetAxis("Horizontal", 1f);
+        Engine.Run(0.1f);
+        CF2Input.SetAxis("Horizontal", 0f);
+        CF2Input.SetMouseButton(0, true);
+        Engine.Run(2f);
+        Assert.True(ahead == null);
+        Assert.True(hero.score > 0);
+        Assert.False(over.overCanvas.enabled);
+
+        Engine.Run(12f);
+        Assert.True(above == null && below == null);
+        Assert.False(hero.gameObject.activeSelf);
+        Assert.True(over.overCanvas.enabled);
+        Assert.False(over.gameCanvas.enabled || over.gameControllCanvas.enabled);
+        Assert.Equal(PlayerPrefs.GetInt("Score").ToString(), over.scoreText.text);
+        Assert.NotEqual("0", over.scoreText.text);
+        Assert.StartsWith("00:00:", over.timingText.text);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal(2, PlayerPrefs.GetInt("GameOver"));
+
+        Scene.Click(ButtonFor(over.BackToCharacterSelection));
+        Engine.Step();
+        Assert.Equal("CharacterSelection", Active);
+    }
+
+    /// <summary>A survival enemy: it chases the hero, and the hazards hurt it through its EnemyHealth.</summary>
+    static EnemyHealth SurvivalEnemy(float x, float y)
+    {
+        GameObject go = At(Scene.Make("SurvivalEnemy", tag: "Enemy"), x, y);
+        go.AddComponent<Rigidbody2D>().drag = 1f;
+        go.AddComponent<CircleCollider2D>();
+        GameObject sprite = Scene.Make("Sprite", go);
+        sprite.AddComponent<SpriteRenderer>();
+        sprite.AddComponent<Animator>();
+        go.AddComponent<SurvivalChasePlayer>().speed = 5f;
+        var health = go.AddComponent<EnemyHealth>();
+        health.health = 100f;
+        return Scene.Wire(health);
+    }
+
+    /// <summary>An enemy that goes for the hero's food and spoils it.</summary>
+    static GameObject Serpent(float x, float y, GameObject poison)
+    {
+        GameObject go = At(Scene.Make("Serpent"), x, y);
+        go.AddComponent<Rigidbody2D>().drag = 1f;
+        go.AddComponent<CircleCollider2D>();
+        go.AddComponent<SSEnemyItemFace>();
+        var chase = go.AddComponent<SSEnemyItemChase>();
+        chase.speed = 5f;
+        chase.poisonProtein = poison;
+        return go;
+    }
+
+    static GameObject Trigger(string name, string tag, float x, float y, GameObject parent = null)
+    {
+        GameObject go = At(Scene.Make(name, parent, tag), x, y);
+        go.AddComponent<CircleCollider2D>().isTrigger = true;
+        return go;
+    }
+
+    /// <summary>
+    /// A survival level: the hero, the camera that follows him, enemies, food and serpents, the
+    /// fire trap, the protection and lock pickups, and the win and game-over screens. The houses'
+    /// flags stand at 1, as every battle's start leaves them.
+    /// </summary>
+    static void AddSurvival(string name)
+    {
+        PlayerPrefs.SetInt("House", 1);
+        PlayerPrefs.SetInt("EnemyHouse", 1);
+        Engine.AddScene(name, () =>
+        {
+            GameObject camera = At(Scene.Make("Main Camera", tag: "MainCamera"), 0f, 0f);
+            camera.AddComponent<Camera>();
+            camera.AddComponent<SurvivalCameraBound>().bounds = true;
+            GameObject hero = Body("Player", "Player", 0f, 0f, true);
+            hero.AddComponent<SurvivalPlayerController>();
+            Trigger("ProtectionLaser", "Untagged", 0f, 0f, hero).AddComponent<SSProtectionLaser>().damageToGive = 20f;
+            Trigger("ProtectionSlow", "Untagged", 0f, 0f, hero).AddComponent<SSProtectionSlow>();
+            At(Scene.Make("House", tag: "House"), -50f, 0f);
+            Scene.Make<SpawnController>("SpawnController");
+            Scene.Wire(Scene.Make<MonetarySystemController>("MonetarySystemController"));
+
+            GameObject fire = Engine.Prefab("SSFire");
+            fire.AddComponent<CircleCollider2D>().isTrigger = true;
+            fire.AddComponent<SSFire>().damageToGive = 10f;
+            Trigger("FireRange", "Untagged", -4f, 0f).AddComponent<SSFireRange>().fire = fire;
+            Trigger("LockEnemy", "Untagged", -4f, -3f).AddComponent<SSLockEnemy>();
+
+            GameObject poison = Engine.Prefab("PoisonProtein");
+            poison.AddComponent<CircleCollider2D>().isTrigger = true;
+            poison.AddComponent<PoisonProtein>();
+            Trigger("BigProtein", "BigProtein", 0f, 6f);
+            Trigger("Protein", "Protein", 6f, 6f);
+            Serpent(0f, 9f, poison);
+            Serpent(3f, 10f, poison);
+            SurvivalEnemy(6f, 0f);
+
+            var win = Scene.Make<SSWin>("SSWin");
+            win.canvas_Animator = win.gameObject.AddComponent<Animator>();
+            Scene.Wire(win);
+            var over = Scene.Make<SSGameOver>("SSGameOver");
+            over.canvas_Animator = over.gameObject.AddComponent<Animator>();
+            over.time = win;
+        });
+    }
+
+    [Fact]
+    public void J56_SurvivalEnemiesChaseTheHeroAndHisFoodTheCameraFollowsAndTheEndScreenLoadsItsScenes()
+    {
+        Scene.Fresh();
+        AddSurvival("Survival1_1");
+        Engine.AddScene("Level1Selection18", () => { });
+        Load("Survival1_1");
+        GameObject hero = GameObject.FindWithTag("Player");
+        Transform camera = Camera.main.transform;
+        GameObject enemy = GameObject.Find("SurvivalEnemy");
+        GameObject[] serpents = Object.FindObjectsOfType<SSEnemyItemChase>().Select(s => s.gameObject).ToArray();
+        Assert.Equal(0f, Object.FindObjectOfType<SSWin>().canvas_Animator.speed);
+        SSGameOver over = Object.FindObjectOfType<SSGameOver>();
+        Assert.Equal(0f, over.canvas_Animator.speed);
+
+        Engine.Run(1.1f);
+        Assert.True(enemy.transform.position.x < 6f);
+        Assert.Equal(0f, enemy.transform.position.y, 3);
+        Assert.True(serpents[0].transform.position.y < 9f);
+        Assert.True(serpents[1].transform.position.x < 3f);
+        Assert.InRange(serpents[0].transform.eulerAngles.z, 270f, 275f);
+
+        Engine.Run(2.5f);
+        Assert.Null(GameObject.FindWithTag("BigProtein"));
+        Assert.True(serpents[0] == null);
+        Engine.Run(5f);
+        Assert.Null(GameObject.FindWithTag("Protein"));
+        Assert.True(serpents[1] == null);
+        Assert.Equal(2, Object.FindObjectsOfType<PoisonProtein>().Length);
+
+        hero.transform.position = new Vector3(5f, 3f, 0f);
+        Engine.Step();
+        Assert.Equal(new Vector3(5f, 0f, 0f), camera.position);
+        hero.transform.position = new Vector3(20f, 0f, 0f);
+        Engine.Step();
+        Assert.Equal(12f, camera.position.x);
+
+        Time.timeScale = 0f;
+        Scene.Click(ButtonFor(over.SSRetry1_1));
+        Engine.Step();
+        Assert.Equal("Survival1_1", Active);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(6f, GameObject.Find("SurvivalEnemy").transform.position.x, 1);
+        Scene.Click(ButtonFor(Object.FindObjectOfType<SSGameOver>().Quit));
+        Engine.Step();
+        Assert.Equal("Level1Selection18", Active);
+    }
+
+    [Fact]
+    public void SurvivalTrapsAndPickupsActOnWhatTouchesThem()
+    {
+        Scene.Fresh();
+        AddSurvival("Survival1_1");
+        Load("Survival1_1");
+        GameObject hero = GameObject.FindWithTag("Player");
+        EnemyHealth enemy = Object.FindObjectOfType<EnemyHealth>();
+        GameObject range = GameObject.Find("FireRange");
+        hero.transform.position = new Vector3(-4f, 0f, 0f);
+        Engine.Step();
+        Assert.False(range.activeSelf);
+        Assert.Equal(new Vector3(-4f, 0f, 0f), GameObject.Find("SSFire(Clone)").transform.position);
+
+        while (enemy.currentHealth == 100f && Time.time < 5f) Engine.Step();
+        Engine.Step();
+        Assert.Equal(70f, enemy.currentHealth);
+        Engine.Run(4.5f);
+        GameObject laser = hero.transform.Find("ProtectionLaser").gameObject;
+        Assert.True(laser.activeSelf);
+        Engine.Run(0.6f);
+        Assert.False(laser.activeSelf);
+        Assert.False(hero.transform.Find("ProtectionSlow").gameObject.activeSelf);
+
+        hero.transform.position = new Vector3(-4f, -3f, 0f);
+        Engine.Step();
+        Assert.False(GameObject.Find("LockEnemy") != null);
+        Assert.Equal("LockPlayer", hero.name);
+
+        GameObject shot = Engine.Prefab("SurvivalEnemyBullet");
+        shot.AddComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.2f);
+        var bullet = shot.AddComponent<SurvivalEnemyBullet>();
+        bullet.speed = 5f;
+        bullet.bulletLifeTime = 2f;
+        bullet.bulletDestroy = Engine.Prefab("BulletDestroy");
+        Object.Instantiate(shot, new Vector3(-6f, -3f, 0f), Quaternion.identity);
+        Object.Instantiate(shot, new Vector3(-6f, -3f, 0f), Quaternion.Euler(0f, 0f, 180f));
+        Engine.Run(0.5f);
+        Assert.Single(Object.FindObjectsOfType<SurvivalEnemyBullet>());
+        Assert.NotNull(GameObject.Find("BulletDestroy(Clone)"));
+        Engine.Run(1.6f);
+        Assert.Empty(Object.FindObjectsOfType<SurvivalEnemyBullet>());
+        Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.name == "BulletDestroy(Clone)");
     }
 
     static Button ButtonFor(UnityEngine.Events.UnityAction handler)
