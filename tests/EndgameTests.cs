@@ -10,7 +10,6 @@ using SceneManager = UnityEngine.SceneManagement.SceneManager;
 
 public class EndgameTests
 {
-    public EndgameTests() { System.Console.SetError(new System.IO.StreamWriter("/tmp/endgame_err_" + System.Guid.NewGuid() + ".txt") { AutoFlush = true }); }
     static string Active { get { return SceneManager.GetActiveScene().name; } }
 
     static void Load(string name)
@@ -39,6 +38,15 @@ public class EndgameTests
         return go;
     }
 
+    /// <summary>The hero's two backup characters, hidden, and the switch that sends them in or ends the battle.</summary>
+    static PlayerSwitchController Backups(GameObject hero)
+    {
+        PlayerSwitchController switcher = Scene.Make<PlayerSwitchController>("PlayerSwitchController");
+        switcher.players = new[] { hero, Scene.Make("CH2Player"), Scene.Make("CH3Player") };
+        Hide(switcher.players.Skip(1));
+        return Scene.Wire(switcher);
+    }
+
     /// <summary>The title card that stops time when a level opens, closed by its button.</summary>
     static Button TitleCard()
     {
@@ -59,12 +67,8 @@ public class EndgameTests
         {
             closeTitle = TitleCard();
             GameObject hero = Body("Player", "Player", 0f, 0f, true);
-            PlayerSwitchController switcher = Scene.Make<PlayerSwitchController>("PlayerSwitchController");
-            switcher.players = new[] { hero, Scene.Make("CH2Player"), Scene.Make("CH3Player") };
-            Hide(switcher.players.Skip(1));
-            Scene.Wire(switcher);
             PlayerController controller = hero.AddComponent<PlayerController>();
-            controller.players = switcher.players;
+            controller.players = Backups(hero).players;
             controller.speed = new[] { 5f };
             controller.startingHealth = new[] { 100f };
             controller.currentHealth = new[] { 100f };
@@ -370,28 +374,26 @@ public class EndgameTests
         return enemy;
     }
 
-    [Fact]
-    public void J55_TheHiddenStagePlaysToItsGameOverAndBackToCharacterSelection()
+    HiddenScenePlayerController hiddenHero;
+    HiddenSceneGameOver hiddenOver;
+
+    /// <summary>The hidden stage: the title card, the camera, the hero with his gun, his backups, the given enemies, the game-over screen.</summary>
+    void AddHiddenStage(System.Action enemies)
     {
-        Scene.Fresh();
-        HiddenScenePlayerController hero = null;
-        HiddenSceneGameOver over = null;
-        Button title = null;
-        HiddenSceneEnemy ahead = null, above = null, below = null;
         Engine.AddScene("CharacterSelection", () => { });
         Engine.AddScene("HiddenScene", () =>
         {
-            title = TitleCard();
+            closeTitle = TitleCard();
             Scene.Make("Main Camera", tag: "MainCamera").AddComponent<Camera>();
-            GameObject h = Body("Player", "Player", 0f, 0f, true);
-            hero = h.AddComponent<HiddenScenePlayerController>();
-            hero.speed = new[] { 4f };
-            hero.startingHealth = new[] { 30f };
-            hero.currentHealth = new[] { 30f };
-            Scene.Wire(hero).m_Slider.maxValue = 30f;
-            var fire = h.AddComponent<HiddenScenePlayerFire>();
+            GameObject hero = Body("Player", "Player", 0f, 0f, true);
+            hiddenHero = hero.AddComponent<HiddenScenePlayerController>();
+            hiddenHero.speed = new[] { 4f };
+            hiddenHero.startingHealth = new[] { 30f };
+            hiddenHero.currentHealth = new[] { 30f };
+            Scene.Wire(hiddenHero).m_Slider.maxValue = 30f;
+            var fire = hero.AddComponent<HiddenScenePlayerFire>();
             fire.timeBetweenShots = 0.2f;
-            fire.normalFirePoint = At(Scene.Make("FirePoint", h), 1f, 0f);
+            fire.normalFirePoint = At(Scene.Make("FirePoint", hero), 1f, 0f);
             fire.normalBullet = Engine.Prefab("HiddenBullet");
             fire.normalBullet.tag = "bullet";
             fire.normalBullet.AddComponent<CircleCollider2D>().radius = 0.2f;
@@ -399,24 +401,34 @@ public class EndgameTests
             bullet.speed = 10f;
             bullet.bulletLifeTime = 2f;
             bullet.bulletDestroy = Engine.Prefab("BulletDestroy");
-            h.AddComponent<HiddenScenePlayerBonds>();
-            var switcher = Scene.Make<PlayerSwitchController>("PlayerSwitchController");
-            switcher.players = new[] { h, Scene.Make("CH2Player"), Scene.Make("CH3Player") };
-            Hide(switcher.players.Skip(1));
-            Scene.Wire(switcher);
+            hero.AddComponent<HiddenScenePlayerBonds>();
+            Backups(hero);
+            enemies();
+            hiddenOver = Scene.Make<HiddenSceneGameOver>("HiddenSceneGameOver");
+            hiddenOver.overCanvas = Scene.Make<Canvas>("OverCanvas");
+            hiddenOver.gameControllCanvas = Scene.Make<Canvas>("GameControllCanvas");
+            hiddenOver.gameCanvas = Scene.Make<Canvas>("GameCanvas");
+            Scene.Wire(hiddenOver);
+        });
+    }
+
+    [Fact]
+    public void J55_TheHiddenStagePlaysToItsGameOverAndBackToCharacterSelection()
+    {
+        Scene.Fresh();
+        HiddenSceneEnemy ahead = null, above = null, below = null;
+        AddHiddenStage(() =>
+        {
             ahead = Chaser(12f, 0f, 3f);
             above = Chaser(-7f, 9f, 1f);
             below = Chaser(-7f, -9f, 1f);
-            over = Scene.Make<HiddenSceneGameOver>("HiddenSceneGameOver");
-            over.overCanvas = Scene.Make<Canvas>("OverCanvas");
-            over.gameControllCanvas = Scene.Make<Canvas>("GameControllCanvas");
-            over.gameCanvas = Scene.Make<Canvas>("GameCanvas");
-            Scene.Wire(over);
         });
         Load("HiddenScene");
+        HiddenScenePlayerController hero = hiddenHero;
+        HiddenSceneGameOver over = hiddenOver;
         Engine.Run(1f);
         Assert.Equal(12f, ahead.transform.position.x);
-        Scene.Click(title);
+        Scene.Click(closeTitle);
         Assert.Equal(1f, Time.timeScale);
 
         CF2Input.SetAxis("Horizontal", -1f);
@@ -446,6 +458,34 @@ public class EndgameTests
         Scene.Click(ButtonFor(over.BackToCharacterSelection));
         Engine.Step();
         Assert.Equal("CharacterSelection", Active);
+    }
+
+    [Fact]
+    public void TheHiddenStageHeroDashesForAMomentAndAimFiresInBurstsWithoutTurning()
+    {
+        Scene.Fresh();
+        AddHiddenStage(() => { });
+        Load("HiddenScene");
+        Scene.Click(closeTitle);
+        Rigidbody2D body = hiddenHero.GetComponent<Rigidbody2D>();
+        CF2Input.SetAxis("Horizontal", 1f);
+        Engine.Run(0.2f);
+        Assert.Equal(new Vector2(4f, 0f), body.velocity);
+        CF2Input.SetKey(KeyCode.E, true);
+        Engine.Run(0.1f);
+        CF2Input.SetKey(KeyCode.E, false);
+        Assert.Equal(new Vector2(10f, 0f), body.velocity);
+        Assert.True(hiddenHero.dashParticle.activeSelf);
+        Engine.Run(0.4f);
+        Assert.Equal(new Vector2(4f, 0f), body.velocity);
+        Assert.False(hiddenHero.dashParticle.activeSelf);
+
+        CF2Input.SetAxis("Horizontal", 0f);
+        CF2Input.SetAxis("Vertical", -1f);
+        CF2Input.SetKey(KeyCode.H, true);
+        Engine.Run(1f);
+        Assert.Equal(0f, hiddenHero.transform.eulerAngles.z, 1);
+        Assert.Equal(5, Object.FindObjectsOfType<HiddenSceneBulletController>().Length);
     }
 
     /// <summary>A survival enemy: it chases the hero, and the hazards hurt it through its EnemyHealth.</summary>
