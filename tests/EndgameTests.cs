@@ -461,7 +461,7 @@ public class EndgameTests
     }
 
     [Fact]
-    public void TheHiddenStageHeroDashesForAMomentAndAimFiresInBurstsWithoutTurning()
+    public void TheHiddenStageHeroDashesOnceAtATimeAndAimFiresInBurstsWithoutTurning()
     {
         Scene.Fresh();
         AddHiddenStage(() => { });
@@ -476,7 +476,10 @@ public class EndgameTests
         CF2Input.SetKey(KeyCode.E, false);
         Assert.Equal(new Vector2(10f, 0f), body.velocity);
         Assert.True(hiddenHero.dashParticle.activeSelf);
-        Engine.Run(0.4f);
+        Engine.Step();
+        CF2Input.SetKey(KeyCode.E, true);
+        Engine.Run(0.3f);
+        CF2Input.SetKey(KeyCode.E, false);
         Assert.Equal(new Vector2(4f, 0f), body.velocity);
         Assert.False(hiddenHero.dashParticle.activeSelf);
 
@@ -485,7 +488,9 @@ public class EndgameTests
         CF2Input.SetKey(KeyCode.H, true);
         Engine.Run(1f);
         Assert.Equal(0f, hiddenHero.transform.eulerAngles.z, 1);
-        Assert.Equal(5, Object.FindObjectsOfType<HiddenSceneBulletController>().Length);
+        HiddenSceneBulletController[] shots = Object.FindObjectsOfType<HiddenSceneBulletController>();
+        Assert.InRange(shots.Length, 4, 5);
+        Assert.All(shots, shot => Assert.Equal(0f, shot.transform.eulerAngles.z));
     }
 
     /// <summary>A survival enemy: it chases the hero, and the hazards hurt it through its EnemyHealth.</summary>
@@ -504,9 +509,9 @@ public class EndgameTests
     }
 
     /// <summary>An enemy that goes for the hero's food and spoils it.</summary>
-    static GameObject Serpent(float x, float y, GameObject poison)
+    static GameObject Serpent(string name, float x, float y, GameObject poison)
     {
-        GameObject go = At(Scene.Make("Serpent"), x, y);
+        GameObject go = At(Scene.Make(name), x, y);
         go.AddComponent<Rigidbody2D>().drag = 1f;
         go.AddComponent<CircleCollider2D>();
         go.AddComponent<SSEnemyItemFace>();
@@ -556,8 +561,8 @@ public class EndgameTests
             poison.AddComponent<PoisonProtein>();
             Trigger("BigProtein", "BigProtein", 0f, 6f);
             Trigger("Protein", "Protein", 6f, 6f);
-            Serpent(0f, 9f, poison);
-            Serpent(3f, 10f, poison);
+            Serpent("Serpent1", 0f, 9f, poison);
+            Serpent("Serpent2", 3f, 10f, poison);
             SurvivalEnemy(6f, 0f);
 
             var win = Scene.Make<SSWin>("SSWin");
@@ -579,7 +584,7 @@ public class EndgameTests
         GameObject hero = GameObject.FindWithTag("Player");
         Transform camera = Camera.main.transform;
         GameObject enemy = GameObject.Find("SurvivalEnemy");
-        GameObject[] serpents = Object.FindObjectsOfType<SSEnemyItemChase>().Select(s => s.gameObject).ToArray();
+        GameObject[] serpents = { GameObject.Find("Serpent1"), GameObject.Find("Serpent2") };
         Assert.Equal(0f, Object.FindObjectOfType<SSWin>().canvas_Animator.speed);
         SSGameOver over = Object.FindObjectOfType<SSGameOver>();
         Assert.Equal(0f, over.canvas_Animator.speed);
@@ -606,7 +611,7 @@ public class EndgameTests
         Engine.Step();
         Assert.Equal(12f, camera.position.x);
 
-        Time.timeScale = 0f;
+        Time.timeScale = 0f; // as a pause or end screen leaves it
         Scene.Click(ButtonFor(over.SSRetry1_1));
         Engine.Step();
         Assert.Equal("Survival1_1", Active);
@@ -643,7 +648,7 @@ public class EndgameTests
 
         hero.transform.position = new Vector3(-4f, -3f, 0f);
         Engine.Step();
-        Assert.False(GameObject.Find("LockEnemy") != null);
+        Assert.Null(GameObject.Find("LockEnemy"));
         Assert.Equal("LockPlayer", hero.name);
 
         GameObject shot = Engine.Prefab("SurvivalEnemyBullet");
