@@ -113,13 +113,16 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Logging: errors and exceptions go to standard error, messages are kept quiet.</summary>
+    public enum LogType { Error, Assert, Warning, Log, Exception }
+
+    /// <summary>Logging: errors and exceptions go to standard error, messages are kept quiet; each is
+    /// handed to Application.logMessageReceived.</summary>
     public static class Debug
     {
-        public static void Log(object message) { }
-        public static void LogWarning(object message) { }
-        public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
-        public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception); }
+        public static void Log(object message) { Application.Report(message, LogType.Log); }
+        public static void LogWarning(object message) { Application.Report(message, LogType.Warning); }
+        public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); Application.Report(message, LogType.Error); }
+        public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception); Application.Report(exception, LogType.Exception); }
     }
 
     /// <summary>Saved settings, kept in memory for the life of the process.</summary>
@@ -141,6 +144,9 @@ namespace UnityEngine
 
     public static class Application
     {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public static event LogCallback logMessageReceived;
+        internal static void Report(object message, LogType type) { logMessageReceived?.Invoke(message + "", "", type); }
         public static void Quit() { }
         public static void OpenURL(string url) { }
     }
