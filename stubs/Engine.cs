@@ -53,6 +53,7 @@ namespace UnityEngine
             Physics2D.Reset();
             ControlFreak2.CF2Input.Reset();
             KTInApp.Reset();
+            Application.Reset();
             Random.Seed(1);
         }
 

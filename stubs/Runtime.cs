@@ -147,6 +147,7 @@ namespace UnityEngine
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static event LogCallback logMessageReceived;
         internal static void Report(object message, LogType type) { logMessageReceived?.Invoke(message + "", "", type); }
+        internal static void Reset() { logMessageReceived = null; }
         public static void Quit() { }
         public static void OpenURL(string url) { }
     }
