@@ -144,6 +144,7 @@ public class MajorDraggableButton : MonoBehaviour, IBeginDragHandler, IDragHandl
             // Sprite index 0 is used as the empty-slot image.
             firearmButtons.majorName = string.Empty;
             firearmButtons.majorIsEmpty = true;
+            firearmButtons.majorButton.onClick.RemoveAllListeners();
             firearmButtons.majorButton.GetComponent<Image>().sprite = firearmButtons.majorButtonSprite[0];
             firearmButtons.majorSlider.maxValue = 0;
             firearmButtons.majorSlider.value = 0;

@@ -137,6 +137,7 @@ public class MinorDraggableButton : MonoBehaviour, IBeginDragHandler, IDragHandl
             // The slot is emptied for any name, and the sprite resets to the index 0 image.
             firearmButtons.minorName = string.Empty;
             firearmButtons.minorIsEmpty = true;
+            firearmButtons.minorButton.onClick.RemoveAllListeners();
             firearmButtons.minorButton.GetComponent<Image>().sprite = firearmButtons.minorButtonSprite[0];
             firearmButtons.minorSlider.maxValue = 0;
             firearmButtons.minorSlider.value = 0;
