@@ -25,6 +25,8 @@ public class HeroTests
     }
 
     static StringWriter errors;
+    /// <summary>PlayerMovementBoundary looks the hero up by tag every frame and throws while none is alive.</summary>
+    const string NoHeroLeft = "at PlayerMovementBoundary.Update()";
 
     /// <summary>An empty engine; what the loop logs (exceptions included) is kept for NoErrors.</summary>
     static void Fresh()
@@ -34,9 +36,11 @@ public class HeroTests
         Console.SetError(errors);
     }
 
-    static void NoErrors()
+    /// <summary>Fails on anything the loop logged, leaving out the lines that contain one of <paramref name="allowed"/>.</summary>
+    static void NoErrors(params string[] allowed)
     {
-        Assert.Equal("", errors.ToString());
+        string log = string.Join("", System.Text.RegularExpressions.Regex.Split(errors.ToString(), "(?m)^(?=Error: |Exception: )").Where(e => !allowed.Any(e.Contains)));
+        Assert.True(log == "", log);
     }
 
     static void Set(object target, string field, object value)
@@ -119,7 +123,8 @@ public class HeroTests
 
         items.firearmSkillPanel = b.panel;
         Scene.Wire(items);
-        attack.attackSprite = new GameObject[3];
+        attack.attackSprite = new GameObject[3]; // BodySelection finds the hero's own AttackSprite1-3 by name
+        for (int i = 1; i <= 3; i++) Scene.Make("AttackSprite" + i, go);
         Scene.Wire(body, 13);
         body.health = new float[13];
         Scene.Wire(wing, 13);
@@ -143,7 +148,6 @@ public class HeroTests
             Scene.Wire(Scene.Make<MonetarySystemController>("MonetarySystemController"));
             Scene.Wire(Scene.Make<SpawnController>("SpawnController"), 25);
             Scene.Make("House", null, "House").transform.position = new Vector3(2.5f, 0f, 0f);
-            for (int i = 1; i <= 3; i++) Scene.Make("AttackSprite" + i);
             Scene.Make<SpriteRenderer>("Body11ReincarnatationEffect").enabled = false;
             b.health = Scene.Make<Slider>("HealthSlider");
             b.health.gameObject.AddComponent<PlayerHealthSlider>();
@@ -400,6 +404,169 @@ public class HeroTests
         Assert.Equal(0f, panel.majorSlider.maxValue);
         Scene.Click(panel.majorButton); // the emptied slot arms nothing
         Assert.Equal(0, PlayerPrefs.GetInt("Firearm"));
+        NoErrors();
+    }
+    /// <summary>An enemy bullet flying at the hero from one unit to its right.</summary>
+    static void Shoot(PlayerController hero, float damage)
+    {
+        GameObject go = Scene.Make("EnemyBullet", null, "EnemyBullet");
+        go.transform.position = hero.transform.position + new Vector3(1f, 0f, 0f);
+        go.transform.rotation = Quaternion.Euler(0f, 0f, 180f);
+        go.AddComponent<Rigidbody2D>();
+        go.AddComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
+        Enemy_Bullet bullet = go.AddComponent<Enemy_Bullet>();
+        bullet.speed = 5f;
+        bullet.bulletLifeTime = 2f;
+        bullet.damageToGive = damage;
+        bullet.bulletDestroy = Engine.Prefab("EnemyBulletDestroy");
+        for (int i = 0; i < 30 && go != null; i++) Engine.Step();
+    }
+
+    [Fact]
+    public void J31_HitsSlowFreezePoisonAndKillTheHeroAndBodyElevenRevivesOnce()
+    {
+        Fresh();
+        Battle b = Build();
+        PlayerController hero = b.Hero;
+        Shoot(hero, 30f);
+        Assert.Equal(70f, hero.currentHealth[0]);
+        Assert.Equal(hero.flashColor, b.damage.color);
+        Engine.Step();
+        Assert.Equal(100f, b.health.maxValue);
+        Assert.Equal(70f, b.health.value);
+
+        hero.slowIsActive = true; // as an enemy hero's slowing bullet does
+        hero.SlowPlayer();
+        Engine.Step();
+        Assert.Equal(2.5f, hero.speed[0]);
+        Engine.Run(3.1f);
+        Assert.Equal(5f, hero.speed[0]);
+
+        hero.frozenIsActive = true; // as the freezing bullet does
+        CF2Input.SetAxis("Horizontal", 1f);
+        Engine.Run(0.5f);
+        Assert.True(hero.frozenSprite.activeSelf);
+        Assert.Equal(Vector2.zero, hero.GetComponent<Rigidbody2D>().velocity);
+        Engine.Run(3f);
+        Assert.False(hero.frozenSprite.activeSelf);
+        Assert.Equal(5f, hero.GetComponent<Rigidbody2D>().velocity.x, 3);
+
+        hero.toxicIsActive = true; // as the enemy hero's poison does
+        Engine.Run(0.1f);
+        Assert.True(hero.toxicEffect.activeSelf);
+        Assert.InRange(hero.currentHealth[0], 60f, 66f);
+
+        Shoot(hero, 100f);
+        Assert.False(hero.gameObject.activeSelf);
+        Assert.True(hero.deadSound.isPlaying);
+        NoErrors(NoHeroLeft);
+
+        // Body 11: the first lethal hit revives the hero a second later at full health, with a
+        // burst that hurts enemies nearby; the next lethal hit kills.
+        Fresh();
+        PlayerPrefs.SetInt("Body", 11);
+        b = Build(x =>
+        {
+            x.Hero.body11Explode.AddComponent<CircleCollider2D>().radius = 3f;
+            x.Hero.body11Explode.GetComponent<CircleCollider2D>().isTrigger = true;
+            x.Hero.body11Explode.AddComponent<BodyElevenExplode>().damageToGive = 50f;
+        });
+        hero = b.Hero;
+        Shoot(hero, 500f);
+        Assert.True(hero.gameObject.activeSelf);
+        Assert.True(GameObject.Find("Body11ReincarnatationEffect").GetComponent<SpriteRenderer>().enabled);
+        Assert.Equal(0f, hero.speed[11]);
+        Engine.Run(1.1f);
+        Assert.Equal(100f, hero.currentHealth[11]);
+        Assert.Equal(5f, hero.speed[11]);
+        Assert.False(GameObject.Find("Body11ReincarnatationEffect").GetComponent<SpriteRenderer>().enabled);
+        Assert.Equal(100000f - 50f, b.enemy.currentHealth);
+        Shoot(hero, 500f);
+        Assert.False(hero.gameObject.activeSelf);
+        NoErrors(NoHeroLeft);
+    }
+
+    [Fact]
+    public void J32_TheOwnedSecondHeroTakesOverAndItsDeathLosesTheBattle()
+    {
+        Fresh();
+        PlayerPrefs.SetInt("CH2Player", 1);
+        PlayerPrefs.SetInt("CH2Body", 2);
+        Battle b = Build();
+        b.Hero.transform.position = new Vector3(-2f, 1f, 0f);
+        Shoot(b.Hero, 1000f);
+        Assert.False(b.Hero.gameObject.activeSelf);
+        Engine.Run(2.2f);
+
+        PlayerController second = b.heroes[1];
+        Assert.True(second.gameObject.activeSelf);
+        Assert.Same(second.gameObject, GameObject.FindGameObjectWithTag("Player"));
+        Assert.Equal(new Vector3(-2f, 1f, 0f), second.transform.position);
+        Assert.Equal(2, second.currentCharacterNumber);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name == "CH1DeadExplode(Clone)"));
+        Assert.Equal(110f, b.health.maxValue);
+        Assert.Equal(0, PlayerPrefs.GetInt("GameOver"));
+
+        Shoot(second, 1000f);
+        Engine.Run(1.2f);
+        Assert.False(b.heroes[2].gameObject.activeSelf);
+        Assert.Equal(2, PlayerPrefs.GetInt("GameOver"));
+        NoErrors(NoHeroLeft);
+    }
+
+    [Fact]
+    public void J33_PoisonProteinHealthAreaWaterBombAndSlowArea()
+    {
+        Fresh();
+        Battle b = Build(x => x.enemy.speed = 4f);
+        PlayerController hero = b.Hero;
+
+        GameObject protein = Scene.Make("PoisonProtein");
+        protein.AddComponent<BoxCollider2D>().isTrigger = true;
+        protein.AddComponent<PoisonProtein>();
+        Engine.Run(0.1f);
+        Assert.Equal(80f, hero.currentHealth[0]);
+        Assert.Equal("5", b.count.text);
+        Assert.True(hero.itemSound.isPlaying);
+        Assert.Null(GameObject.Find("PoisonProtein"));
+
+        HealthArea area = Scene.Wire(Scene.Make<HealthArea>("HealthArea"));
+        area.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+        Engine.Run(2.5f);
+        Assert.Equal(95f, hero.currentHealth[0]);
+        Assert.True(area.hp_animation.activeSelf);
+        Engine.Run(2.5f);
+        Assert.Equal(100f, hero.currentHealth[0]);
+        hero.transform.position = new Vector3(-5f, 0f, 0f);
+        Engine.Run(0.1f);
+        Assert.False(area.hp_animation.activeSelf);
+
+        GameObject slow = Scene.Make("SlowDownArea");
+        slow.transform.position = b.enemy.transform.position;
+        slow.AddComponent<BoxCollider2D>().isTrigger = true;
+        SlowDownArea slowArea = slow.AddComponent<SlowDownArea>();
+        slowArea.enemy = new System.Collections.Generic.List<GameObject>();
+        slowArea.boss = new System.Collections.Generic.List<GameObject>();
+        Engine.Run(1f);
+        Assert.Equal(2f, b.enemy.speed);
+        Engine.Run(2.5f);
+        Assert.Null(GameObject.Find("SlowDownArea"));
+        Assert.Equal(4f, b.enemy.speed);
+
+        GameObject explode = Scene.Make("BombExplode");
+        explode.transform.position = b.enemy.transform.position;
+        explode.AddComponent<CircleCollider2D>().isTrigger = true;
+        explode.AddComponent<Bomb>().damageToGive = 40f;
+        explode.SetActive(false);
+        GameObject bomb = Scene.Make("WaterBomb");
+        bomb.transform.position = new Vector3(1f, 0f, 0f);
+        bomb.AddComponent<Rigidbody2D>().velocity = new Vector2(5f, 0f);
+        bomb.AddComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
+        bomb.AddComponent<WaterBomb>().bombExplode = explode;
+        Engine.Run(0.5f);
+        Assert.Null(GameObject.Find("WaterBomb"));
+        Assert.True(explode.activeSelf);
+        Assert.Equal(100000f - 40f, b.enemy.currentHealth);
         NoErrors();
     }
 }
