@@ -569,4 +569,82 @@ public class HeroTests
         Assert.Equal(100000f - 40f, b.enemy.currentHealth);
         NoErrors();
     }
+
+    [Fact]
+    public void J27_AnOpenPanelOrABoomerangInFlightHoldsTheFireBack()
+    {
+        Fresh();
+        Battle b = Build(x => x.enemy.gameObject.SetActive(false));
+        PlayerPrefs.SetInt("PanelIsOpened", 1);
+        Tap();
+        Assert.Equal(0, Named("NormalBullet(Clone)"));
+        Assert.Equal(0, PlayerPrefs.GetInt("PanelIsOpened"));
+        Tap();
+        Assert.Equal(1, Named("NormalBullet(Clone)"));
+
+        PlayerPrefs.SetInt("Head", 9);
+        Tap();
+        Tap();
+        Assert.Equal(1, Named("Boomerang9(Clone)"));
+        Engine.Run(2f); // it turns back and the hero catches it
+        Assert.Equal(0, Named("Boomerang9(Clone)"));
+        Assert.False(b.Hero.theFire.boomerangIsShooted);
+        Tap();
+        Assert.Equal(1, Named("Boomerang9(Clone)"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void J29_AnEmptyMagazineUnequipsAndBodySevenCarriesMore()
+    {
+        Fresh();
+        PlayerPrefs.SetInt("Body", 7);
+        Battle b = Build(x => x.enemy.gameObject.SetActive(false));
+        PickUp(b, "TriShootFire");
+        Engine.Step();
+        Assert.Equal(45f, b.panel.majorSlider.maxValue);
+        Assert.Equal(45, b.Hero.trishootMagazine);
+
+        Scene.Click(b.panel.majorButton);
+        b.Hero.trishootMagazine = 1;
+        Tap();
+        Assert.Equal(3, Named("TriShooBullet2(Clone)"));
+        Tap(); // empty: the weapon is put away and nothing is fired
+        Assert.Equal(0, PlayerPrefs.GetInt("Firearm"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Head"));
+        Assert.Equal(3, Named("TriShooBullet2(Clone)"));
+        Tap(); // the plain gun again
+        Assert.Equal(1, Named("NormalBullet(Clone)"));
+        Engine.Run(5.2f); // the slot still refills, and its button arms it again
+        Assert.Equal(5f, b.panel.majorSlider.value);
+        Scene.Click(b.panel.majorButton);
+        Assert.Equal(2, PlayerPrefs.GetInt("Head"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void J31_AFrozenHeroNeitherDashesNorFiresAndTheReviveSecondAbsorbsHits()
+    {
+        Fresh();
+        PlayerPrefs.SetInt("Body", 11);
+        Battle b = Build(x => x.enemy.gameObject.SetActive(false));
+        PlayerController hero = b.Hero;
+        hero.frozenIsActive = true;
+        Engine.Step();
+        Press(KeyCode.E);
+        Tap();
+        Assert.False(hero.dash);
+        Assert.Equal(0, Named("NormalBullet(Clone)"));
+        Engine.Run(3.1f);
+        Press(KeyCode.E);
+        Assert.True(hero.dash);
+
+        hero.TakeDamage(500f);
+        Engine.Run(0.5f);
+        hero.TakeDamage(500f); // inside the revive second: absorbed
+        Assert.True(hero.gameObject.activeSelf);
+        Engine.Run(0.6f);
+        Assert.Equal(100f, hero.currentHealth[11]);
+        NoErrors();
+    }
 }
