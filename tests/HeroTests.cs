@@ -571,7 +571,7 @@ public class HeroTests
     }
 
     [Fact]
-    public void J27_AnOpenPanelOrABoomerangInFlightHoldsTheFireBack()
+    public void AnOpenPanelOrABoomerangInFlightHoldsTheFireBack()
     {
         Fresh();
         Battle b = Build(x => x.enemy.gameObject.SetActive(false));
@@ -595,7 +595,7 @@ public class HeroTests
     }
 
     [Fact]
-    public void J29_AnEmptyMagazineUnequipsAndBodySevenCarriesMore()
+    public void AnEmptyMagazineUnequipsAndBodySevenCarriesMore()
     {
         Fresh();
         PlayerPrefs.SetInt("Body", 7);
@@ -623,7 +623,7 @@ public class HeroTests
     }
 
     [Fact]
-    public void J31_AFrozenHeroNeitherDashesNorFiresAndTheReviveSecondAbsorbsHits()
+    public void AFrozenHeroNeitherDashesNorFiresAndTheReviveSecondAbsorbsHits()
     {
         Fresh();
         PlayerPrefs.SetInt("Body", 11);
