@@ -266,12 +266,6 @@ public class ArmyTests
         return b;
     }
 
-    /// <summary>A touch on a button: it only answers while it is shown and interactable.</summary>
-    static void Press(Button button)
-    {
-        button.OnPointerClick(new PointerEventData(null));
-    }
-
     static GameObject[] Named(string name)
     {
         return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == name).ToArray();
@@ -291,8 +285,8 @@ public class ArmyTests
         Assert.Equal("100", panel.army1CostText.text);
         Assert.True(panel.army1Button.interactable);
 
-        Press(panel.army1Button);
-        Press(panel.army7Button);
+        Scene.Click(panel.army1Button);
+        Scene.Click(panel.army7Button);
         Engine.Run(1.1f);
         Assert.Equal(50, b.money.money);
         Assert.Equal(2, b.money.salary);
@@ -304,7 +298,7 @@ public class ArmyTests
 
         // Unit 2 costs 100 with 50 held: its button stays shut and a touch buys nothing.
         Assert.False(panel.army2Button.interactable);
-        Press(panel.army2Button);
+        Scene.Click(panel.army2Button);
         Engine.Run(1f);
         Assert.Equal(50, b.money.money);
         Assert.Empty(Named("Army2Normal(Clone)"));
@@ -327,8 +321,8 @@ public class ArmyTests
         TeamPlayerButton panel = GameObject.Find("TeamPlayerButtonsPanel(Clone)").GetComponent<TeamPlayerButton>();
         Assert.Equal("200", panel.army11CostText.text);
 
-        Press(panel.army11Button);
-        Press(panel.army16Button);
+        Scene.Click(panel.army11Button);
+        Scene.Click(panel.army16Button);
         Assert.Equal(2, Named("Portal(Clone)").Length);
         Engine.Run(3.2f);
         Assert.Equal(0, b.money.money);
@@ -345,7 +339,7 @@ public class ArmyTests
         Engine.Run(2.5f);
         Assert.True(b.population.overpopulation);
         Assert.False(panel.army11Button.interactable);
-        Press(panel.army11Button);
+        Scene.Click(panel.army11Button);
         Engine.Run(2f);
         Assert.Equal(1000, b.money.money);
         Assert.Equal(3, Named("Army11AttackIncrease(Clone)").Length);
@@ -413,9 +407,9 @@ public class ArmyTests
         Assert.Equal("100", panel.laserCostText.text);
         Assert.True(panel.laserButton.interactable);
 
-        Press(panel.laserButton);
+        Scene.Click(panel.laserButton);
         Engine.Step();
-        Press(panel.machineButton);
+        Scene.Click(panel.machineButton);
         Engine.Step();
         Assert.Equal(50, b.money.money);
         Assert.Equal(new[] { true, true, false, false }, b.bases.baseIsOccupied);
@@ -423,7 +417,7 @@ public class ArmyTests
         Assert.Equal(b.bases.basePosition[1].position, b.bases.baseObjects[1].transform.position);
         Assert.True(panel.laserSlider.enabled);
         Assert.False(panel.slowButton.interactable);
-        Press(panel.slowButton);
+        Scene.Click(panel.slowButton);
         Engine.Step();
         Assert.Empty(Named("SlowFireBase(Clone)"));
         Assert.Equal(50, b.money.money);
@@ -679,15 +673,15 @@ public class ArmyTests
         Assert.Equal(3, row.transform.childCount);
         Assert.Empty(Named("HouseExplodeButton(Clone)"));
 
-        Press(row.buttonContainer[0].GetComponent<Button>());
+        Scene.Click(row.buttonContainer[0].GetComponent<Button>());
         Engine.Step();
         Assert.Equal(80f, b.house.wallHealth);
         Assert.Equal(80f, b.house.houseSlider.value);
-        Press(row.buttonContainer[1].GetComponent<Button>());
+        Scene.Click(row.buttonContainer[1].GetComponent<Button>());
         Engine.Step();
         GameObject defence = GameObject.Find("DefenseWall(Clone)");
         Assert.Equal(b.house.transform.position, defence.transform.position);
-        Press(row.buttonContainer[2].GetComponent<Button>());
+        Scene.Click(row.buttonContainer[2].GetComponent<Button>());
         Engine.Step();
         Assert.Empty(Named("HouseRecoverButton(Clone)").Concat(Named("HouseHPInstantButton(Clone)")).Concat(Named("HouseProtectionButton(Clone)")));
         Assert.Equal(90f, b.house.wallHealth);

@@ -24,11 +24,6 @@ public class EndgameTests
         return go;
     }
 
-    static void Hide(IEnumerable<GameObject> objects)
-    {
-        foreach (GameObject go in objects) go.SetActive(false);
-    }
-
     /// <summary>A body with a box collider, as the battle's walls, heroes and enemies have.</summary>
     static GameObject Body(string name, string tag, float x, float y, bool moving)
     {
@@ -43,7 +38,7 @@ public class EndgameTests
     {
         PlayerSwitchController switcher = Scene.Make<PlayerSwitchController>("PlayerSwitchController");
         switcher.players = new[] { hero, Scene.Make("CH2Player"), Scene.Make("CH3Player") };
-        Hide(switcher.players.Skip(1));
+        Scene.Hide(switcher.players.Skip(1));
         return Scene.Wire(switcher);
     }
 
@@ -51,7 +46,7 @@ public class EndgameTests
     static Button TitleCard()
     {
         TitleController title = Scene.Wire(Scene.Make<TitleController>("TitleController"), 25);
-        Hide(title.titleText);
+        Scene.Hide(title.titleText);
         Button close = Scene.Make<Button>("TitleCloseButton");
         close.onClick.AddListener(title.TurnOffCanvas);
         return close;
@@ -84,7 +79,7 @@ public class EndgameTests
             result.gameControllCanvas = Scene.Make<Canvas>("GameControllCanvas");
             result.gameCanvas = Scene.Make<Canvas>("GameCanvas");
             Scene.Wire(result, 26);
-            Hide(result.characterMonologue.Concat(result.characterImage).Concat(new[] { result.achievementText,
+            Scene.Hide(result.characterMonologue.Concat(result.characterImage).Concat(new[] { result.achievementText,
                 result.tutorialSceneMonologuePanel, result.tutorialSceneImage, result.playerloseMonologuePanel, result.playerloseImage }));
         });
     }
@@ -230,7 +225,7 @@ public class EndgameTests
         Scene.Load("GameScene", () =>
         {
             board = Scene.Wire(Scene.Make<AchievementSystem>("AchievementSystem"), 24);
-            Hide(board.achievements);
+            Scene.Hide(board.achievements);
         });
         Engine.Step();
         Assert.True(board.achievementPanel.activeSelf);
@@ -272,7 +267,7 @@ public class EndgameTests
         {
             rounds = Scene.Wire(Scene.Make<GameSceneController>("GameSceneController"), 25);
             rounds.enemySpawners = Enumerable.Range(0, 34).Select(i => Scene.Make("EnemySpawner" + i, tag: "EnemySpawnsList")).ToArray();
-            Hide(rounds.enemySpawners);
+            Scene.Hide(rounds.enemySpawners);
             rounds.infinityHeroeObjects = Enumerable.Range(0, 25).Select(EnemyHero).ToArray();
             rounds.populationCTR = Scene.Wire(Scene.Make<PopulationController>("PopulationController"));
             rounds.populationCTR.armyTotalNumber = new List<GameObject>();

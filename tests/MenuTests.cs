@@ -42,20 +42,10 @@ public class MenuTests
     }
 
     /// <summary>A touch on the button: it answers only when active and interactable.</summary>
-    static void Touch(Button button)
-    {
-        button.OnPointerClick(new PointerEventData(EventSystem.current));
-    }
-
-    static void Hide(IEnumerable<GameObject> objects)
-    {
-        foreach (GameObject go in objects) go.SetActive(false);
-    }
-
     static LevelLoader Loader()
     {
         LevelLoader loader = Scene.Wire(Scene.Make<LevelLoader>("LevelLoader"), 4);
-        Hide(loader.randomCharacter.Append(loader.loadingScreen));
+        Scene.Hide(loader.randomCharacter.Append(loader.loadingScreen));
         return loader;
     }
 
@@ -71,7 +61,7 @@ public class MenuTests
         for (int i = 0; i < stage.heroButtons.Length; i++)
             stage.heroButtons[i].GetComponent<Button>().onClick.AddListener(
                 (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), stage, "LoadHero" + (i + 1) + "Scene"));
-        Hide(stage.lockedImage.Append(stage.tutorialEffect));
+        Scene.Hide(stage.lockedImage.Append(stage.tutorialEffect));
         stage.levelLoader = Loader();
         return stage;
     }
@@ -180,7 +170,7 @@ public class MenuTests
         Scenes("GameScene", ("GameScene", () =>
         {
             title = Scene.Wire(Scene.Make<TitleController>("TitleController"), 25);
-            Hide(title.titleText);
+            Scene.Hide(title.titleText);
             close = ButtonFor(title.TurnOffCanvas);
         }));
         Assert.Single(title.titleText, t => t.activeSelf);
@@ -210,16 +200,16 @@ public class MenuTests
             story = Scene.Wire(Scene.Make<StoryController>("StoryController"));
             pages = Scene.Wire(story.storyCanvas.AddComponent<StoryAnimationControl>(), 7);
             pages.storyAnime = story.storyCanvas.AddComponent<Animator>();
-            Hide(pages.storyImages.Skip(1).Concat(pages.storyText.Skip(1)));
+            Scene.Hide(pages.storyImages.Skip(1).Concat(pages.storyText.Skip(1)));
         };
         Scenes("MainScene", ("MainScene", build));
         Assert.True(story.storyCanvas.activeSelf);
         Assert.True(story.endingCanvas.activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("EndingStory"));
 
-        Touch(pages.storyButton);
+        Scene.Click(pages.storyButton);
         Engine.Step();
-        Touch(pages.storyButton);
+        Scene.Click(pages.storyButton);
         Assert.True(pages.storyImages[1].activeSelf && pages.storyText[1].activeSelf);
         Assert.False(pages.storyImages[0].activeSelf || pages.storyText[2].activeSelf);
         Assert.Equal(2, pages.storyAnime.GetInteger("StoryPage"));
@@ -227,14 +217,14 @@ public class MenuTests
         for (int page = 3; page <= 7; page++)
         {
             Engine.Run(2.1f);
-            Touch(pages.storyButton);
+            Scene.Click(pages.storyButton);
         }
         Assert.True(pages.storyImages[5].activeSelf && pages.storyText[6].activeSelf);
         Assert.Single(pages.storyImages, i => i.activeSelf);
         Assert.Single(pages.storyText, t => t.activeSelf);
         Assert.Equal(7, pages.storyAnime.GetInteger("StoryPage"));
         Engine.Run(2.1f);
-        Touch(pages.storyButton);
+        Scene.Click(pages.storyButton);
         Assert.Equal(9, pages.storyAnime.GetInteger("StoryPage"));
         Assert.True(pages.storyAnime.GetBool("StoryEnded"));
         story.storyCanvas.SendMessage("EndCanvas");
@@ -260,7 +250,7 @@ public class MenuTests
             help.gameCanvas = Scene.Make<Canvas>("GameCanvas");
             help.gameControllCanvas = Scene.Make<Canvas>("GameControllCanvas");
             help.pages = Enumerable.Range(0, 5).Select(i => Scene.Make("Page" + i, help.helpCanvas.gameObject)).ToArray();
-            Hide(help.pages.Skip(1));
+            Scene.Hide(help.pages.Skip(1));
             help.animations = new[] { help.pages[0].AddComponent<Animator>() };
         }));
         Assert.True(help.helpCanvas.enabled);
@@ -345,7 +335,7 @@ public class MenuTests
             player.AddComponent<Rigidbody2D>();
             player.AddComponent<BoxCollider2D>();
             tutorial = Scene.Wire(player.AddComponent<TutorialSceneManager>(), 7);
-            Hide(tutorial.tutorialObjects.Concat(tutorial.tutorialExplanationObjects));
+            Scene.Hide(tutorial.tutorialObjects.Concat(tutorial.tutorialExplanationObjects));
             for (int i = 0; i < TutorialAreas.Length; i++)
             {
                 GameObject area = Scene.Make(TutorialAreas[i], tag: "TutorialTrigger");
@@ -564,7 +554,7 @@ public class MenuTests
             ("CollectionScene", () =>
             {
                 collection = Scene.Wire(Scene.Make<CollectionSceneController>("CollectionSceneController"));
-                Hide(new[] { collection.storePanel, collection.notificationPanel, collection.restorePanel });
+                Scene.Hide(new[] { collection.storePanel, collection.notificationPanel, collection.restorePanel });
                 tabs = Scene.Wire(Scene.Make<CollectionSceneCode>("CollectionSceneCode"), 2);
             }),
             ("CharacterSelection", () =>

@@ -33,7 +33,7 @@ public class StoreTests
         ItemSelection items = builtItems = Scene.Wire(Scene.Make<ItemSelection>("ItemPanel"), 14);
         items.characterPanel = panel.gameObject;
         panel.itemSelection = items;
-        Hide(items.bodyEquipmentPanel.Concat(items.wingEquipmentPanel).Concat(items.armorEquipmentPanel).Concat(items.escortEquipmentPanel)
+        Scene.Hide(items.bodyEquipmentPanel.Concat(items.wingEquipmentPanel).Concat(items.armorEquipmentPanel).Concat(items.escortEquipmentPanel)
             .Append(panel.secondCharacterExplainPanel).Append(panel.thirdCharacterExplainPanel));
         builtMore?.Invoke();
     }
@@ -52,11 +52,6 @@ public class StoreTests
         return Scene.Make<IOSIAPManager>(name);
     }
 
-    static void Hide(IEnumerable<GameObject> objects)
-    {
-        foreach (GameObject go in objects) go.SetActive(false);
-    }
-
     static Button ButtonFor(UnityEngine.Events.UnityAction handler)
     {
         Button button = Scene.Make<Button>(handler.Method.Name + "Button");
@@ -65,11 +60,6 @@ public class StoreTests
     }
 
     /// <summary>A touch on the button: it answers only when active and interactable.</summary>
-    static void Touch(Button button)
-    {
-        button.OnPointerClick(new PointerEventData(EventSystem.current));
-    }
-
     /// <summary>What the game logs while <paramref name="act"/> runs.</summary>
     static List<string> Logged(Action act)
     {
@@ -103,7 +93,7 @@ public class StoreTests
             items = new[] { store.body1, store.body2, store.body3, store.body4, store.body5, store.body6, store.body7,
                 store.body8, store.body9, store.body10, store.body11, store.body12, store.ch2, store.ch3 };
             foreach (GameObject go in items) go.AddComponent<Button>();
-            Hide(new[] { store.body2Archimedes, store.ch2Newton });
+            Scene.Hide(new[] { store.body2Archimedes, store.ch2Newton });
         });
         bool Open(int i) { return items[i].GetComponent<Button>().interactable; }
 
@@ -207,8 +197,8 @@ public class StoreTests
         Assert.True(panel.secondCharacterLockedImage.activeSelf && panel.thirdCharacterLockedImage.activeSelf);
 
         items.Body1Click();
-        Touch(choose[1]);
-        Touch(choose[2]);
+        Scene.Click(choose[1]);
+        Scene.Click(choose[2]);
         Assert.True(panel.secondCharacterExplainPanel.activeSelf);
         Assert.False(items.bodyEquipmentPanel[1].activeSelf);
         Assert.False(panel.thirdCharacterExplainPanel.activeSelf);
@@ -219,20 +209,20 @@ public class StoreTests
         Engine.Step();
         Assert.True(panel.secondCharacterParticle.activeSelf);
         Assert.False(panel.secondCharacterLockedImage.activeSelf);
-        Touch(choose[1]);
+        Scene.Click(choose[1]);
         Engine.Step();
         Assert.Equal(new[] { false, true, false }, panel.characterPanels.Select(p => p.activeSelf));
         Assert.False(panel.secondCharacterParticle.activeSelf);
-        Touch(choose[2]);
+        Scene.Click(choose[2]);
         Assert.True(panel.thirdCharacterExplainPanel.activeSelf);
         Assert.False(panel.secondCharacterExplainPanel.activeSelf);
 
         PlayerPrefs.SetInt("CH3Player", 1);
         Engine.Step();
-        Touch(choose[2]);
+        Scene.Click(choose[2]);
         Assert.Equal(new[] { false, false, true }, panel.characterPanels.Select(p => p.activeSelf));
         Assert.Equal(2, PlayerPrefs.GetInt("JustUnlockedCH3"));
-        Touch(choose[0]);
+        Scene.Click(choose[0]);
         Assert.Equal(new[] { true, false, false }, panel.characterPanels.Select(p => p.activeSelf));
     }
 
@@ -256,7 +246,7 @@ public class StoreTests
         Assert.Equal(4, Shown(items.characterEscort));
         Assert.Single(items.characterBody, p => p.activeSelf);
 
-        Touch(panel.characterSelectionButton[1]);
+        Scene.Click(panel.characterSelectionButton[1]);
         PlayerPrefs.SetInt("Body", 7);
         Engine.Step();
         Assert.Equal(5, Shown(items.character2Body));
@@ -321,7 +311,7 @@ public class StoreTests
         Assert.Equal(2, PlayerPrefs.GetInt("Wing"));
         Assert.Equal(1, PlayerPrefs.GetInt("CH3Wing"));
 
-        Touch(panel.characterSelectionButton[1]);
+        Scene.Click(panel.characterSelectionButton[1]);
         items.Escort1Click();
         items.Escort1Equipment();
         Scene.Click(ButtonFor(items.Body0Click));

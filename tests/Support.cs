@@ -73,9 +73,15 @@ public static class Scene
         return t == typeof(GameObject) ? go : (object)go.AddComponent(t);
     }
 
-    /// <summary>Presses a UI button as a touch would.</summary>
+    /// <summary>Presses a UI button as a touch would: it answers only while shown and interactable.</summary>
     public static void Click(Button button)
     {
-        button.onClick.Invoke();
+        button.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
+    }
+
+    /// <summary>Hides each object, as a scene holds it before the code shows it.</summary>
+    public static void Hide(System.Collections.Generic.IEnumerable<GameObject> objects)
+    {
+        foreach (GameObject go in objects) go.SetActive(false);
     }
 }
