@@ -145,7 +145,7 @@ public class SkillTests
     /// <summary>Touches the skill button as a finger would: a disabled button doesn't answer.</summary>
     void Press()
     {
-        panel.skillButton.OnPointerClick(new PointerEventData(null));
+        Scene.Click(panel.skillButton);
         Engine.Step();
     }
 
