@@ -593,6 +593,8 @@ public class ArmySpawnControl : MonoBehaviour
 
     public void SpawnPortalArmy(GameObject army, int armyNumber)
     {
+        // A portal copy holds no scene objects: it counts the population of the scene's spawner.
+        populationController = GameObject.Find("ArmySpawnPoints&Controller").GetComponent<ArmySpawnControl>().populationController;
         StartCoroutine(InstantiatePortalArmy(army, armyNumber));
     }
 

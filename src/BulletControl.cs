@@ -336,6 +336,12 @@ public class BulletControl : MonoBehaviour
             PlayBulletDestroy();
             Destroy(gameObject);
         }
+        if (other.gameObject.tag == "Boss")
+        {
+            other.gameObject.GetComponent<BossHealth>().HurtEnemy(damageToGive);
+            PlayBulletDestroy();
+            Destroy(gameObject);
+        }
         if (other.gameObject.tag == "EnemyBase")
         {
 

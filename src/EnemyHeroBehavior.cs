@@ -158,8 +158,8 @@ public class EnemyHeroBehavior : MonoBehaviour
             }
             else if (baseObject.Any())
             {
-                //Save the list in order of distance from the closest object to the farthest object.
-                baseObject.Sort((x, y) => Vector3.Distance(transform.position, x.transform.position).CompareTo(Vector3.Distance(transform.position, y.transform.position)));
+                // The player in sight stays first, as EnemyHeroRadar puts it; the others go from the closest to the farthest.
+                baseObject = baseObject.OrderBy(x => x.tag != "Player").ThenBy(x => Vector3.Distance(transform.position, x.transform.position)).ToList();
 
                 if (Vector3.Distance(transform.position, baseObject[0].transform.position) > heroToObjectDistance)
                 {

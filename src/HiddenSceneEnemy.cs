@@ -88,8 +88,8 @@ public class HiddenSceneEnemy : MonoBehaviour
     void Update()
     {
         
-        // Catches damage applied through HurtEnemy. The collision paths destroy the enemy
-        // themselves and do not wait for this check.
+        // The one death path: damage applied through HurtEnemy and a touch by the player or a
+        // bullet all end here, so a kill counts once.
         if(currentHealth <= 0)
         {
             PlayExplosion();
@@ -152,11 +152,9 @@ public class HiddenSceneEnemy : MonoBehaviour
     if(other.gameObject.tag == "Player")
     {
     other.gameObject.GetComponent<HiddenScenePlayerController>().TakeDamage(hurtValue);
-     PlayExplosion();
-    Object.Destroy(this.gameObject); 
+     currentHealth = 0;
      }else if(other.gameObject.tag == "bullet"){
-     PlayExplosion();
-     Object.Destroy(this.gameObject);
+     currentHealth = 0;
     }
         
         

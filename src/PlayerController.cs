@@ -290,9 +290,7 @@ public class PlayerController : MonoBehaviour
                     GetComponent<PlayerAttackingEffect>().attackSprite[0].SetActive(false);
                     GetComponent<PlayerAttackingEffect>().attackSprite[1].SetActive(false);
                     GetComponent<PlayerAttackingEffect>().attackSprite[2].SetActive(false);
-                    // Integer Range excludes the maximum, so only sprites 0 and 1 are ever picked;
-                    // sprite 2 is only ever hidden.
-                    randomSpriteNum = Random.Range(0, 2);
+                    randomSpriteNum = Random.Range(0, 3);
                     GetComponent<PlayerAttackingEffect>().attackSprite[randomSpriteNum].SetActive(true);
                     StartCoroutine(PlayerAttackingAnimation());
                 }

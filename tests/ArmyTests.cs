@@ -324,7 +324,7 @@ public class ArmyTests
         Scene.Click(panel.army11Button);
         Scene.Click(panel.army16Button);
         Assert.Equal(2, Named("Portal(Clone)").Length);
-        Engine.Run(3.2f);
+        Assert.Empty(Scene.Logged(() => Engine.Run(3.2f)));
         Assert.Equal(0, b.money.money);
         Assert.Equal(5, b.money.salary);
         GameObject[] units = Named("Army11AttackIncrease(Clone)").Concat(Named("Army16Suicide(Clone)")).ToArray();

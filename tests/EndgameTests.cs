@@ -436,7 +436,8 @@ public class EndgameTests
         CF2Input.SetMouseButton(0, true);
         Engine.Run(2f);
         Assert.True(ahead == null);
-        Assert.True(hero.score > 0);
+        Assert.Equal(10, hero.score);
+        Assert.Equal(1, PlayerPrefs.GetInt("DeadEnemy"));
         Assert.False(over.overCanvas.enabled);
 
         Engine.Run(12f);

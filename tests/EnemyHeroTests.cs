@@ -115,7 +115,7 @@ public class EnemyHeroTests
     }
 
     [Fact]
-    public void HeroChasesTheNearestSeenTargetBeforeThePlayer()
+    public void HeroChasesTheSeenPlayerFirstThenTheNearestTarget()
     {
         Scene.Fresh();
         EnemyHeroBehavior hero = null;
@@ -123,14 +123,17 @@ public class EnemyHeroTests
         {
             GameObject enemyHouse = Field();
             Player(0);
-            GameObject turret = Scene.Make("LaserBase", null, "Base");
-            turret.transform.position = new Vector3(8, 5, 0);
-            turret.AddComponent<BoxCollider2D>();
+            foreach (var (name, y) in new[] { ("FarBase", -8), ("LaserBase", 5) })
+            {
+                GameObject turret = Scene.Make(name, null, "Base");
+                turret.transform.position = new Vector3(8, y, 0);
+                turret.AddComponent<BoxCollider2D>();
+            }
             hero = Hero(10, enemyHouse);
         });
         Engine.Run(1f);
-        Assert.Equal("LaserBase", hero.baseObject[0].name);
-        Assert.True(hero.transform.position.y > 1f);
+        Assert.Equal(new[] { "Player", "LaserBase", "FarBase" }, hero.baseObject.ConvertAll(o => o.name));
+        Assert.True(hero.transform.position.x < 8f && Mathf.Abs(hero.transform.position.y) < 1f);
     }
 
     [Fact]

@@ -2,6 +2,7 @@
 // and the grey screen of a hurt hero, each run in a battle scene built in code.
 using System;
 using System.Linq;
+using ControlFreak2;
 using UnityEngine;
 using UnityEngine.PostProcessing;
 using Xunit;
@@ -30,6 +31,7 @@ public class EnemyTests
         hero.tempSpeed = 6f;
         hero.theFire = go.AddComponent<PlayerFire>();
         Scene.Wire(hero, 3);
+        Scene.Hide(hero.skill);
         hero.m_Slider.maxValue = health;
         return hero;
     }
@@ -180,6 +182,7 @@ public class EnemyTests
     {
         GameObject p = Engine.Prefab(name);
         p.tag = "Boss";
+        p.AddComponent<Rigidbody2D>();
         p.AddComponent<CircleCollider2D>();
         var boss = p.AddComponent<BossHealth>();
         boss.health = health;
@@ -402,10 +405,10 @@ public class EnemyTests
     {
         Scene.Fresh();
         PlayerController hero = null;
-        GameObject boomerang = null;
         Scene.Load("GameScene", () =>
         {
             hero = Hero(new Vector3(-5f, 0f, 0f));
+            Scene.Arm(hero, 10f);
             Stage();
             GameObject split = BossPrefab("SplitBoss", 10f, 500);
             var halves = split.AddComponent<SplitBossPath>();
@@ -441,7 +444,6 @@ public class EnemyTests
                 new BossSpawner.Wave { name = "Split", enemy = split.transform, count = 1, rate = 1f },
                 new BossSpawner.Wave { name = "Angry", enemy = angry.transform, count = 1, rate = 1f },
             };
-            boomerang = Bullet<BoomerangBulletControl>("Boomerang", "bullet", b => { b.speed = 6f; b.damageToGive = 10f; b.bulletDestroy = Effect("BulletDestroy"); }, trigger: true);
         });
 
         // The first boss comes 35 to 44 s in, and fires three bursts from its three points.
@@ -452,14 +454,14 @@ public class EnemyTests
         Engine.Run(1f);
         Assert.Equal(9, GameObject.FindObjectsOfType<Enemy_Bullet>().Length);
 
-        // The hero's boomerang hits it: it leaves its two halves, which the boomerang hits on its way back.
-        UnityEngine.Object.Instantiate(boomerang, boss.transform.position, Quaternion.identity);
-        Engine.Run(0.1f);
-        Assert.False(boss);
+        // The hero's fire hits it: it leaves its two halves, which his next shots bring down.
+        CF2Input.SetMouseButton(0, true);
+        Assert.True(Until(() => !boss, 1f));
         Assert.Equal(1, PlayerPrefs.GetInt("SplitBoss"));
         Assert.Equal(new[] { "SplitBoss 1(Clone)", "SplitBoss 2(Clone)" }, Tagged("Boss").Select(b => b.name).OrderBy(n => n));
         Assert.Equal(new[] { 3.5f, 6.5f }, Tagged("Boss").Select(b => b.transform.position.x).OrderBy(x => x));
         Assert.True(Until(() => Tagged("Boss").Length == 0, 3f));
+        CF2Input.SetMouseButton(0, false);
         Assert.Equal(3, PlayerPrefs.GetInt("DeadEnemy"));
         Assert.Equal(3, PlayerPrefs.GetInt("TotalDeadEnemy"));
         Engine.Step();

@@ -317,9 +317,18 @@ public class HeroTests
         PlayerPrefs.SetInt("Firearm", 0);
         float start = enemy.currentHealth;
         Tap();
-        Assert.True(GameObject.Find("AttackSprite1") != null || GameObject.Find("AttackSprite2") != null);
         Engine.Run(1f);
         Assert.Equal(15.6f, start - enemy.currentHealth, 2);
+
+        // Each tap shows one of the three attack sprites at random.
+        var shown = new System.Collections.Generic.HashSet<string>();
+        for (int i = 0; i < 30; i++)
+        {
+            Tap();
+            shown.UnionWith(b.Hero.GetComponent<PlayerAttackingEffect>().attackSprite.Where(s => s.activeSelf).Select(s => s.name));
+            Engine.Run(0.3f);
+        }
+        Assert.Equal(new[] { "AttackSprite1", "AttackSprite2", "AttackSprite3" }, shown.OrderBy(n => n));
         NoErrors();
     }
 

@@ -78,6 +78,8 @@ public class SkillTests
             escortSkill.bullet_prefab = bullet;
             escortSkill.body12PercentageIncrease = 2;
             hero.skill = new[] { Hidden(laser), maxProtein, Hidden(escort), explode, frozen, shadow };
+            hero.theFire = h.AddComponent<PlayerFire>();
+            Scene.Arm(hero, 25);
             Scene.Wire(hero);
             var pickups = h.AddComponent<FirearmItemController>();
             pickups.firearmSkillPanel = panel;
@@ -103,6 +105,8 @@ public class SkillTests
     static BossHealth Boss(Vector3 at, GameObject item)
     {
         var boss = Scene.Wire(Scene.Make<BossHealth>("RevengeBoss", tag: "Boss"));
+        boss.gameObject.AddComponent<Rigidbody2D>();
+        boss.gameObject.AddComponent<CircleCollider2D>();
         boss.transform.position = at;
         boss.health = 50;
         boss.enemyItemDropProbability = true;
@@ -167,8 +171,15 @@ public class SkillTests
         Engine.Step();
         Assert.False(panel.skillButton.enabled);
 
-        boss.HurtEnemy(50);
-        Engine.Step();
+        // Two shots of the hero's gun bring the boss down.
+        for (int i = 0; i < 2; i++)
+        {
+            CF2Input.SetMouseButton(0, true);
+            Engine.Step();
+            CF2Input.SetMouseButton(0, false);
+            Engine.Run(0.5f);
+        }
+        Assert.True(boss == null);
         Assert.NotNull(GameObject.Find("LaserSkillItem(Clone)"));
         Walk(1, 1f);
 

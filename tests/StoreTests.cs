@@ -59,18 +59,6 @@ public class StoreTests
         return button;
     }
 
-    /// <summary>A touch on the button: it answers only when active and interactable.</summary>
-    /// <summary>What the game logs while <paramref name="act"/> runs.</summary>
-    static List<string> Logged(Action act)
-    {
-        var lines = new List<string>();
-        Application.LogCallback keep = (condition, stack, type) => lines.Add(condition);
-        Application.logMessageReceived += keep;
-        try { act(); }
-        finally { Application.logMessageReceived -= keep; }
-        return lines;
-    }
-
     /// <summary>Test code only: the billing stand-in answers paid by raising one of its success events.</summary>
     static void Pay(string successEvent, string productId)
     {
@@ -122,7 +110,7 @@ public class StoreTests
         Assert.Contains(IOSIAPManager.Lovelace, KTInApp.SharedController().ProductIds);
 
         panel.secondCharacterExplainPanel.SetActive(true);
-        List<string> log = Logged(() =>
+        List<string> log = Scene.Logged(() =>
         {
             Scene.Click(ButtonFor(panel.PurchaseBody1Lovelace));
             Scene.Click(ButtonFor(panel.Purchase2ndCharacter));
@@ -151,7 +139,7 @@ public class StoreTests
 
         (panel, _) = CharacterSelection(() => Manager("IOSIAPManager"));
         Engine.Run(1.1f);
-        log = Logged(() => Scene.Click(ButtonFor(panel.Purchase2ndCharacter)));
+        log = Scene.Logged(() => Scene.Click(ButtonFor(panel.Purchase2ndCharacter)));
         Assert.Single(log, l => l.StartsWith("purchase failed"));
         Assert.False(PlayerPrefs.HasKey("CH2Player"));
         Pay("KTRestorePurchaseSuccessful", IOSIAPManager.Newton);
@@ -167,7 +155,7 @@ public class StoreTests
         Scene.Fresh();
         var (panel, _) = CharacterSelection();
         panel.thirdCharacterExplainPanel.SetActive(true);
-        List<string> log = Logged(() =>
+        List<string> log = Scene.Logged(() =>
         {
             Scene.Click(ButtonFor(panel.PurchaseBody12Curie));
             Scene.Click(ButtonFor(panel.Purchase3rdCharacter));
@@ -177,7 +165,7 @@ public class StoreTests
         Assert.False(panel.thirdCharacterExplainPanel.activeSelf);
 
         (panel, _) = CharacterSelection(() => Manager("IOSIAPManager"));
-        log = Logged(() =>
+        log = Scene.Logged(() =>
         {
             Scene.Click(ButtonFor(panel.PurchaseBody12Curie));
             Engine.Run(1.1f);

@@ -79,6 +79,41 @@ public static class Scene
         button.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
     }
 
+    /// <summary>
+    /// Arms the hero's PlayerFire with the plain gun (no head): a BulletControl shot of the given
+    /// damage from a point ahead of him, with his three attack sprites.
+    /// </summary>
+    public static void Arm(PlayerController hero, float damage)
+    {
+        GameObject shot = Engine.Prefab("NormalBullet");
+        shot.tag = "bullet";
+        shot.AddComponent<CircleCollider2D>().radius = 0.2f;
+        var bullet = shot.AddComponent<BulletControl>();
+        bullet.speed = 12f;
+        bullet.bulletLifeTime = 1f;
+        bullet.damageToGive = damage;
+        bullet.bulletDestroy = Engine.Prefab("BulletDestroy");
+        PlayerFire fire = hero.theFire;
+        fire.timeBetweenShots = 0.2f;
+        fire.normalBullet = bullet;
+        fire.normalFirePoint = Make("FirePoint", hero.gameObject);
+        fire.normalFirePoint.transform.localPosition = new Vector3(0.8f, 0f, 0f);
+        fire.muzzleAnime = Engine.Prefab("Muzzle");
+        fire.muzzleTransform = new[] { fire.normalFirePoint.transform };
+        Wire(hero.gameObject.AddComponent<PlayerAttackingEffect>(), 3);
+    }
+
+    /// <summary>What the game logs while <paramref name="act"/> runs.</summary>
+    public static System.Collections.Generic.List<string> Logged(Action act)
+    {
+        var lines = new System.Collections.Generic.List<string>();
+        Application.LogCallback keep = (condition, stack, type) => lines.Add(condition);
+        Application.logMessageReceived += keep;
+        try { act(); }
+        finally { Application.logMessageReceived -= keep; }
+        return lines;
+    }
+
     /// <summary>Hides each object, as a scene holds it before the code shows it.</summary>
     public static void Hide(System.Collections.Generic.IEnumerable<GameObject> objects)
     {
