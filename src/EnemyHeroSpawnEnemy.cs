@@ -25,8 +25,8 @@ public class EnemyHeroSpawnEnemy : MonoBehaviour {
 		enemyMoneyTime += Time.deltaTime;
 		if (enemyMoneyTime > 5f) {
 			enemyMoneyTime = 0f;
-			// Income is 5 per round every 5 seconds, so at round 0 nothing is earned until some
-			// purchase advances the round.
+			// Income is 5 per round every 5 seconds, so at round 0 nothing is earned until a
+			// purchase or the third roll advances the round.
 			enemyMoney += 5*enemySpawnRound;
 		}
 		enemySpawnTime -= Time.deltaTime;

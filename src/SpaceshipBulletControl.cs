@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A "NanotadpSpaceshipBullet": the turret bases read damageToGive from it when it hits them.
+/// A spaceship's bullet: the turret bases read damageToGive from it when it hits them.
 /// </summary>
 public class SpaceshipBulletControl : MonoBehaviour
 {

@@ -17,7 +17,7 @@ namespace UnityEngine
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        public static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation, bool worldPositionStays)
+        public static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             if (!(original is GameObject) && !(original is Component))
@@ -37,11 +37,6 @@ namespace UnityEngine
                 parent.children.Add(t);
             }
             if (position.HasValue) { t.position = position.Value; t.rotation = rotation.Value; }
-            else if (parent != null && worldPositionStays)
-            {
-                t.position = source.transform.position;
-                t.rotation = source.transform.rotation;
-            }
             Engine.RefreshActivation(clone);
             return original is GameObject ? (Object)clone : map[original];
         }

@@ -18,8 +18,6 @@ namespace ControlFreak2
         public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-        public static bool GetMouseButton(int button) { return held.Contains(button); }
         public static bool GetMouseButtonDown(int button) { return down.Contains(button); }
         public static bool GetMouseButtonUp(int button) { return up.Contains(button); }
 

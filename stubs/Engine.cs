@@ -27,7 +27,7 @@ namespace UnityEngine
         internal static string sceneName = "";
         internal static int sceneIndex = -1;
 
-        class InvokeEntry { public MonoBehaviour owner; public string method; public float time, repeat; }
+        class InvokeEntry { public MonoBehaviour owner; public string method; public float time; }
 
         /// <summary>Forgets every object, scene, coroutine and input state; PlayerPrefs stay.</summary>
         public static void Reset()
@@ -91,7 +91,6 @@ namespace UnityEngine
                 {
                     fixedAccumulator -= Time.fixedDeltaTime;
                     Time.inFixedStep = true;
-                    Time.fixedTime += Time.fixedDeltaTime;
                     CallAll("FixedUpdate");
                     Physics2D.Simulate(Time.fixedDeltaTime);
                     Time.inFixedStep = false;
@@ -174,7 +173,7 @@ namespace UnityEngine
                 mb.onEnableCalled = false;
                 Messages.Call(mb, "OnDisable");
             }
-            if (!active) StopCoroutines(mb, c => true);
+            if (!active) StopCoroutines(mb);
         }
 
         internal static void QueueDestroy(Object obj, float delay)
@@ -220,8 +219,8 @@ namespace UnityEngine
             {
                 if (mb.onEnableCalled) { mb.onEnableCalled = false; Messages.Call(mb, "OnDisable"); }
                 if (mb.awoken) Messages.Call(mb, "OnDestroy");
-                StopCoroutines(mb, co => true);
-                CancelInvokes(mb, null);
+                StopCoroutines(mb);
+                CancelInvokes(mb);
             }
             Physics2D.Forget(c);
             c.destroyed = true;
@@ -230,7 +229,6 @@ namespace UnityEngine
         // ---- scenes ----
 
         internal static int SceneIndex(string name) { return scenes.FindIndex(s => s.name == name); }
-        internal static string SceneName(int index) { return index >= 0 && index < scenes.Count ? scenes[index].name : null; }
 
         internal static AsyncOperation RequestLoad(int index, bool async)
         {
@@ -246,7 +244,7 @@ namespace UnityEngine
 
         static void LoadPendingScene()
         {
-            if (pendingScene < 0 || (pendingOperation != null && !pendingOperation.allowSceneActivation)) return;
+            if (pendingScene < 0) return;
             int index = pendingScene;
             AsyncOperation operation = pendingOperation;
             pendingScene = -1;
@@ -263,12 +261,12 @@ namespace UnityEngine
             finally { building = false; }
             foreach (GameObject go in objects.Skip(first).ToArray())
                 if (go.transform.parent == null) RefreshActivation(go);
-            if (operation != null) { operation.isDone = true; operation.progress = 1f; }
+            if (operation != null) operation.isDone = true;
         }
 
         // ---- coroutines and Invoke ----
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
             if (!owner.gameObject.activeInHierarchy)
@@ -276,16 +274,16 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine(owner, routine, methodName);
+            var co = new Coroutine(owner, routine);
             coroutines.Add(co);
             co.Advance();
             return co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> which)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine co in coroutines.ToArray())
-                if (co.Owner == owner && which(co)) { co.Done = true; coroutines.Remove(co); }
+                if (co.Owner == owner) { co.Done = true; coroutines.Remove(co); }
         }
 
         static void RunCoroutines()
@@ -299,12 +297,11 @@ namespace UnityEngine
             }
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
+        internal static void AddInvoke(MonoBehaviour owner, string method, float time)
         {
-            invokes.Add(new InvokeEntry { owner = owner, method = method, time = Time.time + time, repeat = repeat });
+            invokes.Add(new InvokeEntry { owner = owner, method = method, time = Time.time + time });
         }
-        internal static void CancelInvokes(MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method)); }
-        internal static bool IsInvoking(MonoBehaviour owner, string method) { return invokes.Any(i => i.owner == owner && i.method == method); }
+        internal static void CancelInvokes(MonoBehaviour owner) { invokes.RemoveAll(i => i.owner == owner); }
 
         static void RunInvokes()
         {
@@ -312,7 +309,7 @@ namespace UnityEngine
             {
                 if (entry.time > Time.time || !invokes.Contains(entry)) continue;
                 if (entry.owner.destroyed) { invokes.Remove(entry); continue; }
-                if (entry.repeat > 0f) entry.time += entry.repeat; else invokes.Remove(entry);
+                invokes.Remove(entry);
                 if (Messages.Find(entry.owner.GetType(), entry.method) == null)
                     Debug.LogError("Trying to Invoke method: " + entry.owner.GetType().Name + "." + entry.method + " couldn't be called.");
                 else Messages.Call(entry.owner, entry.method);

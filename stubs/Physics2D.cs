@@ -7,7 +7,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }
     [Flags]
     public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezePosition = 3, FreezeRotation = 4, FreezeAll = 7 }
@@ -16,12 +15,8 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float angularVelocity;
         public float drag;
-        public float angularDrag = 0.05f;
-        public float mass = 1f;
         public float gravityScale = 1f;
-        public bool simulated = true;
         public RigidbodyType2D bodyType;
         public RigidbodyConstraints2D constraints;
 
@@ -31,31 +26,20 @@ namespace UnityEngine
             get { return (constraints & RigidbodyConstraints2D.FreezeRotation) != 0; }
             set { constraints = value ? constraints | RigidbodyConstraints2D.FreezeRotation : constraints & ~RigidbodyConstraints2D.FreezeRotation; }
         }
-        public Vector2 position { get { return transform.position; } set { transform.position = new Vector3(value.x, value.y, transform.position.z); } }
-        public float rotation { get { return transform.eulerAngles.z; } set { transform.rotation = Quaternion.Euler(0f, 0f, value); } }
 
-        public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
-        public void AddForce(Vector2 force, ForceMode2D mode)
+        public void AddForce(Vector2 force)
         {
             if (bodyType != RigidbodyType2D.Dynamic) return;
-            velocity += force / mass * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1f);
+            velocity += force * Time.fixedDeltaTime;
         }
-        public void MovePosition(Vector2 target) { position = target; }
-        public void MoveRotation(float angle) { rotation = angle; }
 
         internal void Step(float dt)
         {
             if (bodyType == RigidbodyType2D.Static) return;
-            if (bodyType == RigidbodyType2D.Dynamic)
-            {
-                velocity *= 1f / (1f + dt * drag);
-                angularVelocity *= 1f / (1f + dt * angularDrag);
-            }
+            if (bodyType == RigidbodyType2D.Dynamic) velocity *= 1f / (1f + dt * drag);
             if ((constraints & RigidbodyConstraints2D.FreezePositionX) != 0) velocity.x = 0f;
             if ((constraints & RigidbodyConstraints2D.FreezePositionY) != 0) velocity.y = 0f;
-            if (freezeRotation) angularVelocity = 0f;
             if (velocity != Vector2.zero) transform.position += (Vector3)(velocity * dt);
-            if (angularVelocity != 0f) transform.Rotate(0f, 0f, angularVelocity * dt);
         }
     }
 
@@ -63,18 +47,15 @@ namespace UnityEngine
     public abstract class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
 
         public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
-        internal Vector2 Center { get { return transform.TransformPoint(offset); } }
+        internal Vector2 Center { get { return transform.position; } }
         internal Vector2 Scale { get { Vector3 s = transform.lossyScale; return new Vector2(Mathf.Abs(s.x), Mathf.Abs(s.y)); } }
         /// <summary>Half the size of the world box around the shape.</summary>
         internal abstract Vector2 Extents { get; }
         internal virtual bool IsCircle { get { return false; } }
         internal virtual float Radius { get { return 0f; } }
         public Bounds bounds { get { Vector2 e = Extents; return new Bounds(Center, new Vector3(e.x * 2f, e.y * 2f, 0f)); } }
-
-        public bool OverlapPoint(Vector2 point) { return Physics2D.Contains(this, point); }
     }
 
     public class BoxCollider2D : Collider2D
@@ -103,12 +84,8 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
         public Rigidbody2D rigidbody { get; internal set; }
-        public Rigidbody2D otherRigidbody { get; internal set; }
-        public Vector2 relativeVelocity { get; internal set; }
         public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
-        public Transform transform { get { return gameObject.transform; } }
     }
 
     public struct Ray2D
@@ -124,24 +101,13 @@ namespace UnityEngine
         public Collider2D collider { get; internal set; }
         public Vector2 point { get; internal set; }
         public float distance { get; internal set; }
-        public float fraction { get; internal set; }
         public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
-        public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
-    }
-
-    public struct LayerMask
-    {
-        public int value;
-        public static implicit operator int(LayerMask mask) { return mask.value; }
-        public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
     }
 
     /// <summary>The physics step, the layer collision matrix and queries.</summary>
     public static class Physics2D
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
-        public const int AllLayers = -1;
         static readonly HashSet<(int, int)> ignoredLayers = new HashSet<(int, int)>();
         static Dictionary<(Collider2D, Collider2D), bool> contacts = new Dictionary<(Collider2D, Collider2D), bool>();
 
@@ -172,7 +138,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in Engine.SceneObjects(false))
                 foreach (Component c in go.components.ToArray())
-                    if (c is Rigidbody2D rb && !rb.destroyed && rb.simulated) rb.Step(dt);
+                    if (c is Rigidbody2D rb && !rb.destroyed) rb.Step(dt);
 
             List<Collider2D> colliders = Colliders();
             var now = new Dictionary<(Collider2D, Collider2D), bool>();
@@ -220,15 +186,7 @@ namespace UnityEngine
         static void Deliver(Collider2D self, Collider2D other, bool trigger, string phase)
         {
             object arg = other;
-            if (!trigger)
-            {
-                Rigidbody2D mine = self.attachedRigidbody, theirs = other.attachedRigidbody;
-                arg = new Collision2D
-                {
-                    collider = other, otherCollider = self, rigidbody = theirs, otherRigidbody = mine,
-                    relativeVelocity = (theirs != null ? theirs.velocity : Vector2.zero) - (mine != null ? mine.velocity : Vector2.zero)
-                };
-            }
+            if (!trigger) arg = new Collision2D { collider = other, rigidbody = other.attachedRigidbody };
             string message = (trigger ? "OnTrigger" : "OnCollision") + phase;
             GameObject target = self.gameObject;
             target.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
@@ -297,7 +255,7 @@ namespace UnityEngine
                 if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 float t = Intersect(c, origin, dir, distance);
                 if (t < 0f) continue;
-                yield return new RaycastHit2D { collider = c, distance = t, point = origin + dir * t, fraction = float.IsInfinity(distance) ? 0f : t / distance };
+                yield return new RaycastHit2D { collider = c, distance = t, point = origin + dir * t };
             }
         }
 

@@ -16,18 +16,12 @@ namespace UnityEngine
     public class Shader : Object
     {
         public bool isSupported { get { return true; } }
-        public static Shader Find(string name) { return new Shader { name = name }; }
     }
 
     public class Material : Object
     {
-        public Shader shader;
-        public Color color = Color.white;
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; color = source.color; floats = new Dictionary<string, float>(source.floats); }
-        public void SetFloat(string name, float value) { floats[name] = value; }
-        public float GetFloat(string name) { return floats.TryGetValue(name, out float v) ? v : 0f; }
+        public Material(Shader shader) { }
+        public void SetFloat(string name, float value) { }
     }
 
     /// <summary>Copies one image to another through a material; nothing is drawn here.</summary>
@@ -46,7 +40,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material material;
         public int sortingOrder;
     }
 
@@ -54,14 +47,12 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
     }
 
     /// <summary>Keeps the points of a line; nothing is drawn.</summary>
     public class LineRenderer : Renderer
     {
         Vector3[] points = new Vector3[2];
-        public int positionCount { get { return points.Length; } set { System.Array.Resize(ref points, value); } }
         public void SetPosition(int index, Vector3 position) { points[index] = position; }
         public Vector3 GetPosition(int index) { return points[index]; }
     }
@@ -75,17 +66,10 @@ namespace UnityEngine
         public string playing { get; private set; }
 
         public static int StringToHash(string name) { return name.GetHashCode(); }
-        public void SetTrigger(int id) { parameters["#" + id] = true; }
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
         public void SetInteger(string name, int value) { parameters[name] = value; }
         public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-        public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-        public void SetTrigger(string name) { parameters[name] = true; }
-        public void ResetTrigger(string name) { parameters.Remove(name); }
-        public void Play(string stateName) { playing = stateName; }
-        public void Play(string stateName, int layer) { playing = stateName; }
         public void Play(string stateName, int layer, float normalizedTime) { playing = stateName; }
     }
 
@@ -94,24 +78,18 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public float pitch = 1f;
-        public bool loop, mute, playOnAwake = true;
+        public bool playOnAwake = true;
         public bool isPlaying { get; private set; }
         public AudioClip lastOneShot { get; private set; }
 
         public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
         public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; }
     }
 
     /// <summary>An orthographic camera over the fixed screen of the stand-in.</summary>
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
-        public Color backgroundColor;
 
         /// <summary>The first enabled camera tagged "MainCamera".</summary>
         public static Camera main
@@ -139,11 +117,6 @@ namespace UnityEngine
             return new Vector3(c.x - h.x + v.x * 2f * h.x, c.y - h.y + v.y * 2f * h.y, c.z + v.z);
         }
         public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z)); }
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            Vector3 v = WorldToViewportPoint(p);
-            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
-        }
     }
 
     public class Skybox : Behaviour

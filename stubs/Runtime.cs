@@ -7,19 +7,14 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    /// <summary>Scaled and unscaled game time, advanced by the host one frame at a time.</summary>
+    /// <summary>Scaled game time, advanced by the host one frame at a time.</summary>
     public static class Time
     {
         static float scale = 1f;
         internal static bool inFixedStep;
         internal static float frameDelta;
         public static float time { get; private set; }
-        public static float fixedTime { get; internal set; }
-        public static float unscaledTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static int frameCount { get { return Engine.frame; } }
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
         public static float timeScale
         {
@@ -29,15 +24,13 @@ namespace UnityEngine
 
         internal static void BeginFrame(float dt)
         {
-            unscaledDeltaTime = dt;
-            unscaledTime += dt;
             frameDelta = dt * scale;
             time += frameDelta;
         }
         internal static void Reset()
         {
             scale = 1f;
-            time = fixedTime = unscaledTime = unscaledDeltaTime = frameDelta = 0f;
+            time = frameDelta = 0f;
             fixedDeltaTime = 0.02f;
             inFixedStep = false;
         }
@@ -51,31 +44,20 @@ namespace UnityEngine
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
-    }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     /// <summary>A running coroutine: a stack of iterators and what the top one waits for.</summary>
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour Owner;
-        internal readonly IEnumerator Routine;
-        internal readonly string MethodName;
         internal bool Done;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         object waitingFor;
         float resumeAt;
         int yieldedFrame;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             Owner = owner;
-            Routine = routine;
-            MethodName = methodName;
             stack.Push(routine);
         }
 
@@ -84,7 +66,6 @@ namespace UnityEngine
             switch (waitingFor)
             {
                 case WaitForSeconds w: return Time.time >= resumeAt;
-                case WaitForSecondsRealtime w: return Time.unscaledTime >= resumeAt;
                 case Coroutine c: return c.Done;
                 case AsyncOperation a: return a.isDone;
                 default: return Engine.frame > yieldedFrame;
@@ -104,7 +85,6 @@ namespace UnityEngine
                     waitingFor = y;
                     yieldedFrame = Engine.frame;
                     if (y is WaitForSeconds ws) resumeAt = Time.time + ws.seconds;
-                    if (y is WaitForSecondsRealtime wr) resumeAt = Time.unscaledTime + wr.seconds;
                     return;
                 }
             }
@@ -120,7 +100,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Application.Report(message, LogType.Log); }
-        public static void LogWarning(object message) { Application.Report(message, LogType.Warning); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); Application.Report(message, LogType.Error); }
         public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception); Application.Report(exception, LogType.Exception); }
     }
@@ -131,15 +110,11 @@ namespace UnityEngine
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
         public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static void SetInt(string key, int value) { values[key] = value; }
-        public static void SetFloat(string key, float value) { values[key] = value; }
         public static void SetString(string key, string value) { values[key] = value; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
-        public static void Save() { }
     }
 
     public static class Application
@@ -148,8 +123,6 @@ namespace UnityEngine
         public static event LogCallback logMessageReceived;
         internal static void Report(object message, LogType type) { logMessageReceived?.Invoke(message + "", "", type); }
         internal static void Reset() { logMessageReceived = null; }
-        public static void Quit() { }
-        public static void OpenURL(string url) { }
     }
 
     /// <summary>The fixed screen of the stand-in.</summary>
@@ -163,13 +136,11 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
     }
 
     public static class Resources
     {
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
     }
 
     public static class SystemInfo
@@ -180,8 +151,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
-
     public struct Scene
     {
         public string name { get; internal set; }
@@ -193,8 +162,6 @@ namespace UnityEngine.SceneManagement
     {
         public static Scene GetActiveScene() { return new Scene { name = Engine.sceneName, buildIndex = Engine.sceneIndex }; }
         public static void LoadScene(string sceneName) { Engine.RequestLoad(Engine.SceneIndex(sceneName), false); }
-        public static void LoadScene(int sceneBuildIndex) { Engine.RequestLoad(sceneBuildIndex, false); }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return Engine.RequestLoad(Engine.SceneIndex(sceneName), true); }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Engine.RequestLoad(sceneBuildIndex, true); }
     }
 }

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     /// <summary>Common base of the events, so Instantiate can copy their listeners.</summary>
     public abstract class UnityEventBase
@@ -28,7 +27,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke()
         {
@@ -42,28 +40,6 @@ namespace UnityEngine.Events
         {
             var copy = (UnityEvent)Activator.CreateInstance(GetType(), true);
             foreach (UnityAction a in listeners) copy.listeners.Add(Rebind(a, map));
-            return copy;
-        }
-    }
-
-    public class UnityEvent<T0> : UnityEventBase
-    {
-        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-        public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
-        public void Invoke(T0 arg0)
-        {
-            foreach (UnityAction<T0> a in listeners.ToArray())
-            {
-                try { a(arg0); }
-                catch (Exception e) { Debug.LogException(e); }
-            }
-        }
-        internal override UnityEventBase CloneWith(Dictionary<Object, Object> map)
-        {
-            var copy = (UnityEvent<T0>)Activator.CreateInstance(GetType(), true);
-            foreach (UnityAction<T0> a in listeners) copy.listeners.Add(Rebind(a, map));
             return copy;
         }
     }
@@ -82,26 +58,21 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
         public Vector2 position;
-        public Vector2 pressPosition;
-        public Vector2 delta;
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 
-    /// <summary>The scene's input dispatcher; the pointer is over no UI unless the host says so.</summary>
+    /// <summary>The scene's input dispatcher; IsPointerOverGameObject answers false: the pointer is over no UI.</summary>
     public class EventSystem : UIBehaviour
     {
         public static EventSystem current { get; set; }
-        internal bool pointerOverUI;
         void Awake() { current = this; }
-        public bool IsPointerOverGameObject() { return pointerOverUI; }
+        public bool IsPointerOverGameObject() { return false; }
     }
 
     public interface IEventSystemHandler { }
     public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
-    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 }
 
@@ -114,7 +85,6 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
     }
 
     public class MaskableGraphic : Graphic { }
@@ -122,28 +92,17 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : MaskableGraphic
     {
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
-        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite;
-        public Type type;
-        public FillMethod fillMethod;
-        float fill = 1f;
-        public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
     }
-
-    public class RawImage : MaskableGraphic { }
 
     /// <summary>A UI element that can be made non-interactable.</summary>
     public class Selectable : UIBehaviour
     {
         public bool interactable = true;
-        public Graphic targetGraphic;
-        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
     }
 
     /// <summary>A button: a click raises onClick when it is active and interactable.</summary>
@@ -157,59 +116,28 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>A slider whose value stays between minValue and maxValue.</summary>
+    /// <summary>A slider whose value stays between 0 and maxValue.</summary>
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float> { }
-        public SliderEvent onValueChanged = new SliderEvent();
-        public bool wholeNumbers;
-        float min, max = 1f, current;
-        public float minValue { get { return min; } set { min = value; Set(current); } }
+        float max = 1f, current;
         public float maxValue { get { return max; } set { max = value; Set(current); } }
         public float value { get { return current; } set { Set(value); } }
-        public float normalizedValue { get { return max == min ? 0f : (current - min) / (max - min); } }
 
-        void Set(float v)
-        {
-            v = Mathf.Clamp(v, min, max);
-            if (wholeNumbers) v = Mathf.Round(v);
-            if (v == current) return;
-            current = v;
-            onValueChanged.Invoke(v);
-        }
-    }
-
-    public class Toggle : Selectable
-    {
-        public bool isOn;
+        void Set(float v) { current = Mathf.Clamp(v, 0f, max); }
     }
 
     public class ScrollRect : UIBehaviour
     {
         public RectTransform content;
-        public Vector2 normalizedPosition;
-    }
-
-    public class Outline : UIBehaviour
-    {
-        public Color effectColor;
     }
 }
 
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-
-    public class Canvas : Behaviour
-    {
-        public RenderMode renderMode;
-        public int sortingOrder;
-    }
+    public class Canvas : Behaviour { }
 
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
-        public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 }

@@ -59,7 +59,6 @@ public class StoreTests
         return button;
     }
 
-    /// <summary>A touch on the button: it answers only when active and interactable.</summary>
     /// <summary>What the game logs while <paramref name="act"/> runs.</summary>
     static List<string> Logged(Action act)
     {
