@@ -24,7 +24,7 @@ public class LevelSystemController : MonoBehaviour {
         PlayerPrefs.SetInt("Hero7", 1);
         PlayerPrefs.SetInt("Hero2", 1);
 
-        for (int heroesNumber = 0; heroesNumber <= heroes.Length; heroesNumber++)
+        for (int heroesNumber = 0; heroesNumber < heroes.Length; heroesNumber++)
         {
                
             string heroName = string.Format("Hero{0}", heroesNumber);
@@ -35,7 +35,7 @@ public class LevelSystemController : MonoBehaviour {
                 heroes[heroesNumber].sprite = unlockedSprite;
             }
 
-            else if (unlockIndex == 1)
+            else if (unlockIndex >= 1)
             {
                 unlockedRound++;
                 // Unlocked heroes fill slots in unlock order rather than by hero number; e.g. if

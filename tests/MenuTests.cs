@@ -453,19 +453,19 @@ public class MenuTests
         PlayerPrefs.SetInt("Hero4", 1);
         PlayerPrefs.SetInt("Hero13", 3);
         LevelSystemController level = null;
-        Scenes("StageScene", ("StageScene", () =>
+        List<string> log = Scene.Logged(() => Scenes("StageScene", ("StageScene", () =>
         {
             level = Scene.Wire(Scene.Make<LevelSystemController>("LevelSystemController"), 14);
-            level.heroes = level.heroes.Take(13).ToArray();
             foreach (GameObject badge in level.newUnlocked)
             {
                 badge.AddComponent<Animator>().enabled = false;
                 badge.SetActive(false);
             }
-        }));
+        })));
 
-        Assert.Equal(6f, level.levelSlider.value);
-        int[] unlocked = { 1, 2, 3, 4, 5, 7 };
+        Assert.DoesNotContain(log, line => line.Contains("Exception"));
+        Assert.Equal(7f, level.levelSlider.value);
+        int[] unlocked = { 1, 2, 3, 4, 5, 7, 13 };
         for (int slot = 0; slot < unlocked.Length; slot++)
             Assert.Same(level.heroSprites[unlocked[slot]], level.heroes[slot].sprite);
         Assert.Same(level.unlockedSprite, level.heroes[8].sprite);
@@ -474,6 +474,7 @@ public class MenuTests
         Assert.Equal(AnimatorUpdateMode.UnscaledTime, level.newUnlocked[4].GetComponent<Animator>().updateMode);
         Assert.Equal(1, PlayerPrefs.GetInt("Unlock_4"));
         Assert.Equal(1, PlayerPrefs.GetInt("Unlock_7"));
+        Assert.True(level.newUnlocked[13].activeSelf);
     }
 
     [Fact]
