@@ -46,7 +46,6 @@ public class AchievementManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		PlayerPrefs.DeleteAll();
 		active_button = GameObject.Find("riteButton").GetComponent<AchievementButton>();
 		// Every entry is created while the lists are still active, because SetAchievementInfo
 		// locates parents with GameObject.Find, which skips inactive objects.

@@ -127,6 +127,11 @@ public class AchievementTests
         Assert.Equal(15, PlayerPrefs.GetInt("Points"));
         Engine.Run(3f);
         Assert.Empty(Popups());
+
+        // Opening the menu again keeps what was earned.
+        manager = OpenMenu();
+        Assert.Equal(15, PlayerPrefs.GetInt("Points"));
+        Assert.True(ShowsEarned(manager, "Press W"));
     }
 
     [Fact]
