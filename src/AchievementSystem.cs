@@ -27,7 +27,7 @@ public class AchievementSystem : MonoBehaviour
     void Start()
     {
         achievementIsLoaded = false;
-        // Hidden until at least one of achievements 1 to 5 is newly earned.
+        // Hidden until at least one achievement is newly earned.
         achievementPanel.SetActive(false);
     }
 
@@ -93,8 +93,7 @@ public class AchievementSystem : MonoBehaviour
                 }
             }
 
-            // From achievement 6 on, a new award shows its entry but does not open
-            // achievementPanel. It shows only if an earlier check in the same pass opened it.
+            // From achievement 6 on, a new award shows its entry and opens achievementPanel.
             if (PlayerPrefs.GetInt("EnemyHero2") == 1)
             {
                 if (PlayerPrefs.GetInt("Achievement6") != 1)
@@ -102,6 +101,7 @@ public class AchievementSystem : MonoBehaviour
                     PlayerPrefs.SetInt("Achievement6", 1);
                     PlayerPrefs.SetInt("StarsAnimation6", 1);
                     achievements[6].SetActive(true);
+                    achievementPanel.SetActive(true);
                 }
                 else
                 {
@@ -116,6 +116,7 @@ public class AchievementSystem : MonoBehaviour
                     PlayerPrefs.SetInt("Achievement7", 1);
                     PlayerPrefs.SetInt("StarsAnimation7", 1);
                     achievements[7].SetActive(true);
+                    achievementPanel.SetActive(true);
                 }
                 else
                 {
@@ -130,6 +131,7 @@ public class AchievementSystem : MonoBehaviour
                     PlayerPrefs.SetInt("Achievement8", 1);
                     PlayerPrefs.SetInt("StarsAnimation8", 1);
                     achievements[8].SetActive(true);
+                    achievementPanel.SetActive(true);
                 }
                 else
                 {
@@ -144,6 +146,7 @@ public class AchievementSystem : MonoBehaviour
                     PlayerPrefs.SetInt("Achievement9", 1);
                     PlayerPrefs.SetInt("StarsAnimation9", 1);
                     achievements[9].SetActive(true);
+                    achievementPanel.SetActive(true);
                 }
                 else
                 {
@@ -160,6 +163,7 @@ public class AchievementSystem : MonoBehaviour
                     PlayerPrefs.SetInt("Achievement10", 1);
                     PlayerPrefs.SetInt("StarsAnimation10", 1);
                     achievements[10].SetActive(true);
+                    achievementPanel.SetActive(true);
                 }
                 else
                 {
@@ -174,6 +178,7 @@ public class AchievementSystem : MonoBehaviour
                     PlayerPrefs.SetInt("Achievement11", 1);
                     PlayerPrefs.SetInt("StarsAnimation11", 1);
                     achievements[11].SetActive(true);
+                    achievementPanel.SetActive(true);
                 }
                 else
                 {
@@ -188,6 +193,7 @@ public class AchievementSystem : MonoBehaviour
                     PlayerPrefs.SetInt("Achievement12", 1);
                     PlayerPrefs.SetInt("StarsAnimation12", 1);
                     achievements[12].SetActive(true);
+                    achievementPanel.SetActive(true);
                 }
                 else
                 {
@@ -202,6 +208,7 @@ public class AchievementSystem : MonoBehaviour
                     PlayerPrefs.SetInt("Achievement13", 1);
                     PlayerPrefs.SetInt("StarsAnimation13", 1);
                     achievements[13].SetActive(true);
+                    achievementPanel.SetActive(true);
                 }
                 else
                 {
@@ -216,6 +223,7 @@ public class AchievementSystem : MonoBehaviour
                     PlayerPrefs.SetInt("Achievement14", 1);
                     PlayerPrefs.SetInt("StarsAnimation14", 1);
                     achievements[14].SetActive(true);
+                    achievementPanel.SetActive(true);
                 }
                 else
                 {
@@ -230,6 +238,7 @@ public class AchievementSystem : MonoBehaviour
                     PlayerPrefs.SetInt("Achievement15", 1);
                     PlayerPrefs.SetInt("StarsAnimation15", 1);
                     achievements[15].SetActive(true);
+                    achievementPanel.SetActive(true);
                 }
                 else
                 {
@@ -244,6 +253,7 @@ public class AchievementSystem : MonoBehaviour
                     PlayerPrefs.SetInt("Achievement16", 1);
                     PlayerPrefs.SetInt("StarsAnimation16", 1);
                     achievements[16].SetActive(true);
+                    achievementPanel.SetActive(true);
                 }
                 else
                 {
@@ -258,6 +268,7 @@ public class AchievementSystem : MonoBehaviour
                     PlayerPrefs.SetInt("Achievement17", 1);
                     PlayerPrefs.SetInt("StarsAnimation17", 1);
                     achievements[17].SetActive(true);
+                    achievementPanel.SetActive(true);
                 }
                 else
                 {
@@ -272,6 +283,7 @@ public class AchievementSystem : MonoBehaviour
                     PlayerPrefs.SetInt("Achievement18", 1);
                     PlayerPrefs.SetInt("StarsAnimation18", 1);
                     achievements[18].SetActive(true);
+                    achievementPanel.SetActive(true);
                 }
                 else
                 {
@@ -286,6 +298,7 @@ public class AchievementSystem : MonoBehaviour
                     PlayerPrefs.SetInt("Achievement19", 1);
                     PlayerPrefs.SetInt("StarsAnimation19", 1);
                     achievements[19].SetActive(true);
+                    achievementPanel.SetActive(true);
                 }
                 else
                 {
@@ -300,6 +313,7 @@ public class AchievementSystem : MonoBehaviour
                     PlayerPrefs.SetInt("Achievement20", 1);
                     PlayerPrefs.SetInt("StarsAnimation20", 1);
                     achievements[20].SetActive(true);
+                    achievementPanel.SetActive(true);
                 }
                 else
                 {
@@ -314,6 +328,7 @@ public class AchievementSystem : MonoBehaviour
                     PlayerPrefs.SetInt("Achievement21", 1);
                     PlayerPrefs.SetInt("StarsAnimation21", 1);
                     achievements[21].SetActive(true);
+                    achievementPanel.SetActive(true);
                 }
                 else
                 {
@@ -328,6 +343,7 @@ public class AchievementSystem : MonoBehaviour
                     PlayerPrefs.SetInt("Achievement22", 1);
                     PlayerPrefs.SetInt("StarsAnimation22", 1);
                     achievements[22].SetActive(true);
+                    achievementPanel.SetActive(true);
                 }
                 else
                 {
@@ -342,6 +358,7 @@ public class AchievementSystem : MonoBehaviour
                     PlayerPrefs.SetInt("Achievement23", 1);
                     PlayerPrefs.SetInt("StarsAnimation23", 1);
                     achievements[23].SetActive(true);
+                    achievementPanel.SetActive(true);
                 }
                 else
                 {

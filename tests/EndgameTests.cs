@@ -214,7 +214,7 @@ public class EndgameTests
     }
 
     [Fact]
-    public void AchievementPanelOpensForTheFirstFiveAndHidesEntriesEarnedBefore()
+    public void AchievementPanelOpensForEachNewAwardAndHidesEntriesEarnedBefore()
     {
         Scene.Fresh();
         PlayerPrefs.SetInt("GameOver", 1);
@@ -238,8 +238,7 @@ public class EndgameTests
         PlayerPrefs.SetInt("EnemyHero8", 1);
         Load("GameScene");
         Engine.Step();
-        Assert.True(board.achievements[16].activeSelf);
-        Assert.False(board.achievementPanel.activeSelf);
+        Assert.True(board.achievements[16].activeSelf && board.achievementPanel.activeSelf);
     }
 
     /// <summary>An enemy hero of the infinity round, waiting hidden until its round.</summary>
