@@ -43,10 +43,12 @@ public class AimingBulletControl : MonoBehaviour
         bulletLifeTime -= Time.deltaTime; 
         if (bulletLifeTime <= 0f)
         {
-            // Destroy takes effect at the end of the frame, so the rest of this step still runs
-            // after the lifetime expires.
+            // Destroy takes effect at the end of the frame, so the component is disabled and the
+            // step ends here once the lifetime expires.
             PlayBulletDestroy();
             Destroy(gameObject);
+            enabled = false;
+            return;
         }
         // The list is refilled only when it is empty, so enemies spawned later are not picked up
         // until every listed one is gone. The extra Translate keeps the bullet moving straight on
