@@ -259,7 +259,7 @@ public class ArmyHealth : MonoBehaviour
 		}
 		else if (!frozenIsActive && freezed)
 		{
-			speed = tempSpeed;
+			speed = (slowed ? (tempSpeed * 0.5f) : tempSpeed);
 			freezed = false;
 			base.gameObject.GetComponentInChildren<Animator>().speed = 1f;
 			base.gameObject.GetComponent<Rigidbody2D>().freezeRotation = false;
@@ -369,8 +369,8 @@ public class ArmyHealth : MonoBehaviour
 	{
 		if (other.gameObject.tag == "Enemy")
 		{
-			// Resets speed whether or not a slow or freeze is active.
-			speed = tempSpeed;
+			// Resets speed, keeping the halving of an active slow.
+			speed = (slowed ? (tempSpeed * 0.5f) : tempSpeed);
 		}
 	}
 
