@@ -90,7 +90,7 @@ public class BaseButtonController : MonoBehaviour
 
                 // Hiding the slider marks the cooldown as finished; the purchase methods turn it
                 // back on.
-                baseButtonPanel.GetComponent<BasePanelButton>().laserSlider.enabled = false;
+                baseButtonPanel.GetComponent<BasePanelButton>().laserSlider.gameObject.SetActive(false);
 
             }
         }
@@ -134,7 +134,7 @@ public class BaseButtonController : MonoBehaviour
                     }
                 }
 
-                baseButtonPanel.GetComponent<BasePanelButton>().machineSlider.enabled = false;
+                baseButtonPanel.GetComponent<BasePanelButton>().machineSlider.gameObject.SetActive(false);
 
             }
         }
@@ -173,7 +173,7 @@ public class BaseButtonController : MonoBehaviour
                     }
                 }
 
-                baseButtonPanel.GetComponent<BasePanelButton>().slowSlider.enabled = false;
+                baseButtonPanel.GetComponent<BasePanelButton>().slowSlider.gameObject.SetActive(false);
 
             }
         }
@@ -212,7 +212,7 @@ public class BaseButtonController : MonoBehaviour
                     }
                 }
 
-                baseButtonPanel.GetComponent<BasePanelButton>().thunderSlider.enabled = false;
+                baseButtonPanel.GetComponent<BasePanelButton>().thunderSlider.gameObject.SetActive(false);
 
             }
         }
@@ -248,7 +248,7 @@ public class BaseButtonController : MonoBehaviour
         // Disabled at once so a second click in the same frame cannot buy twice before Update
         // runs.
         baseButtonPanel.GetComponent<BasePanelButton>().laserButton.interactable = false;
-        baseButtonPanel.GetComponent<BasePanelButton>().laserSlider.enabled = true;
+        baseButtonPanel.GetComponent<BasePanelButton>().laserSlider.gameObject.SetActive(true);
     }
 
     /// <summary>
@@ -263,7 +263,7 @@ public class BaseButtonController : MonoBehaviour
 
 
         baseButtonPanel.GetComponent<BasePanelButton>().machineButton.interactable = false;
-        baseButtonPanel.GetComponent<BasePanelButton>().machineSlider.enabled = true;
+        baseButtonPanel.GetComponent<BasePanelButton>().machineSlider.gameObject.SetActive(true);
     }
 
     /// <summary>
@@ -278,7 +278,7 @@ public class BaseButtonController : MonoBehaviour
 
 
         baseButtonPanel.GetComponent<BasePanelButton>().slowButton.interactable = false;
-        baseButtonPanel.GetComponent<BasePanelButton>().slowSlider.enabled = true;
+        baseButtonPanel.GetComponent<BasePanelButton>().slowSlider.gameObject.SetActive(true);
     }
 
     /// <summary>
@@ -293,6 +293,6 @@ public class BaseButtonController : MonoBehaviour
 
 
         baseButtonPanel.GetComponent<BasePanelButton>().thunderButton.interactable = false;
-        baseButtonPanel.GetComponent<BasePanelButton>().thunderSlider.enabled = true;
+        baseButtonPanel.GetComponent<BasePanelButton>().thunderSlider.gameObject.SetActive(true);
     }
 }

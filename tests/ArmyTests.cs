@@ -415,7 +415,7 @@ public class ArmyTests
         Assert.Equal(new[] { true, true, false, false }, b.bases.baseIsOccupied);
         Assert.Equal("LaserFireBase(Clone)", b.bases.baseObjects[0].name);
         Assert.Equal(b.bases.basePosition[1].position, b.bases.baseObjects[1].transform.position);
-        Assert.True(panel.laserSlider.enabled);
+        Assert.True(panel.laserSlider.gameObject.activeSelf);
         Assert.False(panel.slowButton.interactable);
         Scene.Click(panel.slowButton);
         Engine.Step();
