@@ -39,9 +39,6 @@ public GameObject[] escortItem;
 		escortItem[i].GetComponent<Button>().interactable = false;
 		}
 
-		PlayerPrefs.SetInt("Achievement1", 1); //리틀 소녀 미로 클리어
-		PlayerPrefs.SetInt("Achievement2", 1); //리틀 소녀 생존 클리어
-		PlayerPrefs.SetInt("Achievement4", 1); //사적 기록
 	}
 
 	// Update is called once per frame

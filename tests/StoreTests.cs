@@ -368,18 +368,20 @@ public class StoreTests
 
         Assert.Equal(new[] { 0, 1, -1, -1 }, new[] { "Body", "Wing", "Armor", "Escort" }.Select(k => PlayerPrefs.GetInt(k)));
         Assert.Equal(new[] { 0, 1, -1 }, new[] { "CH3Body", "CH3Wing", "CH3Escort" }.Select(k => PlayerPrefs.GetInt(k)));
-        foreach (int slot in new[] { 0, 2, 10 })
+        foreach (int slot in new[] { 2, 10 })
         {
             Assert.True(screen.equipmentBodyButton[slot].interactable);
             Assert.False(screen.bodyLockedKey[slot].activeSelf || screen.purchaseBodyButton[slot].activeSelf);
         }
-        Assert.False(screen.equipmentBodyButton[3].interactable);
-        Assert.True(screen.bodyLockedKey[3].activeSelf && screen.purchaseBodyButton[3].activeSelf);
+        foreach (int slot in new[] { 0, 3 })
+        {
+            Assert.False(screen.equipmentBodyButton[slot].interactable);
+            Assert.True(screen.bodyLockedKey[slot].activeSelf && screen.purchaseBodyButton[slot].activeSelf);
+        }
         Assert.True(screen.bodyParticles[10].activeSelf);
-        Assert.True(screen.wingButtons[2].GetComponent<Button>().interactable && screen.wingButtons[3].GetComponent<Button>().interactable);
-        Assert.False(screen.wingButtons[4].GetComponent<Button>().interactable);
-        Assert.True(achievements.bodyItem[0].GetComponent<Button>().interactable && achievements.armorItem[3].GetComponent<Button>().interactable);
-        Assert.False(achievements.bodyItem[1].GetComponent<Button>().interactable);
+        Assert.DoesNotContain(screen.wingButtons.Skip(2).Take(3), w => w.GetComponent<Button>().interactable);
+        Assert.True(achievements.armorItem[3].GetComponent<Button>().interactable);
+        Assert.False(achievements.bodyItem[0].GetComponent<Button>().interactable || achievements.bodyItem[1].GetComponent<Button>().interactable);
 
         PlayerPrefs.SetInt("Body", 3);
         PlayerPrefs.SetInt("CH2Body", 11);
