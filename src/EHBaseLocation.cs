@@ -1,8 +1,7 @@
 /*
- * Tracks which base slots are occupied. On every physics step, FixedUpdate adds one to count for
- * each occupied slot until count reaches four, which sets noSpaceForBase. For example, two
- * occupied slots give a count of 4 after two steps. Update then frees each slot whose base object
- * is gone, decrementing count and clearing the flag.
+ * Tracks which base slots are occupied. On every physics step, FixedUpdate counts the occupied
+ * slots afresh and sets noSpaceForBase once four are taken. Update then frees each slot whose base
+ * object is gone, decrementing count and clearing the flag.
  */
 using UnityEngine;
 
@@ -45,6 +44,7 @@ public class EHBaseLocation : MonoBehaviour {
 
 		if (!noSpaceForBase)
 		{
+			count = 0;
 			for (int i = 0; i < baseIsOccupied.Length; i++)
 			{
 				if (baseIsOccupied[i])
