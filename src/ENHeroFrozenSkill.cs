@@ -1,8 +1,8 @@
 /*
  * Freezes and damages soldiers and players entering its circle trigger, then thaws them three
  * seconds later. OnTriggerEnter2D records each unfrozen target in army or player, hurts it, flags
- * it frozen and starts Frozen; each Frozen run clears the flags of stored targets and destroys the
- * object once both lists are empty.
+ * it frozen and starts Frozen; each Frozen run clears the flags of targets stored when it started
+ * and destroys the object once both lists are empty.
  */
 using UnityEngine;
 using System.Collections;
@@ -56,6 +56,9 @@ public class ENHeroFrozenSkill : MonoBehaviour {
 
     IEnumerator Frozen()
     {
+        // targets stored before this run started
+        List<GameObject> armyToRelease = new List<GameObject>(army);
+        List<GameObject> playerToRelease = new List<GameObject>(player);
         // wait 3 seconds
         yield return new WaitForSeconds(3);
 
@@ -71,12 +74,12 @@ public class ENHeroFrozenSkill : MonoBehaviour {
                 --i;
             }
             // release army
-            else
+            else if (armyToRelease.Contains(army[i]))
             {
                 army[i].GetComponent<ArmyHealth>().frozenIsActive = false;
-                // Nulled, not removed, so the count drops only when a later Frozen run strips this
-                // slot.
-                army[i] = null;
+                // Removed, so the count drops in this run.
+                army.RemoveAt(i);
+                --i;
             }
 
         }
@@ -91,15 +94,15 @@ public class ENHeroFrozenSkill : MonoBehaviour {
                 --i;
             }
             // release player
-            else
+            else if (playerToRelease.Contains(player[i]))
             {
                 player[i].GetComponent<PlayerController>().frozenIsActive = false;
-                player[i] = null;
+                player.RemoveAt(i);
+                --i;
             }
         }
 
-        // Example: one released soldier leaves army at Count 1, so destruction waits for a
-        // following run.
+        // Example: one released soldier leaves army at Count 0, so this run destroys the object.
         if(player.Count == 0 && army.Count == 0)
         {
             activated = false;
