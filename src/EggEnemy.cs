@@ -24,7 +24,10 @@ public class EggEnemy : MonoBehaviour {
                 player = red.transform;
             }
         }
-        // player is still read here before the null check below.
+        if (player == null)
+        {
+            return;
+        }
         Vector3 createEggPosition = player.position;
 
         if(Mathf.Abs(createEggPosition.x - transform.position.x) <= 4.5)
