@@ -33,7 +33,6 @@ public class EnemyHeroBullet : MonoBehaviour {
 			if (!playerList.Any()) {
 				playerList.AddRange (GameObject.FindGameObjectsWithTag ("Army"));
 				playerList.Add (GameObject.FindGameObjectWithTag ("Player"));
-				transform.Translate (Vector2.up * speed * Time.deltaTime);
 			}
 			// Destroyed targets compare equal to null in Unity, so they are dropped before sorting
 			// to keep the sort from touching a destroyed transform.
@@ -51,6 +50,8 @@ public class EnemyHeroBullet : MonoBehaviour {
 					// harder toward the target.
 					transform.rotation = Quaternion.Slerp (transform.rotation, q, Time.deltaTime * speed);
 				}
+				transform.Translate (Vector2.up * speed * Time.deltaTime);
+			} else {
 				transform.Translate (Vector2.up * speed * Time.deltaTime);
 			}
 		} else {
@@ -156,8 +157,7 @@ public class EnemyHeroBullet : MonoBehaviour {
 					other.gameObject.GetComponent<PlayerController> ().TakeDamage (damageToGive);
 				} else {
 					if (UnityEngine.Random.value <= 0.3) {
-						damageToGive *= 0.5f;
-						other.gameObject.GetComponent<PlayerController> ().TakeDamage (damageToGive);
+						other.gameObject.GetComponent<PlayerController> ().TakeDamage (damageToGive * 0.5f);
 					}
 				}	
 			}
