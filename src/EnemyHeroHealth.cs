@@ -16,6 +16,7 @@ public class EnemyHeroHealth : MonoBehaviour {
 	public GameObject enemyHouse;
 	public bool toxicIsActive;
 	public GameObject toxicEffect;
+	private Coroutine detoxicRoutine;
 
 	void Start () {
 		currentHealth = health;
@@ -31,6 +32,8 @@ public class EnemyHeroHealth : MonoBehaviour {
 	void OnEnable () {
 		currentHealth = health;
 		enemyHeroSlider.maxValue = health;
+		healthIsRecovering = false;
+		detoxicRoutine = null;
 		toxicIsActive = false;
 		toxicEffect.SetActive (false);
 	}
@@ -55,10 +58,12 @@ public class EnemyHeroHealth : MonoBehaviour {
 				if (PlayerPrefs.GetInt ("GameIsPaused") == 1) {
 					return;
 				}
-				// Drains 3 per frame, so the total loss depends on frame rate; a new 7-second
-				// Detoxic also starts every frame.
+				// Drains 3 per frame, so the total loss depends on frame rate; one 7-second
+				// Detoxic runs per poison.
 				currentHealth -= 3f;
-				StartCoroutine (Detoxic ());
+				if (detoxicRoutine == null) {
+					detoxicRoutine = StartCoroutine (Detoxic ());
+				}
 			}
 		}
 	}
@@ -76,10 +81,9 @@ public class EnemyHeroHealth : MonoBehaviour {
 	IEnumerator RecoverHealth () {
 		if (!healthIsRecovering) {
 			healthIsRecovering = true;
-			// Example with health 200: each tick adds 10 and can overshoot to 210 before the next
-			// tick clamps it.
+			// Example with health 200: each tick adds 10, capped at 200.
 			if (currentHealth <= health) {
-				currentHealth += health * 0.05f;
+				currentHealth = Mathf.Min (currentHealth + health * 0.05f, health);
 			} else {
 				currentHealth = health;
 			}
@@ -92,6 +96,7 @@ public class EnemyHeroHealth : MonoBehaviour {
 		yield return new WaitForSeconds (7f);
 		toxicIsActive = false;
 		toxicEffect.SetActive (false);
+		detoxicRoutine = null;
 
 	}
 }
