@@ -107,6 +107,7 @@ public class Enemy_Fire : MonoBehaviour {
     {
         yield return new WaitForSeconds(3f);
         fire_delay = tempFireDelay;
+        rateEffectIsActivated = false;
         fireIsDelayed = false;
     }
 }
