@@ -41,7 +41,8 @@ public class EscortAimingBullet : MonoBehaviour
         if (!enemyList.Any())
         {
             enemyList.AddRange(GameObject.FindGameObjectsWithTag("Enemy"));
-            transform.Translate(Vector2.right * speed * Time.deltaTime);
+            if (!enemyList.Any())
+                transform.Translate(Vector2.right * speed * Time.deltaTime);
         }
 
         // Destroyed enemies compare equal to null under Unity's equality rules, so they are pruned
