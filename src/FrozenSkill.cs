@@ -2,8 +2,8 @@
  * Freezes the enemies it touches. It enables its CircleCollider2D on the first Update, then
  * damages each Enemy or EnemyHero that is not already frozen, records it in a list and sets its
  * frozenIsActive flag. Every trigger entry starts a three-second timer. When the timer ends, it
- * clears those flags and drops destroyed entries, and it destroys the skill once both lists are
- * empty.
+ * clears the flags of the entries listed when it started and drops destroyed entries, and it
+ * destroys the skill once both lists are empty.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -54,6 +54,9 @@ public class FrozenSkill : MonoBehaviour {
 
     IEnumerator Frozen()
     {
+        // targets stored before this run started
+        List<GameObject> enemyToRelease = new List<GameObject>(enemy);
+        List<GameObject> bossToRelease = new List<GameObject>(boss);
         yield return new WaitForSeconds(3);
         
         // Removing at i and stepping i back stops the next element from being skipped. For
@@ -66,8 +69,10 @@ public class FrozenSkill : MonoBehaviour {
                 i--;
                 continue;
             }
+            if (!enemyToRelease.Contains(enemy[i]))
+                continue;
             enemy[i].GetComponent<EnemyHealth>().frozenIsActive = false;
-            enemy[i] = null;
+            enemy.RemoveAt(i--);
         }
         for (int i = 0; i < boss.Count; i++)
         {
@@ -77,8 +82,10 @@ public class FrozenSkill : MonoBehaviour {
                 i--;
                 continue;
             }
+            if (!bossToRelease.Contains(boss[i]))
+                continue;
             boss[i].GetComponent<EnemyHeroBehavior>().frozenIsActive = false;
-            boss[i] = null;
+            boss.RemoveAt(i--);
         }
         if (enemy.Count == 0 && boss.Count == 0)
         {
