@@ -78,7 +78,7 @@ public class HiddenScenePlayerController : MonoBehaviour
 
     public Image damageImage;                                       
     private float flashSpeed = 10f;        
-    public Color flashColor = new Color(255f, 0f, 0f, 25f);   
+    public Color flashColor = new Color(1f, 0f, 0f, 25f / 255f);   
     /// <summary>
     /// Set by TakeDamage and cleared at the end of the next Update. The flash color therefore shows
     /// for one frame and then fades.
