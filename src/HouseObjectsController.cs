@@ -48,13 +48,22 @@ public class HouseObjectsController : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-		// Bands: above 33 up to 66 shows the normal wall, and above 0 up to 33 shows the weak wall
-		// and the health image. For example, 40 falls in the first band. Each band hides only the
-		// stage before it.
-		if(wallHealth <= 66 && wallHealth > 33)
+		// Bands: above 66 shows the strong wall, above 33 up to 66 shows the normal wall, and above 0
+		// up to 33 shows the weak wall and the health image. For example, 40 falls in the normal
+		// band. The strong and normal bands hide the other wall stages and the health image.
+		if(wallHealth > 66)
+        {
+            strongWall.SetActive(true);
+            normalWall.SetActive(false);
+            weakWall.SetActive(false);
+            healthImage.SetActive(false);
+        }
+        else if(wallHealth <= 66 && wallHealth > 33)
         {
             normalWall.SetActive(true);
             strongWall.SetActive(false);
+            weakWall.SetActive(false);
+            healthImage.SetActive(false);
         }
         else if(wallHealth <= 33 && wallHealth > 0)
         {
