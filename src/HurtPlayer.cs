@@ -30,7 +30,7 @@ public class HurtPlayer : MonoBehaviour
                 player.GetComponent<PlayerController>().players[1].activeSelf && PlayerPrefs.GetInt("CH2Wing") != 9 ||
                 player.GetComponent<PlayerController>().players[2].activeSelf && PlayerPrefs.GetInt("CH3Wing") != 9)
             {
-                other.gameObject.GetComponent<PlayerController>().TakeDamage(damageToGive);
+                other.gameObject.GetComponent<PlayerController>().TakeDamage(tempDamage);
             }else
             {
                 // With Wing 9 active, about 30% of hits deal half damage; the rest deal the base
