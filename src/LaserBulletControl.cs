@@ -62,10 +62,11 @@ public class LaserBulletControl : MonoBehaviour
         bulletLifeTime -= Time.deltaTime;
         if(bulletLifeTime <= 0f)
         {
-            // The shot is destroyed at the end of the frame, so the rest of this method still runs
-            // once more after this.
+            // The shot is destroyed at the end of the frame, so the rest of this step still runs;
+            // disabling stops the steps after it.
             PlayBulletDestroy();
             Destroy(gameObject);
+            enabled = false;
         }
         // Re-found every physics step; OnTriggerEnter2D relies on this reference, so a laser that
         // hits before its first FixedUpdate sees player as null and skips the pierce count.
