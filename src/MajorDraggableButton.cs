@@ -148,6 +148,7 @@ public class MajorDraggableButton : MonoBehaviour, IBeginDragHandler, IDragHandl
             firearmButtons.majorButton.GetComponent<Image>().sprite = firearmButtons.majorButtonSprite[0];
             firearmButtons.majorSlider.maxValue = 0;
             firearmButtons.majorSlider.value = 0;
+            transform.position = initialPosition;
         }
         else
         {
