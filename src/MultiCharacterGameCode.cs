@@ -5,6 +5,8 @@ using UnityEngine;
 /// </summary>
 public class MultiCharacterGameCode : MonoBehaviour {
 	public GameObject[] players;
+	private bool secondCharacterSpawned;
+	private bool thirdCharacterSpawned;
 	// Use this for initialization
 	void Start () {
 
@@ -17,15 +19,27 @@ public class MultiCharacterGameCode : MonoBehaviour {
 		// change character when character died
 		if (players[0].GetComponent<PlayerController>().currentHealth[players[0].GetComponent<PlayerController>().currentCharacterNumber] <= 0 && PlayerPrefs.GetInt("CH2Player") == 1)
 		{
-			Instantiate(players[1], transform.position, transform.rotation);
+			if (!secondCharacterSpawned)
+			{
+				secondCharacterSpawned = true;
+				Instantiate(players[1], transform.position, transform.rotation);
+			}
 		}
 		else if (players[0].GetComponent<PlayerController>().currentHealth[players[0].GetComponent<PlayerController>().currentCharacterNumber] <= 0 && PlayerPrefs.GetInt("CH2Player") == 0 && PlayerPrefs.GetInt("CH3Player") == 1)
 		{
-			Instantiate(players[2], transform.position, transform.rotation);
+			if (!thirdCharacterSpawned)
+			{
+				thirdCharacterSpawned = true;
+				Instantiate(players[2], transform.position, transform.rotation);
+			}
 		}
 		else if (players[1].GetComponent<PlayerController>().currentHealth[players[1].GetComponent<PlayerController>().currentCharacterNumber] <= 0 && PlayerPrefs.GetInt("CH3Player") == 1)
 		{
-			Instantiate(players[2], transform.position, transform.rotation);
+			if (!thirdCharacterSpawned)
+			{
+				thirdCharacterSpawned = true;
+				Instantiate(players[2], transform.position, transform.rotation);
+			}
 		}
 	}
 }

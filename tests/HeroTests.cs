@@ -502,10 +502,13 @@ public class HeroTests
         PlayerPrefs.SetInt("CH2Player", 1);
         PlayerPrefs.SetInt("CH2Body", 2);
         Battle b = Build();
+        var spawner = Scene.Make<MultiCharacterGameCode>("MultiCharacterGameCode");
+        spawner.players = b.heroes.Select(h => h.gameObject).ToArray();
         b.Hero.transform.position = new Vector3(-2f, 1f, 0f);
         Shoot(b.Hero, 1000f);
         Assert.False(b.Hero.gameObject.activeSelf);
         Engine.Run(2.2f);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == b.heroes[1].name + "(Clone)");
 
         PlayerController second = b.heroes[1];
         Assert.True(second.gameObject.activeSelf);
