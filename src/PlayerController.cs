@@ -159,6 +159,7 @@ public class PlayerController : MonoBehaviour
         // corrects it.
         SetCountText();
         count = proteinMagazine;
+        maxProtein = PlayerPrefs.GetInt("MaxProtein");
         countText.text = count.ToString();
         firing = false;
         dash = false;
@@ -324,6 +325,10 @@ public class PlayerController : MonoBehaviour
             }
 
             currentHealth[currentCharacterNumber]--;
+            if (currentHealth[currentCharacterNumber] <= 0)
+            {
+                TakeDamage(0f);
+            }
             StartCoroutine(Detoxic());
         }
 

@@ -465,7 +465,8 @@ public class HeroTests
         Assert.True(hero.toxicEffect.activeSelf);
         Assert.InRange(hero.currentHealth[0], 60f, 66f);
 
-        Shoot(hero, 100f);
+        // The poison alone drains the rest of the health and kills.
+        Engine.Run(1.5f);
         Assert.False(hero.gameObject.activeSelf);
         Assert.True(hero.deadSound.isPlaying);
         NoErrors(NoHeroLeft);
