@@ -271,17 +271,19 @@ public class PlayerFire : MonoBehaviour
                 }
                 else if (((GetComponent<PlayerController>().players[0].activeSelf && PlayerPrefs.GetInt("Head") == 9) ||
                      (GetComponent<PlayerController>().players[1].activeSelf && PlayerPrefs.GetInt("Head") == 9) ||
-                     (GetComponent<PlayerController>().players[2].activeSelf && PlayerPrefs.GetInt("Head") == 9)) &&
-                     boomerangIsShooted == false) //boomarang
+                     (GetComponent<PlayerController>().players[2].activeSelf && PlayerPrefs.GetInt("Head") == 9))) //boomarang
                 {
-                    // The boomerang reuses normalFirePoint rather than having a firepoint of its
-                    // own.
-                    BoomerangBulletControl newBullet1 = Instantiate(boomerangBullet, normalFirePoint.transform.position, normalFirePoint.transform.rotation) as BoomerangBulletControl;
-                    boomerangIsShooted = true;
-                    // Firing is switched off after the throw, so holding fire does not trigger
-                    // more volleys. This goes through PlayerController.theFire rather than this
-                    // instance's isFiring field.
-                    gameObject.GetComponent<PlayerController>().theFire.isFiring = false;
+                    if (boomerangIsShooted == false)
+                    {
+                        // The boomerang reuses normalFirePoint rather than having a firepoint of its
+                        // own.
+                        BoomerangBulletControl newBullet1 = Instantiate(boomerangBullet, normalFirePoint.transform.position, normalFirePoint.transform.rotation) as BoomerangBulletControl;
+                        boomerangIsShooted = true;
+                        // Firing is switched off after the throw, so holding fire does not trigger
+                        // more volleys. This goes through PlayerController.theFire rather than this
+                        // instance's isFiring field.
+                        gameObject.GetComponent<PlayerController>().theFire.isFiring = false;
+                    }
                 }
                 else if ((GetComponent<PlayerController>().players[0].activeSelf && PlayerPrefs.GetInt("Head") == 10) ||
                     (GetComponent<PlayerController>().players[1].activeSelf && PlayerPrefs.GetInt("Head") == 10) ||
