@@ -31,12 +31,14 @@ public class PlayerMovementBoundary : MonoBehaviour {
         m_clampMinX = Camera.main.ScreenToWorldPoint(new Vector2(clampMarginMinX, 0)).x;
         m_clampMaxX = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width - clampMarginMaxX, 0)).x;
         m_clampMinY = Camera.main.ScreenToWorldPoint(new Vector2(0, clampMarginMinY)).y;
-        m_clampMaxY = Camera.main.ScreenToWorldPoint(new Vector2(0, Screen.height + clampMarginMaxY)).y;
+        m_clampMaxY = Camera.main.ScreenToWorldPoint(new Vector2(0, Screen.height - clampMarginMaxY)).y;
     }
 	
 	// Update is called once per frame
 	void Update () {
-        player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>();
+        GameObject playerObject = GameObject.FindGameObjectWithTag("Player");
+        if (playerObject != null)
+            player = playerObject.GetComponent<PlayerController>();
         // If either x limit lies within 9.4 units of the origin, the walls go to plus and minus
         // 16; e.g. a left limit of -8.9 gives 16.
         if (m_clampMinX >= -9.4 || m_clampMaxX <= 9.4 )
