@@ -59,10 +59,10 @@ public class PopulationController : MonoBehaviour {
             overpopulation = false;
         }
         if (enemyTotalNumber.Count >= 15) {
-            enemySpawner.SetActive (false);
+            if (enemySpawner != null) enemySpawner.SetActive (false);
             enemyPopulationText.color = Color.red;
         } else {
-            enemySpawner.SetActive (true);
+            if (enemySpawner != null) enemySpawner.SetActive (true);
             enemyPopulationText.color = Color.white;
         }
 
