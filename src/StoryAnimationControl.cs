@@ -27,8 +27,8 @@ public class StoryAnimationControl : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Runs every frame and calls AddListener each time, so the current page's handler is added
-        // once per frame while that page shows.
+        // Runs every frame and rebinds the button so only the current page's handler is attached.
+        storyButton.onClick.RemoveAllListeners();
         if(pageIndex == 1){
             storyButton.onClick.AddListener(Story2);
         }
