@@ -25,6 +25,10 @@ public class SurvivalChasePlayer : MonoBehaviour
         // The player is looked up by tag on every step, so an enemy follows whichever object
         // currently carries the tag.
         player = GameObject.FindGameObjectWithTag("Player");
+        if (player == null)
+        {
+            return;
+        }
         xdif = player.transform.position.x - this.transform.position.x;
         ydif = player.transform.position.y - this.transform.position.y;
         player_direction = new Vector2(xdif, ydif);
