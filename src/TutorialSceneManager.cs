@@ -10,6 +10,7 @@ public class TutorialSceneManager : MonoBehaviour
 {
     public GameObject[] tutorialObjects;
     public GameObject[] tutorialExplanationObjects;
+    private Coroutine explanationTimer;
 
     // Use this for initialization
     void Start()
@@ -43,7 +44,8 @@ public class TutorialSceneManager : MonoBehaviour
                         tutorialExplanationObjects[0].SetActive(true);
                         // Only the move explanation hides itself after 5 seconds; its prompt stays
                         // until the area is left.
-                        StartCoroutine(ObjectInactive(0, 5.0f));
+                        if (explanationTimer != null) StopCoroutine(explanationTimer);
+                        explanationTimer = StartCoroutine(ObjectInactive(0, 5.0f));
                     }
                     else
                     {

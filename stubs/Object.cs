@@ -125,6 +125,7 @@ namespace UnityEngine
             object r = m.Invoke(this, m.GetParameters().Length == 1 ? new object[] { null } : null);
             return r is IEnumerator e ? Engine.StartCoroutine(this, e) : null;
         }
+        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Done = true; }
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
 
