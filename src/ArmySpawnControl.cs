@@ -141,7 +141,7 @@ public class ArmySpawnControl : MonoBehaviour
                 }
                 // The slider is turned off only when idle; the click handler turns it back on, so
                 // it shows only while a cooldown runs.
-                teamHousePanel.GetComponent<TeamHouseButton>().army1Slider.enabled = false;
+                teamHousePanel.GetComponent<TeamHouseButton>().army1Slider.gameObject.SetActive(false);
             }
         }
         else if (army1CD > 0)
@@ -172,7 +172,7 @@ public class ArmySpawnControl : MonoBehaviour
                 {
                     teamHousePanel.GetComponent<TeamHouseButton>().army2Button.interactable = true;
                 }
-                teamHousePanel.GetComponent<TeamHouseButton>().army2Slider.enabled = false;
+                teamHousePanel.GetComponent<TeamHouseButton>().army2Slider.gameObject.SetActive(false);
             }
         }
         else if (army2CD > 0)
@@ -198,7 +198,7 @@ public class ArmySpawnControl : MonoBehaviour
                 {
                     teamHousePanel.GetComponent<TeamHouseButton>().army3Button.interactable = true;
                 }
-                teamHousePanel.GetComponent<TeamHouseButton>().army3Slider.enabled = false;
+                teamHousePanel.GetComponent<TeamHouseButton>().army3Slider.gameObject.SetActive(false);
             }
         }
         else if (army3CD > 0)
@@ -224,7 +224,7 @@ public class ArmySpawnControl : MonoBehaviour
                 {
                     teamHousePanel.GetComponent<TeamHouseButton>().army4Button.interactable = true;
                 }
-                teamHousePanel.GetComponent<TeamHouseButton>().army4Slider.enabled = false;
+                teamHousePanel.GetComponent<TeamHouseButton>().army4Slider.gameObject.SetActive(false);
             }
         }
         else if (army4CD > 0)
@@ -250,7 +250,7 @@ public class ArmySpawnControl : MonoBehaviour
                 {
                     teamHousePanel.GetComponent<TeamHouseButton>().army5Button.interactable = true;
                 }
-                teamHousePanel.GetComponent<TeamHouseButton>().army5Slider.enabled = false;
+                teamHousePanel.GetComponent<TeamHouseButton>().army5Slider.gameObject.SetActive(false);
             }
         }
         else if (army5CD > 0)
@@ -276,7 +276,7 @@ public class ArmySpawnControl : MonoBehaviour
                 {
                     teamHousePanel.GetComponent<TeamHouseButton>().army6Button.interactable = true;
                 }
-                teamHousePanel.GetComponent<TeamHouseButton>().army6Slider.enabled = false;
+                teamHousePanel.GetComponent<TeamHouseButton>().army6Slider.gameObject.SetActive(false);
             }
         }
         else if (army6CD > 0)
@@ -302,7 +302,7 @@ public class ArmySpawnControl : MonoBehaviour
                 {
                     teamHousePanel.GetComponent<TeamHouseButton>().army7Button.interactable = true;
                 }
-                teamHousePanel.GetComponent<TeamHouseButton>().army7Slider.enabled = false;
+                teamHousePanel.GetComponent<TeamHouseButton>().army7Slider.gameObject.SetActive(false);
             }
         }
         else if (army7CD > 0)
@@ -328,7 +328,7 @@ public class ArmySpawnControl : MonoBehaviour
                 {
                     teamHousePanel.GetComponent<TeamHouseButton>().army8Button.interactable = true;
                 }
-                teamHousePanel.GetComponent<TeamHouseButton>().army8Slider.enabled = false;
+                teamHousePanel.GetComponent<TeamHouseButton>().army8Slider.gameObject.SetActive(false);
             }
         }
         else if (army8CD > 0)
@@ -354,7 +354,7 @@ public class ArmySpawnControl : MonoBehaviour
                 {
                     teamHousePanel.GetComponent<TeamHouseButton>().army9Button.interactable = true;
                 }
-                teamHousePanel.GetComponent<TeamHouseButton>().army9Slider.enabled = false;
+                teamHousePanel.GetComponent<TeamHouseButton>().army9Slider.gameObject.SetActive(false);
             }
         }
         else if (army9CD > 0)
@@ -380,7 +380,7 @@ public class ArmySpawnControl : MonoBehaviour
                 {
                     teamHousePanel.GetComponent<TeamHouseButton>().army10Button.interactable = true;
                 }
-                teamHousePanel.GetComponent<TeamHouseButton>().army10Slider.enabled = false;
+                teamHousePanel.GetComponent<TeamHouseButton>().army10Slider.gameObject.SetActive(false);
             }
         }
         else if (army10CD > 0)
@@ -407,7 +407,7 @@ public class ArmySpawnControl : MonoBehaviour
                 {
                     teamPlayerPanel.GetComponent<TeamPlayerButton>().army11Button.interactable = true;
                 }
-                teamPlayerPanel.GetComponent<TeamPlayerButton>().army11Slider.enabled = false;
+                teamPlayerPanel.GetComponent<TeamPlayerButton>().army11Slider.gameObject.SetActive(false);
             }
         }
         else if (army11CD > 0)
@@ -433,7 +433,7 @@ public class ArmySpawnControl : MonoBehaviour
                 {
                     teamPlayerPanel.GetComponent<TeamPlayerButton>().army12Button.interactable = true;
                 }
-                teamPlayerPanel.GetComponent<TeamPlayerButton>().army12Slider.enabled = false;
+                teamPlayerPanel.GetComponent<TeamPlayerButton>().army12Slider.gameObject.SetActive(false);
             }
         }
         else if (army12CD > 0)
@@ -459,7 +459,7 @@ public class ArmySpawnControl : MonoBehaviour
                 {
                     teamPlayerPanel.GetComponent<TeamPlayerButton>().army13Button.interactable = true;
                 }
-                teamPlayerPanel.GetComponent<TeamPlayerButton>().army13Slider.enabled = false;
+                teamPlayerPanel.GetComponent<TeamPlayerButton>().army13Slider.gameObject.SetActive(false);
             }
         }
         else if (army13CD > 0)
@@ -485,7 +485,7 @@ public class ArmySpawnControl : MonoBehaviour
                 {
                     teamPlayerPanel.GetComponent<TeamPlayerButton>().army14Button.interactable = true;
                 }
-                teamPlayerPanel.GetComponent<TeamPlayerButton>().army14Slider.enabled = false;
+                teamPlayerPanel.GetComponent<TeamPlayerButton>().army14Slider.gameObject.SetActive(false);
             }
         }
         else if (army14CD > 0)
@@ -511,7 +511,7 @@ public class ArmySpawnControl : MonoBehaviour
                 {
                     teamPlayerPanel.GetComponent<TeamPlayerButton>().army15Button.interactable = true;
                 }
-                teamPlayerPanel.GetComponent<TeamPlayerButton>().army15Slider.enabled = false;
+                teamPlayerPanel.GetComponent<TeamPlayerButton>().army15Slider.gameObject.SetActive(false);
             }
         }
         else if (army15CD > 0)
@@ -537,7 +537,7 @@ public class ArmySpawnControl : MonoBehaviour
                 {
                     teamPlayerPanel.GetComponent<TeamPlayerButton>().army16Button.interactable = true;
                 }
-                teamPlayerPanel.GetComponent<TeamPlayerButton>().army16Slider.enabled = false;
+                teamPlayerPanel.GetComponent<TeamPlayerButton>().army16Slider.gameObject.SetActive(false);
             }
         }
         else if (army16CD > 0)
@@ -630,7 +630,7 @@ public class ArmySpawnControl : MonoBehaviour
         // Disabling the button at once keeps a second click in the same frame from charging again
         // before Update runs.
         teamHousePanel.GetComponent<TeamHouseButton>().army1Button.interactable = false;
-        teamHousePanel.GetComponent<TeamHouseButton>().army1Slider.enabled = true;
+        teamHousePanel.GetComponent<TeamHouseButton>().army1Slider.gameObject.SetActive(true);
     }
 
     public void Army2ButtonClicked()
@@ -638,7 +638,7 @@ public class ArmySpawnControl : MonoBehaviour
         army2CD = army2Delay;
         moneyToSystem.money -= army2Cost;
         teamHousePanel.GetComponent<TeamHouseButton>().army2Button.interactable = false;
-        teamHousePanel.GetComponent<TeamHouseButton>().army2Slider.enabled = true;
+        teamHousePanel.GetComponent<TeamHouseButton>().army2Slider.gameObject.SetActive(true);
     }
 
     public void Army3ButtonClicked()
@@ -646,7 +646,7 @@ public class ArmySpawnControl : MonoBehaviour
         army3CD = army3Delay;
         moneyToSystem.money -= army3Cost;
         teamHousePanel.GetComponent<TeamHouseButton>().army3Button.interactable = false;
-        teamHousePanel.GetComponent<TeamHouseButton>().army3Slider.enabled = true;
+        teamHousePanel.GetComponent<TeamHouseButton>().army3Slider.gameObject.SetActive(true);
     }
 
     public void Army4ButtonClicked()
@@ -654,7 +654,7 @@ public class ArmySpawnControl : MonoBehaviour
         army4CD = army4Delay;
         moneyToSystem.money -= army4Cost;
         teamHousePanel.GetComponent<TeamHouseButton>().army4Button.interactable = false;
-        teamHousePanel.GetComponent<TeamHouseButton>().army4Slider.enabled = true;
+        teamHousePanel.GetComponent<TeamHouseButton>().army4Slider.gameObject.SetActive(true);
     }
 
     public void Army5ButtonClicked()
@@ -662,7 +662,7 @@ public class ArmySpawnControl : MonoBehaviour
         army5CD = army5Delay;
         moneyToSystem.money -= army5Cost;
         teamHousePanel.GetComponent<TeamHouseButton>().army5Button.interactable = false;
-        teamHousePanel.GetComponent<TeamHouseButton>().army5Slider.enabled = true;
+        teamHousePanel.GetComponent<TeamHouseButton>().army5Slider.gameObject.SetActive(true);
     }
 
     public void Army6ButtonClicked()
@@ -670,7 +670,7 @@ public class ArmySpawnControl : MonoBehaviour
         army6CD = army6Delay;
         moneyToSystem.money -= army6Cost;
         teamHousePanel.GetComponent<TeamHouseButton>().army6Button.interactable = false;
-        teamHousePanel.GetComponent<TeamHouseButton>().army6Slider.enabled = true;
+        teamHousePanel.GetComponent<TeamHouseButton>().army6Slider.gameObject.SetActive(true);
     }
 
     public void Army7ButtonClicked()
@@ -678,7 +678,7 @@ public class ArmySpawnControl : MonoBehaviour
         army7CD = army7Delay;
         moneyToSystem.money -= army7Cost;
         teamHousePanel.GetComponent<TeamHouseButton>().army7Button.interactable = false;
-        teamHousePanel.GetComponent<TeamHouseButton>().army7Slider.enabled = true;
+        teamHousePanel.GetComponent<TeamHouseButton>().army7Slider.gameObject.SetActive(true);
     }
 
     public void Army8ButtonClicked()
@@ -686,7 +686,7 @@ public class ArmySpawnControl : MonoBehaviour
         army8CD = army8Delay;
         moneyToSystem.money -= army8Cost;
         teamHousePanel.GetComponent<TeamHouseButton>().army8Button.interactable = false;
-        teamHousePanel.GetComponent<TeamHouseButton>().army8Slider.enabled = true;
+        teamHousePanel.GetComponent<TeamHouseButton>().army8Slider.gameObject.SetActive(true);
     }
 
     public void Army9ButtonClicked()
@@ -694,7 +694,7 @@ public class ArmySpawnControl : MonoBehaviour
         army9CD = army9Delay;
         moneyToSystem.money -= army9Cost;
         teamHousePanel.GetComponent<TeamHouseButton>().army9Button.interactable = false;
-        teamHousePanel.GetComponent<TeamHouseButton>().army9Slider.enabled = true;
+        teamHousePanel.GetComponent<TeamHouseButton>().army9Slider.gameObject.SetActive(true);
     }
 
     public void Army10ButtonClicked()
@@ -702,7 +702,7 @@ public class ArmySpawnControl : MonoBehaviour
         army10CD = army10Delay;
         moneyToSystem.money -= army10Cost;
         teamHousePanel.GetComponent<TeamHouseButton>().army10Button.interactable = false;
-        teamHousePanel.GetComponent<TeamHouseButton>().army10Slider.enabled = true;
+        teamHousePanel.GetComponent<TeamHouseButton>().army10Slider.gameObject.SetActive(true);
     }
 
     /// <summary>
@@ -714,7 +714,7 @@ public class ArmySpawnControl : MonoBehaviour
         army11CD = army11Delay;
         moneyToSystem.money -= army11Cost;
         teamPlayerPanel.GetComponent<TeamPlayerButton>().army11Button.interactable = false;
-        teamPlayerPanel.GetComponent<TeamPlayerButton>().army11Slider.enabled = true;
+        teamPlayerPanel.GetComponent<TeamPlayerButton>().army11Slider.gameObject.SetActive(true);
     }
 
     public void Army12ButtonClicked()
@@ -722,7 +722,7 @@ public class ArmySpawnControl : MonoBehaviour
         army12CD = army12Delay;
         moneyToSystem.money -= army12Cost;
         teamPlayerPanel.GetComponent<TeamPlayerButton>().army12Button.interactable = false;
-        teamPlayerPanel.GetComponent<TeamPlayerButton>().army12Slider.enabled = true;
+        teamPlayerPanel.GetComponent<TeamPlayerButton>().army12Slider.gameObject.SetActive(true);
     }
 
     public void Army13ButtonClicked()
@@ -730,7 +730,7 @@ public class ArmySpawnControl : MonoBehaviour
         army13CD = army13Delay;
         moneyToSystem.money -= army13Cost;
         teamPlayerPanel.GetComponent<TeamPlayerButton>().army13Button.interactable = false;
-        teamPlayerPanel.GetComponent<TeamPlayerButton>().army13Slider.enabled = true;
+        teamPlayerPanel.GetComponent<TeamPlayerButton>().army13Slider.gameObject.SetActive(true);
     }
 
     public void Army14ButtonClicked()
@@ -738,20 +738,20 @@ public class ArmySpawnControl : MonoBehaviour
         army14CD = army14Delay;
         moneyToSystem.money -= army14Cost;
         teamPlayerPanel.GetComponent<TeamPlayerButton>().army14Button.interactable = false;
-        teamPlayerPanel.GetComponent<TeamPlayerButton>().army14Slider.enabled = true;
+        teamPlayerPanel.GetComponent<TeamPlayerButton>().army14Slider.gameObject.SetActive(true);
     }
     public void Army15ButtonClicked()
     {
         army15CD = army15Delay;
         moneyToSystem.money -= army15Cost;
         teamPlayerPanel.GetComponent<TeamPlayerButton>().army15Button.interactable = false;
-        teamPlayerPanel.GetComponent<TeamPlayerButton>().army15Slider.enabled = true;
+        teamPlayerPanel.GetComponent<TeamPlayerButton>().army15Slider.gameObject.SetActive(true);
     }
     public void Army16ButtonClicked()
     {
         army16CD = army16Delay;
         moneyToSystem.money -= army16Cost;
         teamPlayerPanel.GetComponent<TeamPlayerButton>().army16Button.interactable = false;
-        teamPlayerPanel.GetComponent<TeamPlayerButton>().army16Slider.enabled = true;
+        teamPlayerPanel.GetComponent<TeamPlayerButton>().army16Slider.gameObject.SetActive(true);
     }
 }

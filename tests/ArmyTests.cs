@@ -293,7 +293,7 @@ public class ArmyTests
         Assert.Equal(5, Named("Army1Origin(Clone)").Length);
         Assert.Single(Named("Army7Frozen(Clone)"));
         Assert.False(panel.army1Button.interactable);
-        Assert.True(panel.army1Slider.enabled);
+        Assert.True(panel.army1Slider.gameObject.activeSelf);
         Assert.InRange(panel.army1Slider.value, 0.5f, 1f);
 
         // Unit 2 costs 100 with 50 held: its button stays shut and a touch buys nothing.
@@ -306,7 +306,7 @@ public class ArmyTests
         b.money.money = 100;
         Engine.Run(0.5f);
         Assert.True(panel.army1Button.interactable);
-        Assert.False(panel.army1Slider.enabled);
+        Assert.False(panel.army1Slider.gameObject.activeSelf);
         Assert.Equal("6", b.population.armyPopulationText.text);
     }
 
