@@ -75,6 +75,7 @@ public class EscortAimingBullet : MonoBehaviour
         {
             PlayBulletDestroy();
             Destroy(gameObject);
+            enabled = false;
         }
 
     }
