@@ -37,6 +37,7 @@ public class EscortBullet : MonoBehaviour
         {
             PlayBulletDestroy();
             Destroy(gameObject);
+            enabled = false;
         }
 
         if (player != null)
