@@ -27,6 +27,7 @@ public class LittleEscortBullet : MonoBehaviour
         {
             PlayBulletDestroy();
             Destroy(gameObject);
+            enabled = false;
         }
 
     }
