@@ -391,15 +391,14 @@ public class EnemyHealth : MonoBehaviour
         
         else if(frozenIsActive == false && freezed == true)
         {
-            //Set the speed variable to the value of the tempSpeed variable, as the enemy will have a normal speed value.
-            speed = tempSpeed;
+            //Set the speed variable to the value of the tempSpeed variable, halved while a slow is still active.
+            speed = (slowed ? (tempSpeed * 0.5f) : tempSpeed);
             //Set the value of the freezed variable to false so that the value of the freezed variable does not change endlessly.
             freezed = false;
             //Reset the animation speed.
             gameObject.GetComponentInChildren<Animator>().speed = 1;
             //To deactivate the sprite attached to the child object.
             gameObject.GetComponent<Rigidbody2D>().freezeRotation = false;
-            // Unfreezing restores tempSpeed even if a slow is still active, and slowed stays true.
             frozenSprite.SetActive(false);
         }
         
