@@ -20,8 +20,12 @@ public class ChasePlayer : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// The player is looked up every frame, and this throws if no object is tagged "Player".
-		player = GameObject.FindGameObjectWithTag("Player").transform.position;
+		// The player is looked up every frame; nothing moves while no object is tagged "Player".
+		GameObject playerObject = GameObject.FindGameObjectWithTag("Player");
+		if (playerObject == null) {
+			return;
+		}
+		player = playerObject.transform.position;
 		xdif = player.x - transform.position.x;
 		ydif = player.y - transform.position.y;
 		player_direction = new Vector2(xdif,ydif);
