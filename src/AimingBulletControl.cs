@@ -51,8 +51,7 @@ public class AimingBulletControl : MonoBehaviour
             return;
         }
         // The list is refilled only when it is empty, so enemies spawned later are not picked up
-        // until every listed one is gone. The extra Translate keeps the bullet moving straight on
-        // the step it refills.
+        // until every listed one is gone. With no target at all, the bullet flies straight ahead.
         if (!(enemyList.Any()))
         {
             enemyList.AddRange(GameObject.FindGameObjectsWithTag("Enemy"));
@@ -60,7 +59,6 @@ public class AimingBulletControl : MonoBehaviour
             // strips that null before sorting.
             enemyList.Add(GameObject.FindGameObjectWithTag("EnemyHero"));
             enemyList.AddRange(GameObject.FindGameObjectsWithTag("EnemyBase"));
-            transform.Translate(Vector2.right * speed * Time.deltaTime);
         }
         enemyList.RemoveAll(item => item == null);
         if (enemyList.Any())
@@ -82,6 +80,10 @@ public class AimingBulletControl : MonoBehaviour
                 transform.rotation = Quaternion.Slerp(transform.rotation, q, Time.deltaTime * speed);
                 transform.Translate(Vector2.right * speed * Time.deltaTime);
             }
+        }
+        else
+        {
+            transform.Translate(Vector2.right * speed * Time.deltaTime);
         }
 
         if (player != null)
