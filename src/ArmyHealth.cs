@@ -72,6 +72,8 @@ public class ArmyHealth : MonoBehaviour
 
 	public bool toxicIsActive;
 
+	private Coroutine detoxicRoutine;
+
 	public GameObject frozenSprite;
 
 	public GameObject toxicEffect;
@@ -272,11 +274,14 @@ public class ArmyHealth : MonoBehaviour
 			{
 				return;
 			}
-			// Takes 0.5 health every physics step while poisoned and starts a new Detoxic each
-			// step. The first timer to finish, seven seconds after poisoning, clears the flag, and
-			// a paused game skips both the damage and the timer.
+			// Takes 0.5 health every physics step while poisoned and starts one Detoxic per
+			// poison, which clears the flag seven seconds after poisoning; a paused game skips
+			// both the damage and the timer.
 			currentHealth -= 0.5f;
-			StartCoroutine(Detoxic());
+			if (detoxicRoutine == null)
+			{
+				detoxicRoutine = StartCoroutine(Detoxic());
+			}
 		}
 	}
 
@@ -404,6 +409,7 @@ public class ArmyHealth : MonoBehaviour
 		yield return new WaitForSeconds(7f);
 		toxicIsActive = false;
 		toxicEffect.SetActive(false);
+		detoxicRoutine = null;
 	}
 
 	private IEnumerator SlowDownFinish()
