@@ -89,6 +89,7 @@ public class EnemyHealth : MonoBehaviour
     bool freezed;
     //Variable to activate the toxic item
     public bool toxicIsActive;
+    private Coroutine detoxicRoutine;
 
     //Variable that takes the Frozen sprite
     public GameObject frozenSprite;
@@ -419,9 +420,11 @@ public class EnemyHealth : MonoBehaviour
                     // Drains 0.5 HP per physics step; at the default 50 Hz that is 25 HP per
                     // second.
                     currentHealth -= 0.5f;
-                // A new 7-second Detoxic coroutine starts on every step while poisoned. The first
-                // one to finish ends the poison.
-                StartCoroutine(Detoxic());
+                // One 7-second Detoxic coroutine runs per poison and ends it.
+                if (detoxicRoutine == null)
+                {
+                    detoxicRoutine = StartCoroutine(Detoxic());
+                }
             }
             
         }
@@ -645,6 +648,7 @@ public class EnemyHealth : MonoBehaviour
         yield return new WaitForSeconds(7);
         toxicIsActive = false;
         toxicEffect.SetActive(false);
+        detoxicRoutine = null;
     }
     /// <summary>
     /// The 6-second timer only starts if the slow is already on when called.
