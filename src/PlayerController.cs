@@ -106,6 +106,7 @@ public class PlayerController : MonoBehaviour
     public VirtualJoystick joystick;
 
     public bool toxicIsActive;
+    private Coroutine detoxicRoutine;
     public GameObject toxicEffect;
     public GameObject frozenSprite;
     public bool frozenIsActive;
@@ -329,7 +330,10 @@ public class PlayerController : MonoBehaviour
             {
                 TakeDamage(0f);
             }
-            StartCoroutine(Detoxic());
+            if (detoxicRoutine == null)
+            {
+                detoxicRoutine = StartCoroutine(Detoxic());
+            }
         }
 
         // freezed latches the entry so the freeze setup and its 3-second defrost start only once
@@ -396,6 +400,7 @@ public class PlayerController : MonoBehaviour
     public void OnEnable() //made to resurecet the player
     {
         m_Dead = false;
+        detoxicRoutine = null;
         SetHealthUI();
     }
 
@@ -1004,6 +1009,7 @@ public class PlayerController : MonoBehaviour
         yield return new WaitForSeconds(7f);
         toxicIsActive = false;
         toxicEffect.SetActive(false);
+        detoxicRoutine = null;
     }
 
     public void Defrost()
