@@ -126,7 +126,7 @@ public class PlayerController : MonoBehaviour
     /// <summary>
     /// Color takes 0..1 components, so 255 and 25 are clamped to full red at full alpha.
     /// </summary>
-    public Color flashColor = new Color(255f, 0, 0, 25f);
+    public Color flashColor = new Color(1f, 0, 0, 25f / 255f);
     private bool damaged;
     public GameObject[] players;
 
