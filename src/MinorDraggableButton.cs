@@ -141,6 +141,7 @@ public class MinorDraggableButton : MonoBehaviour, IBeginDragHandler, IDragHandl
             firearmButtons.minorButton.GetComponent<Image>().sprite = firearmButtons.minorButtonSprite[0];
             firearmButtons.minorSlider.maxValue = 0;
             firearmButtons.minorSlider.value = 0;
+            transform.position = initialPosition;
         }
         else
         {
