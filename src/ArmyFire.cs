@@ -97,7 +97,7 @@ public class ArmyFire : MonoBehaviour
 
 	/// <summary>
 	/// Calls during the three-second window are ignored, and when it ends fire_delay returns to the
-	/// Start value, not to a rate-boosted one.
+	/// Start value, and a rate boost still on is applied again on the next frame.
 	/// </summary>
 	public void ChangeFireDelay(float newFireDelay)
 	{
@@ -113,6 +113,7 @@ public class ArmyFire : MonoBehaviour
 	{
 		yield return new WaitForSeconds(3f);
 		fire_delay = tempFireDelay;
+		rateEffectIsActivated = false;
 		fireIsDelayed = false;
 	}
 }
