@@ -174,12 +174,12 @@ public class ArmyHealth : MonoBehaviour
 							if (chaseObject.Any())
 							{
 								vectorToTarget = chaseObject[0].transform.position - base.transform.position;
-								// Atan2 returns radians and 57.29578 converts them to degrees, so
+								// Atan2 returns radians and Rad2Deg converts them to degrees, so
 								// a target straight above gives 90. Slerp then turns the unit only
 								// part of the way each step, scaled by rotationSpeed.
-								float num2 = Mathf.Atan2(vectorToTarget.y, vectorToTarget.x) * 57.29578f;
-								Quaternion quaternion2 = Quaternion.AngleAxis(num2, Vector3.forward);
-								base.transform.rotation = Quaternion.Slerp(base.transform.rotation, quaternion2, Time.deltaTime * rotationSpeed);
+								float angle = Mathf.Atan2(vectorToTarget.y, vectorToTarget.x) * Mathf.Rad2Deg;
+								Quaternion q = Quaternion.AngleAxis(angle, Vector3.forward);
+								base.transform.rotation = Quaternion.Slerp(base.transform.rotation, q, Time.deltaTime * rotationSpeed);
 								GetComponent<Rigidbody2D>().AddForce(vectorToTarget.normalized * speed);
 							}
 						}
@@ -191,18 +191,18 @@ public class ArmyHealth : MonoBehaviour
 							{
 								base.GetComponent<ArmyFire>().enabled = false;
 								vectorToTarget = chaseObject[0].transform.position - base.transform.position;
-								float num3 = Mathf.Atan2(vectorToTarget.y, vectorToTarget.x) * 57.29578f;
-								Quaternion quaternion3 = Quaternion.AngleAxis(num3, Vector3.forward);
-								base.transform.rotation = Quaternion.Slerp(base.transform.rotation, quaternion3, Time.deltaTime * rotationSpeed);
+								float angle = Mathf.Atan2(vectorToTarget.y, vectorToTarget.x) * Mathf.Rad2Deg;
+								Quaternion q = Quaternion.AngleAxis(angle, Vector3.forward);
+								base.transform.rotation = Quaternion.Slerp(base.transform.rotation, q, Time.deltaTime * rotationSpeed);
 								GetComponent<Rigidbody2D>().AddForce(vectorToTarget.normalized * speed);
 							}
 							else if (Vector3.Distance(base.transform.position, chaseObject[0].transform.position) <= armyToObjectDistance)
 							{
 								base.GetComponent<ArmyFire>().enabled = true;
 								vectorToTarget = chaseObject[0].transform.position - base.transform.position;
-								float num4 = Mathf.Atan2(vectorToTarget.y, vectorToTarget.x) * 57.29578f;
-								Quaternion quaternion4 = Quaternion.AngleAxis(num4, Vector3.forward);
-								base.transform.rotation = Quaternion.Slerp(base.transform.rotation, quaternion4, Time.deltaTime * rotationSpeed);
+								float angle = Mathf.Atan2(vectorToTarget.y, vectorToTarget.x) * Mathf.Rad2Deg;
+								Quaternion q = Quaternion.AngleAxis(angle, Vector3.forward);
+								base.transform.rotation = Quaternion.Slerp(base.transform.rotation, q, Time.deltaTime * rotationSpeed);
 							}
 						}
 					}
@@ -216,11 +216,11 @@ public class ArmyHealth : MonoBehaviour
 						// the EnemyHouse found this step.
 						xdif = enemyHouse.transform.position.x - base.transform.position.x;
 						ydif = enemyHouse.transform.position.y - base.transform.position.y;
-						Vector2 vector = new Vector2(xdif, ydif);
-						float num5 = Mathf.Atan2(ydif, xdif) * 57.29578f;
-						Quaternion quaternion5 = Quaternion.AngleAxis(num5, Vector3.forward);
-						base.transform.rotation = Quaternion.Slerp(base.transform.rotation, quaternion5, rotationSpeed * Time.deltaTime);
-						GetComponent<Rigidbody2D>().AddForce(vector.normalized * speed);
+						Vector2 houseDirection = new Vector2(xdif, ydif);
+						float angle = Mathf.Atan2(ydif, xdif) * Mathf.Rad2Deg;
+						Quaternion q = Quaternion.AngleAxis(angle, Vector3.forward);
+						base.transform.rotation = Quaternion.Slerp(base.transform.rotation, q, rotationSpeed * Time.deltaTime);
+						GetComponent<Rigidbody2D>().AddForce(houseDirection.normalized * speed);
 					}
 				}
 			}
@@ -229,9 +229,9 @@ public class ArmyHealth : MonoBehaviour
 				xdif = GameObject.Find("EnemyShadowNinja(Clone)").transform.position.x - base.transform.position.x;
 				ydif = GameObject.Find("EnemyShadowNinja(Clone)").transform.position.y - base.transform.position.y;
 				player_direction = new Vector2(xdif, ydif);
-				float num = Mathf.Atan2(ydif, xdif) * 57.29578f;
-				Quaternion quaternion = Quaternion.AngleAxis(num, Vector3.forward);
-				base.transform.rotation = Quaternion.Lerp(base.transform.rotation, quaternion, rotationSpeed * Time.deltaTime);
+				float angle = Mathf.Atan2(ydif, xdif) * Mathf.Rad2Deg;
+				Quaternion q = Quaternion.AngleAxis(angle, Vector3.forward);
+				base.transform.rotation = Quaternion.Lerp(base.transform.rotation, q, rotationSpeed * Time.deltaTime);
 				GetComponent<Rigidbody2D>().AddForce(player_direction.normalized * speed);
 			}
 		}
