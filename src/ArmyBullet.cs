@@ -64,8 +64,8 @@ public class ArmyBullet : MonoBehaviour
 			{
 				// Adds 5% of the enemy's maximum health; for example, 10 damage against 200 health
 				// deals 10 + 10 = 20.
-				float num = damageToGive + other.gameObject.GetComponent<EnemyHealth>().health * 0.05f;
-				other.gameObject.GetComponent<EnemyHealth>().HurtEnemy(num);
+				float hurtValue = damageToGive + other.gameObject.GetComponent<EnemyHealth>().health * 0.05f;
+				other.gameObject.GetComponent<EnemyHealth>().HurtEnemy(hurtValue);
 				PlayBulletDestroy();
 				UnityEngine.Object.Destroy(base.gameObject);
 			}
@@ -74,8 +74,8 @@ public class ArmyBullet : MonoBehaviour
 				// The bonus grows with the fraction of health already lost, scaled by 130. With 10
 				// damage and 50 of 100 health left, the hit deals 10 + 0.5 × 1.3 × 100 = 75; an
 				// unhurt enemy takes just 10.
-				float num2 = damageToGive + (1f - other.gameObject.GetComponent<EnemyHealth>().currentHealth / other.gameObject.GetComponent<EnemyHealth>().health) * 1.3f * 100f;
-				other.gameObject.GetComponent<EnemyHealth>().HurtEnemy(num2);
+				float hurtValue = damageToGive + (1f - other.gameObject.GetComponent<EnemyHealth>().currentHealth / other.gameObject.GetComponent<EnemyHealth>().health) * 1.3f * 100f;
+				other.gameObject.GetComponent<EnemyHealth>().HurtEnemy(hurtValue);
 				PlayBulletDestroy();
 				UnityEngine.Object.Destroy(base.gameObject);
 			}

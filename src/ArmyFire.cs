@@ -84,8 +84,7 @@ public class ArmyFire : MonoBehaviour
 		// clearing the flag restores the Start value.
 		if (fireRateIncrease && !rateEffectIsActivated)
 		{
-			float num = fire_delay * 0.8f;
-			fire_delay = num;
+			fire_delay *= 0.8f;
 			rateEffectIsActivated = true;
 		}
 		else if (!fireRateIncrease && rateEffectIsActivated)

@@ -77,8 +77,7 @@ public class Enemy_Fire : MonoBehaviour {
         // on, 2 s becomes 1.6 s.
         if (fireRateIncrease && !rateEffectIsActivated)           // enemy15 in hızlandırma 
         {
-            float tempValue = fire_delay * 0.8f;
-            fire_delay = tempValue;
+            fire_delay *= 0.8f;
             rateEffectIsActivated = true;
         }
         else if(!fireRateIncrease && rateEffectIsActivated)
