@@ -261,7 +261,7 @@ public class ArmyHealth : MonoBehaviour
 		}
 		else if (!frozenIsActive && freezed)
 		{
-			speed = (slowed ? (tempSpeed * 0.5f) : tempSpeed);
+			speed = slowed ? tempSpeed * 0.5f : tempSpeed;
 			freezed = false;
 			base.gameObject.GetComponentInChildren<Animator>().speed = 1f;
 			base.gameObject.GetComponent<Rigidbody2D>().freezeRotation = false;
@@ -375,7 +375,7 @@ public class ArmyHealth : MonoBehaviour
 		if (other.gameObject.tag == "Enemy")
 		{
 			// Resets speed, keeping the halving of an active slow.
-			speed = (slowed ? (tempSpeed * 0.5f) : tempSpeed);
+			speed = slowed ? tempSpeed * 0.5f : tempSpeed;
 		}
 	}
 

@@ -393,7 +393,7 @@ public class EnemyHealth : MonoBehaviour
         else if(frozenIsActive == false && freezed == true)
         {
             //Set the speed variable to the value of the tempSpeed variable, halved while a slow is still active.
-            speed = (slowed ? (tempSpeed * 0.5f) : tempSpeed);
+            speed = slowed ? tempSpeed * 0.5f : tempSpeed;
             //Set the value of the freezed variable to false so that the value of the freezed variable does not change endlessly.
             freezed = false;
             //Reset the animation speed.

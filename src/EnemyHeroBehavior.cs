@@ -204,7 +204,7 @@ public class EnemyHeroBehavior : MonoBehaviour
         }
         else if (frozenIsActive == false && freezed == true)
         {
-            speed = (slowed ? (tempSpeed * 0.5f) : tempSpeed);
+            speed = slowed ? tempSpeed * 0.5f : tempSpeed;
             freezed = false;
             GetComponent<Rigidbody2D>().freezeRotation = false;
         }
