@@ -89,6 +89,7 @@ public class EnemyHealth : MonoBehaviour
     bool freezed;
     //Variable to activate the toxic item
     public bool toxicIsActive;
+    private Coroutine detoxicRoutine;
 
     //Variable that takes the Frozen sprite
     public GameObject frozenSprite;
@@ -391,15 +392,14 @@ public class EnemyHealth : MonoBehaviour
         
         else if(frozenIsActive == false && freezed == true)
         {
-            //Set the speed variable to the value of the tempSpeed variable, as the enemy will have a normal speed value.
-            speed = tempSpeed;
+            //Set the speed variable to the value of the tempSpeed variable, halved while a slow is still active.
+            speed = slowed ? tempSpeed * 0.5f : tempSpeed;
             //Set the value of the freezed variable to false so that the value of the freezed variable does not change endlessly.
             freezed = false;
             //Reset the animation speed.
             gameObject.GetComponentInChildren<Animator>().speed = 1;
             //To deactivate the sprite attached to the child object.
             gameObject.GetComponent<Rigidbody2D>().freezeRotation = false;
-            // Unfreezing restores tempSpeed even if a slow is still active, and slowed stays true.
             frozenSprite.SetActive(false);
         }
         
@@ -420,9 +420,11 @@ public class EnemyHealth : MonoBehaviour
                     // Drains 0.5 HP per physics step; at the default 50 Hz that is 25 HP per
                     // second.
                     currentHealth -= 0.5f;
-                // A new 7-second Detoxic coroutine starts on every step while poisoned. The first
-                // one to finish ends the poison.
-                StartCoroutine(Detoxic());
+                // One 7-second Detoxic coroutine runs per poison and ends it.
+                if (detoxicRoutine == null)
+                {
+                    detoxicRoutine = StartCoroutine(Detoxic());
+                }
             }
             
         }
@@ -646,6 +648,7 @@ public class EnemyHealth : MonoBehaviour
         yield return new WaitForSeconds(7);
         toxicIsActive = false;
         toxicEffect.SetActive(false);
+        detoxicRoutine = null;
     }
     /// <summary>
     /// The 6-second timer only starts if the slow is already on when called.

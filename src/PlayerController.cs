@@ -106,6 +106,7 @@ public class PlayerController : MonoBehaviour
     public VirtualJoystick joystick;
 
     public bool toxicIsActive;
+    private Coroutine detoxicRoutine;
     public GameObject toxicEffect;
     public GameObject frozenSprite;
     public bool frozenIsActive;
@@ -125,7 +126,7 @@ public class PlayerController : MonoBehaviour
     /// <summary>
     /// Color takes 0..1 components, so 255 and 25 are clamped to full red at full alpha.
     /// </summary>
-    public Color flashColor = new Color(255f, 0, 0, 25f);
+    public Color flashColor = new Color(1f, 0, 0, 25f / 255f);
     private bool damaged;
     public GameObject[] players;
 
@@ -159,6 +160,7 @@ public class PlayerController : MonoBehaviour
         // corrects it.
         SetCountText();
         count = proteinMagazine;
+        maxProtein = PlayerPrefs.GetInt("MaxProtein");
         countText.text = count.ToString();
         firing = false;
         dash = false;
@@ -324,7 +326,14 @@ public class PlayerController : MonoBehaviour
             }
 
             currentHealth[currentCharacterNumber]--;
-            StartCoroutine(Detoxic());
+            if (currentHealth[currentCharacterNumber] <= 0)
+            {
+                TakeDamage(0f);
+            }
+            if (detoxicRoutine == null)
+            {
+                detoxicRoutine = StartCoroutine(Detoxic());
+            }
         }
 
         // freezed latches the entry so the freeze setup and its 3-second defrost start only once
@@ -391,6 +400,7 @@ public class PlayerController : MonoBehaviour
     public void OnEnable() //made to resurecet the player
     {
         m_Dead = false;
+        detoxicRoutine = null;
         SetHealthUI();
     }
 
@@ -999,6 +1009,7 @@ public class PlayerController : MonoBehaviour
         yield return new WaitForSeconds(7f);
         toxicIsActive = false;
         toxicEffect.SetActive(false);
+        detoxicRoutine = null;
     }
 
     public void Defrost()

@@ -465,7 +465,8 @@ public class HeroTests
         Assert.True(hero.toxicEffect.activeSelf);
         Assert.InRange(hero.currentHealth[0], 60f, 66f);
 
-        Shoot(hero, 100f);
+        // The poison alone drains the rest of the health and kills.
+        Engine.Run(1.5f);
         Assert.False(hero.gameObject.activeSelf);
         Assert.True(hero.deadSound.isPlaying);
         NoErrors(NoHeroLeft);
@@ -502,10 +503,13 @@ public class HeroTests
         PlayerPrefs.SetInt("CH2Player", 1);
         PlayerPrefs.SetInt("CH2Body", 2);
         Battle b = Build();
+        var spawner = Scene.Make<MultiCharacterGameCode>("MultiCharacterGameCode");
+        spawner.players = b.heroes.Select(h => h.gameObject).ToArray();
         b.Hero.transform.position = new Vector3(-2f, 1f, 0f);
         Shoot(b.Hero, 1000f);
         Assert.False(b.Hero.gameObject.activeSelf);
         Engine.Run(2.2f);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == b.heroes[1].name + "(Clone)");
 
         PlayerController second = b.heroes[1];
         Assert.True(second.gameObject.activeSelf);
