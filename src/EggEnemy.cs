@@ -46,10 +46,6 @@ public class EggEnemy : MonoBehaviour {
         {
             gameObject.GetComponent<EnemyHealth>().speed = 5f;
         }
-        if (player == null)
-        {
-            return;
-        }
 
         //The direction is a vector that points from the enemy to the player
         Vector3 dir = player.position - transform.position;
