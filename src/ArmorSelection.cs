@@ -298,12 +298,12 @@ public class ArmorSelection : MonoBehaviour {
             currentHealth = player.currentHealth[player.currentCharacterNumber];
             if (preHealth > currentHealth)
             {
-                preHealth = currentHealth;
                 if (Random.value < 0.1)
                 {
                     GameObject steamClone = Instantiate(steam, steamPoint.transform.position, steamPoint.transform.rotation) as GameObject;
                 }
             }
+            preHealth = currentHealth;
 
         }
 

@@ -160,6 +160,9 @@ public GameObject[] escortItem;
 			headItem[8].GetComponent<Button>().interactable = true;
 			wingItem[8].GetComponent<Button>().interactable = true;
 		}
+		if (PlayerPrefs.GetInt("Achievement23") == 1) {
+			armorItem[8].GetComponent<Button>().interactable = true;
+		}
 		if (PlayerPrefs.GetInt("Achievement24") == 1) { //남궁비아 1.5만점
 			bodyItem[9].GetComponent<Button>().interactable = true;
 		}

@@ -382,6 +382,9 @@ public class StoreTests
         Assert.DoesNotContain(screen.wingButtons.Skip(2).Take(3), w => w.GetComponent<Button>().interactable);
         Assert.True(achievements.armorItem[3].GetComponent<Button>().interactable);
         Assert.False(achievements.bodyItem[0].GetComponent<Button>().interactable || achievements.bodyItem[1].GetComponent<Button>().interactable);
+        PlayerPrefs.SetInt("Achievement23", 1);
+        Engine.Step();
+        Assert.True(achievements.armorItem[8].GetComponent<Button>().interactable);
 
         PlayerPrefs.SetInt("Body", 3);
         PlayerPrefs.SetInt("CH2Body", 11);
@@ -482,5 +485,21 @@ public class StoreTests
         Assert.Equal(-1, Shown(hero.GetComponent<ArmorSelection>().armors));
         Assert.Equal(400f, hero.startingHealth[5]);
         Assert.Equal(4.8f, hero.speed[5], 3);
+
+        // Armor 10 may let off steam on any hit, also one that leaves more health than an earlier low.
+        Scene.Fresh();
+        PlayerPrefs.SetInt("Armor", 10);
+        (hero, _) = Hero(0);
+        hero.TakeDamage(100f);
+        Engine.Step();
+        hero.TakeDamage(-100f);
+        Engine.Step();
+        int steam = UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == "steam(Clone)");
+        for (int i = 0; i < 40; i++)
+        {
+            hero.TakeDamage(1f);
+            Engine.Step();
+        }
+        Assert.True(UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == "steam(Clone)") > steam);
     }
 }
