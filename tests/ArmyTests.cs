@@ -266,11 +266,6 @@ public class ArmyTests
         return b;
     }
 
-    static GameObject[] Named(string name)
-    {
-        return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == name).ToArray();
-    }
-
     // ---- J34-J36: buying units and the command panels ----
 
     [Fact]
@@ -290,8 +285,8 @@ public class ArmyTests
         Engine.Run(1.1f);
         Assert.Equal(50, b.money.money);
         Assert.Equal(2, b.money.salary);
-        Assert.Equal(5, Named("Army1Origin(Clone)").Length);
-        Assert.Single(Named("Army7Frozen(Clone)"));
+        Assert.Equal(5, Scene.Named("Army1Origin(Clone)").Length);
+        Assert.Single(Scene.Named("Army7Frozen(Clone)"));
         Assert.False(panel.army1Button.interactable);
         Assert.True(panel.army1Slider.gameObject.activeSelf);
         Assert.InRange(panel.army1Slider.value, 0.5f, 1f);
@@ -301,7 +296,7 @@ public class ArmyTests
         Scene.Click(panel.army2Button);
         Engine.Run(1f);
         Assert.Equal(50, b.money.money);
-        Assert.Empty(Named("Army2Normal(Clone)"));
+        Assert.Empty(Scene.Named("Army2Normal(Clone)"));
 
         b.money.money = 100;
         Engine.Run(0.5f);
@@ -323,14 +318,14 @@ public class ArmyTests
 
         Scene.Click(panel.army11Button);
         Scene.Click(panel.army16Button);
-        Assert.Equal(2, Named("Portal(Clone)").Length);
+        Assert.Equal(2, Scene.Named("Portal(Clone)").Length);
         Assert.Empty(Scene.Logged(() => Engine.Run(3.2f)));
         Assert.Equal(0, b.money.money);
         Assert.Equal(5, b.money.salary);
-        GameObject[] units = Named("Army11AttackIncrease(Clone)").Concat(Named("Army16Suicide(Clone)")).ToArray();
+        GameObject[] units = Scene.Named("Army11AttackIncrease(Clone)").Concat(Scene.Named("Army16Suicide(Clone)")).ToArray();
         Assert.Equal(8, units.Length);
         Assert.All(units, u => Assert.True(Vector3.Distance(u.transform.position, b.hero.transform.position) < 2.5f));
-        Assert.Empty(Named("Portal(Clone)"));
+        Assert.Empty(Scene.Named("Portal(Clone)"));
         Assert.False(panel.army11Button.interactable);
 
         // Fifteen units fill the population: then no amount of money makes a summon possible.
@@ -342,7 +337,7 @@ public class ArmyTests
         Scene.Click(panel.army11Button);
         Engine.Run(2f);
         Assert.Equal(1000, b.money.money);
-        Assert.Equal(3, Named("Army11AttackIncrease(Clone)").Length);
+        Assert.Equal(3, Scene.Named("Army11AttackIncrease(Clone)").Length);
     }
 
     [Fact]
@@ -353,14 +348,14 @@ public class ArmyTests
         Scene.Click(b.houseSummon);
         Scene.Click(b.houseSummon);
         Engine.Step();
-        Assert.Single(Named("TeamHouseButtonsPanel(Clone)"));
+        Assert.Single(Scene.Named("TeamHouseButtonsPanel(Clone)"));
         Assert.False(b.panels.teamPlayerButton.activeSelf);
         Assert.Equal(0f, b.panels.majorSliderFill.GetComponent<Image>().color.a);
         Assert.Equal(1, PlayerPrefs.GetInt("PanelIsOpened"));
 
         b.panels.ActivateBasePanel();
         Engine.Step();
-        Assert.Empty(Named("TeamHouseButtonsPanel(Clone)"));
+        Assert.Empty(Scene.Named("TeamHouseButtonsPanel(Clone)"));
         GameObject basePanel = GameObject.Find("BaseButtonsPanel(Clone)");
         Assert.Same(basePanel, b.panels.activePanel);
 
@@ -381,7 +376,7 @@ public class ArmyTests
 
         Scene.Click(b.playerSummon);
         Engine.Step();
-        Assert.Single(Named("TeamPlayerButtonsPanel(Clone)"));
+        Assert.Single(Scene.Named("TeamPlayerButtonsPanel(Clone)"));
     }
 
     // ---- J37-J38: turret bases ----
@@ -419,7 +414,7 @@ public class ArmyTests
         Assert.False(panel.slowButton.interactable);
         Scene.Click(panel.slowButton);
         Engine.Step();
-        Assert.Empty(Named("SlowFireBase(Clone)"));
+        Assert.Empty(Scene.Named("SlowFireBase(Clone)"));
         Assert.Equal(50, b.money.money);
 
         // Two free turrets fill the board; a third finds no free slot and stays unspent.
@@ -439,7 +434,7 @@ public class ArmyTests
         Scene.Click(laser);
         Engine.Step();
         Assert.NotNull(laser.gameObject.GetComponent<LaserButton>());
-        Assert.Single(Named("LaserFireBase(Clone)"));
+        Assert.Single(Scene.Named("LaserFireBase(Clone)"));
 
         // A destroyed turret gives its slot back to the next one.
         b.bases.baseObjects[0].GetComponentInChildren<LaserFireBase>().baseHealth = 0f;
@@ -476,7 +471,7 @@ public class ArmyTests
         Engine.Run(2f);
         Assert.True(near == null && far == null);
         Assert.Equal(2, PlayerPrefs.GetInt("DeadEnemy"));
-        Assert.True(Named("SlowBullet(Clone)").Length + Named("MachineBullet(Clone)").Length + Named("LaserBullet(Clone)").Length > 0);
+        Assert.True(Scene.Named("SlowBullet(Clone)").Length + Scene.Named("MachineBullet(Clone)").Length + Scene.Named("LaserBullet(Clone)").Length > 0);
 
         // An enemy shot and a spaceship shot bring the laser turret down.
         LaserFireBase laser = turrets[0].GetComponentInChildren<LaserFireBase>();
@@ -489,7 +484,7 @@ public class ArmyTests
         Engine.Step();
         Engine.Step();
         Assert.True(turrets[0] == null);
-        Assert.Single(Named("baseDestroy(Clone)"));
+        Assert.Single(Scene.Named("baseDestroy(Clone)"));
     }
 
     // ---- J39: army units ----
@@ -585,7 +580,7 @@ public class ArmyTests
         Spawn(UnitPrefab("Army2Normal", speed: 20f), new Vector3(34f, 0.5f, 0f));
         Spawn(UnitPrefab("Army2Normal", speed: 20f), new Vector3(34f, -0.5f, 0f));
         Assert.True(RunUntil(() => PlayerPrefs.GetInt("EnemyHouse") == 0, 3f));
-        Assert.Empty(Named("Army2Normal(Clone)"));
+        Assert.Empty(Scene.Named("Army2Normal(Clone)"));
         Assert.False(b.enemyHouse.wall.activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("GameOver"));
         Engine.Run(3f);
@@ -663,7 +658,7 @@ public class ArmyTests
         // The spawner drops an item on the hero after its first countdown; three more are picked up after it.
         Assert.True(RunUntil(() => row.buttonContainer[0] != null, 3f));
         Assert.Equal("HouseExplodeButton(Clone)", row.buttonContainer[0].name);
-        Assert.Empty(Named("HouseExplodeItem(Clone)"));
+        Assert.Empty(Scene.Named("HouseExplodeItem(Clone)"));
         foreach (GameObject item in new[] { hp, protect, recover })
         {
             Spawn(item, b.hero.transform.position);
@@ -671,7 +666,7 @@ public class ArmyTests
         }
         Assert.Equal(new[] { "HouseHPInstantButton(Clone)", "HouseProtectionButton(Clone)", "HouseRecoverButton(Clone)" }, row.buttonContainer.Select(g => g.name));
         Assert.Equal(3, row.transform.childCount);
-        Assert.Empty(Named("HouseExplodeButton(Clone)"));
+        Assert.Empty(Scene.Named("HouseExplodeButton(Clone)"));
 
         Scene.Click(row.buttonContainer[0].GetComponent<Button>());
         Engine.Step();
@@ -683,7 +678,7 @@ public class ArmyTests
         Assert.Equal(b.house.transform.position, defence.transform.position);
         Scene.Click(row.buttonContainer[2].GetComponent<Button>());
         Engine.Step();
-        Assert.Empty(Named("HouseRecoverButton(Clone)").Concat(Named("HouseHPInstantButton(Clone)")).Concat(Named("HouseProtectionButton(Clone)")));
+        Assert.Empty(Scene.Named("HouseRecoverButton(Clone)").Concat(Scene.Named("HouseHPInstantButton(Clone)")).Concat(Scene.Named("HouseProtectionButton(Clone)")));
         Assert.Equal(90f, b.house.wallHealth);
         Engine.Run(3.1f);
         Assert.Null(GameObject.Find("DefenseWall(Clone)"));
@@ -769,11 +764,11 @@ public class ArmyTests
         PlayerPrefs.SetInt("Escort", 3);
         b = LoadBattle();
         Engine.Run(6f);
-        Assert.Empty(Named("EscortBullet(Clone)"));
+        Assert.Empty(Scene.Named("EscortBullet(Clone)"));
         EnemyHealth target = Enemy(new Vector3(4f, -3.5f, 0f), 1000f);
-        Assert.True(RunUntil(() => Named("LittleEscort(Clone)").Length == 1, 1f));
+        Assert.True(RunUntil(() => Scene.Named("LittleEscort(Clone)").Length == 1, 1f));
         Assert.Equal(980f, target.currentHealth);
-        GameObject little = Named("LittleEscort(Clone)")[0];
+        GameObject little = Scene.Named("LittleEscort(Clone)")[0];
         Assert.True(RunUntil(() => target.currentHealth < 980f, 0.5f));
         Assert.Equal(975f, target.currentHealth);
         Engine.Run(3f);
@@ -821,7 +816,7 @@ public class ArmyTests
         Assert.Equal(100f, struck.currentHealth);
         Assert.True(slowed.slowDownIsActive);
         Assert.Equal(2f, slowed.speed);
-        Assert.Equal(2, Named("armyDeathParticle(Clone)").Length);
+        Assert.Equal(2, Scene.Named("armyDeathParticle(Clone)").Length);
 
         // A wounded Army6 fires faster, down to one shot each half second.
         rate.GetComponent<ArmyHealth>().currentHealth = 60f;

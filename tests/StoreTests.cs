@@ -494,12 +494,12 @@ public class StoreTests
         Engine.Step();
         hero.TakeDamage(-100f);
         Engine.Step();
-        int steam = UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == "steam(Clone)");
+        int steam = Scene.Named("steam(Clone)").Length;
         for (int i = 0; i < 40; i++)
         {
             hero.TakeDamage(1f);
             Engine.Step();
         }
-        Assert.True(UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == "steam(Clone)") > steam);
+        Assert.True(Scene.Named("steam(Clone)").Length > steam);
     }
 }

@@ -1,5 +1,6 @@
 // Test helpers: start each test from an empty engine and wire the inspector fields a scene would set.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -112,6 +113,12 @@ public static class Scene
         try { act(); }
         finally { Application.logMessageReceived -= keep; }
         return lines;
+    }
+
+    /// <summary>The objects in the scene that bear <paramref name="name"/>, such as a prefab's clones.</summary>
+    public static GameObject[] Named(string name)
+    {
+        return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == name).ToArray();
     }
 
     /// <summary>Hides each object, as a scene holds it before the code shows it.</summary>
